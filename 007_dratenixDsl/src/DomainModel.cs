@@ -74,7 +74,7 @@ namespace dratenix.Dsl
 		/// <summary>
 		/// Storage for role PersistentObjectBase
 		/// </summary>
-		[DomainRole(DomainRoleOrder.Source, PropertyName = "Methods", PropertyDisplayNameKey = "dratenix.Dsl.PersistentObjectBaseHasMethods/PersistentObjectBase.PropertyDisplayName", Multiplicity = Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Source, PropertyName = "Methods", PropertyDisplayNameKey = "dratenix.Dsl.PersistentObjectBaseHasMethods/PersistentObjectBase.PropertyDisplayName", Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[DisplayNameResource("dratenix.Dsl.PersistentObjectBaseHasMethods/PersistentObjectBase.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("92d536ab-644f-4e1a-b921-ffca0143b4cb")]
 		[DescriptionResource("dratenix.Dsl.PersistentObjectBaseHasMethods/PersistentObjectBase.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
@@ -117,7 +117,7 @@ namespace dratenix.Dsl
 		/// <summary>
 		/// Storage for role Method
 		/// </summary>
-		[DomainRole(DomainRoleOrder.Target, PropertyName = "PersistentObjectBase", PropertyDisplayNameKey = "dratenix.Dsl.PersistentObjectBaseHasMethods/Method.PropertyDisplayName", PropagatesDelete = true, Multiplicity = Multiplicity.One)]
+		[DomainRole(DomainRoleOrder.Target, PropertyName = "PersistentObjectBase", PropertyDisplayNameKey = "dratenix.Dsl.PersistentObjectBaseHasMethods/Method.PropertyDisplayName", PropagatesDelete = true, Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 		[DisplayNameResource("dratenix.Dsl.PersistentObjectBaseHasMethods/Method.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("b6579105-d114-42db-9bdf-2037b1e2d127")]
 		[DescriptionResource("dratenix.Dsl.PersistentObjectBaseHasMethods/Method.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
@@ -309,7 +309,7 @@ namespace dratenix.Dsl
 		/// <summary>
 		/// Storage for role Source
 		/// </summary>
-		[DomainRole(DomainRoleOrder.Source, PropertyName = "ContainedTargets", PropertyDisplayNameKey = "dratenix.Dsl.Containment/Source.PropertyDisplayName", Multiplicity = Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Source, PropertyName = "ContainedTargets", PropertyDisplayNameKey = "dratenix.Dsl.Containment/Source.PropertyDisplayName", Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[DomainObjectId("77c4166c-2fd3-426c-a5d4-5c4c1e754d34")]
 		[DisplayNameResource("dratenix.Dsl.Containment/Source.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("dratenix.Dsl.Containment/Source.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
@@ -342,7 +342,7 @@ namespace dratenix.Dsl
 		/// <summary>
 		/// Storage for role Target
 		/// </summary>
-		[DomainRole(DomainRoleOrder.Target, RolePlayer = typeof(global::dratenix.Dsl.PersistentObject), PropertyName = "ContainedSources", PropertyDisplayNameKey = "dratenix.Dsl.Containment/Target.PropertyDisplayName", Multiplicity = Multiplicity.ZeroMany)]
+		[DomainRole(DomainRoleOrder.Target, RolePlayer = typeof(global::dratenix.Dsl.PersistentObject), PropertyName = "ContainedSources", PropertyDisplayNameKey = "dratenix.Dsl.Containment/Target.PropertyDisplayName", Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[DisplayNameResource("dratenix.Dsl.Containment/Target.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[DomainObjectId("7f467e0d-79f9-43cd-be31-a7d99e54490f")]
 		[DescriptionResource("dratenix.Dsl.Containment/Target.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]

@@ -549,8 +549,10 @@ namespace dratenix.Dsl
 			}
 		}
 
-		public static void doValidateRelEndNamesUnique(global::Microsoft.VisualStudio.Modeling.Validation.ValidationContext context,global::dratenix.Dsl.PersistentObjectBase eachType, System.Collections.Generic.Dictionary<string,global::dratenix.Dsl.PersistentRelation> inoutMaps)
+		public static void doValidateRelEndNamesUnique(global::Microsoft.VisualStudio.Modeling.Validation.ValidationContext context,global::dratenix.Dsl.PersistentObjectBase eachType, System.Collections.Generic.Dictionary<string,global::dratenix.Dsl.PersistentRelation> inoutMaps, System.Collections.Generic.HashSet<global::dratenix.Dsl.PersistentObjectBase> seen = null)
 		{
+			seen = seen ?? new System.Collections.Generic.HashSet<global::dratenix.Dsl.PersistentObjectBase>();
+			if (!seen.Add(eachType)) return; // a class met again on its superclass chain closes a generalization loop, which ValidateNoGeneralizationLoops reports
 			System.Collections.Generic.List<global::dratenix.Dsl.PersistentObjectBase> redecllSuperclasses
 					= new System.Collections.Generic.List<global::dratenix.Dsl.PersistentObjectBase>();
 			// The direct superclass is collected whether or not the class is a persistent object;
@@ -561,15 +563,15 @@ namespace dratenix.Dsl
 			{ 
 				foreach (global::dratenix.Dsl.PersistentObject redecllSuperclass in redecllSuperclasses)
 				{
-					// A class listed as its own superclass is not walked again, which stops the
-					// simplest self loop.
+					// A class listed as its own superclass is not walked again; longer loops stop
+					// at the seen set.
 					if (redecllSuperclass != eachType)
 					{
 						// Inherited names are registered first with logging off. A clash inside a
 						// superclass is therefore reported only when that superclass is checked
 						// itself, while a subclass that reuses an inherited name is reported on
 						// the subclass.
-						doValidateRelEndNamesUnique(null,redecllSuperclass,inoutMaps);
+						doValidateRelEndNamesUnique(null,redecllSuperclass,inoutMaps,seen);
 					}
 				}
 			}

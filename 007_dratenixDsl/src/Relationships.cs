@@ -75,7 +75,7 @@ namespace dratenix.Dsl
 		/// DomainRole MyComment (RoleGuid: f4d1975d-49d8-4a17-9a50-b98775a2884f) Source property
 		/// </summary>
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("f4d1975d-49d8-4a17-9a50-b98775a2884f")]
-		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.SourceRole, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyName="Subjects")]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyName="Subjects")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("dratenix.Dsl.CommentsReferencePersistentObjectBases/MyComment.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("dratenix.Dsl.CommentsReferencePersistentObjectBases/MyComment.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		public virtual global::dratenix.Dsl.Comment MyComment
@@ -115,7 +115,7 @@ namespace dratenix.Dsl
 		/// DomainRole Subject (RoleGuid: a6ebe205-de7b-4b7d-b8fd-7be73d5e35e8) Target property
 		/// </summary>
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("a6ebe205-de7b-4b7d-b8fd-7be73d5e35e8")]
-		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.TargetRole, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyName="MyComments")]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyName="MyComments")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("dratenix.Dsl.CommentsReferencePersistentObjectBases/Subject.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("dratenix.Dsl.CommentsReferencePersistentObjectBases/Subject.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		public virtual global::dratenix.Dsl.PersistentObjectBase Subject
@@ -309,7 +309,7 @@ namespace dratenix.Dsl
 		/// DomainRole PersistentObjectModel (RoleGuid: 2eae1b70-e988-45cd-b8d3-39bee6635e6a) source property
 		/// </summary>
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("2eae1b70-e988-45cd-b8d3-39bee6635e6a")]
-		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.SourceRole, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyDisplayNameKey="dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObjectModel.PropertyDisplayName", PropertyName="PersistentObjects")]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany, PropertyDisplayNameKey="dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObjectModel.PropertyDisplayName", PropertyName="PersistentObjects")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObjectModel.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObjectModel.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		public virtual global::dratenix.Dsl.PersistentObjectModel PersistentObjectModel
@@ -358,7 +358,7 @@ namespace dratenix.Dsl
 		/// DomainRole PersistentObject (RoleGuid: 02846a7e-3f70-44c8-a582-cbfb20e7d3cc) target property
 		/// </summary>
 		[global::Microsoft.VisualStudio.Modeling.DomainObjectId("02846a7e-3f70-44c8-a582-cbfb20e7d3cc")]
-		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.TargetRole, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One, PropagatesDelete=true, PropagatesCopy=true, PropertyDisplayNameKey="dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObject.PropertyDisplayName", PropertyName="PersistentObjectModel")]
+		[global::Microsoft.VisualStudio.Modeling.DomainRole(global::Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One, PropagatesDelete=true, PropagatesCopy=true, PropertyDisplayNameKey="dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObject.PropertyDisplayName", PropertyName="PersistentObjectModel")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DisplayNameResource("dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObject.DisplayName", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		[global::Microsoft.VisualStudio.Modeling.Design.DescriptionResource("dratenix.Dsl.PersistentObjectModelHasPersistentObjects/PersistentObject.Description", typeof(global::dratenix.Dsl.dratenixDomainModel), "dratenix.Dsl.GeneratedCode.DomainModelResx")]
 		public virtual global::dratenix.Dsl.PersistentObject PersistentObject

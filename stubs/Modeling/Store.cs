@@ -1,0 +1,168 @@
+// Stand-in for the modelling SDK's Store, partitions, transactions (with an undo log), element directory and factory, written from the callers in this code.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Microsoft.VisualStudio.Modeling
+{
+	public class Store : IDisposable
+	{
+		internal readonly List<DomainModel> domainModels = new List<DomainModel>();
+		internal bool quiet; // set while undoing or initializing: no undo entries, no rules
+
+		public Store(IServiceProvider serviceProvider, params Type[] domainModelTypes)
+		{
+			ServiceProvider = serviceProvider;
+			DefaultPartition = new Partition(this);
+			TransactionManager = new TransactionManager(this);
+			ElementDirectory = new ElementDirectory();
+			ElementFactory = new ElementFactory(this);
+			foreach (Type t in domainModelTypes)
+				domainModels.Add((DomainModel)Activator.CreateInstance(t, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { this }, null));
+			DomainDataDirectory = new DomainDataDirectory(this);
+			RuleManager = new RuleManager(this);
+		}
+
+		public IServiceProvider ServiceProvider { get; private set; }
+		public Partition DefaultPartition { get; private set; }
+		public TransactionManager TransactionManager { get; private set; }
+		public ElementDirectory ElementDirectory { get; private set; }
+		public ElementFactory ElementFactory { get; private set; }
+		public DomainDataDirectory DomainDataDirectory { get; private set; }
+		public RuleManager RuleManager { get; private set; }
+		public bool TransactionActive { get { return TransactionManager.CurrentTransaction != null; } }
+		public bool Disposed { get; private set; }
+		public void Dispose() { Disposed = true; }
+
+		internal void Log(Action undo)
+		{
+			Transaction t = TransactionManager.CurrentTransaction;
+			if (t != null && !quiet) t.undo.Add(undo);
+		}
+
+		internal void Quietly(Action a)
+		{
+			bool was = quiet; quiet = true;
+			try { a(); } finally { quiet = was; }
+		}
+
+		/// <summary>The chained closure filters that all domain models of the store give for the type.</summary>
+		internal IElementVisitorFilter GetClosureFilter(ClosureType type, ICollection<ModelElement> roots)
+		{
+			ChainingElementVisitorFilter chain = new ChainingElementVisitorFilter();
+			foreach (DomainModel m in domainModels)
+			{
+				IElementVisitorFilter f = m.GetClosureFilter(type, roots);
+				if (f != null) chain.AddFilter(f);
+			}
+			return chain;
+		}
+	}
+
+	public class Partition
+	{
+		internal Partition(Store store) { Store = store; }
+		public Store Store { get; private set; }
+		public DomainDataDirectory DomainDataDirectory { get { return Store.DomainDataDirectory; } }
+		public ElementDirectory ElementDirectory { get { return Store.ElementDirectory; } }
+	}
+
+	public class TransactionManager
+	{
+		private readonly Store store;
+		internal TransactionManager(Store store) { this.store = store; }
+		public Transaction CurrentTransaction { get; internal set; }
+		public Transaction BeginTransaction(string name) { return BeginTransaction(name, false); }
+		public Transaction BeginTransaction(string name, bool isSerializing)
+		{
+			Transaction t = new Transaction(store, name, isSerializing, CurrentTransaction);
+			CurrentTransaction = t;
+			return t;
+		}
+	}
+
+	public class Transaction : IDisposable
+	{
+		private readonly Store store;
+		private readonly bool serializing;
+		internal readonly List<Action> undo = new List<Action>();
+		internal readonly List<Action> localCommit = new List<Action>();
+		internal readonly List<Action> topLevelCommit = new List<Action>();
+
+		internal Transaction(Store store, string name, bool isSerializing, Transaction parent)
+		{
+			this.store = store; Name = name; serializing = isSerializing; Parent = parent;
+			IsActive = true;
+		}
+
+		public string Name { get; private set; }
+		public Transaction Parent { get; private set; }
+		public bool IsActive { get; private set; }
+		public bool IsSerializing { get { return serializing || (Parent != null && Parent.IsSerializing); } }
+		public Transaction TopLevelTransaction { get { return Parent == null ? this : Parent.TopLevelTransaction; } }
+		public Store Store { get { return store; } }
+
+		/// <summary>LocalCommit rules run at this commit; at the outermost commit the TopLevelCommit rules run until no change adds more.</summary>
+		public void Commit()
+		{
+			Drain(localCommit);
+			if (Parent == null) Drain(topLevelCommit);
+			else Parent.undo.AddRange(undo);
+			End();
+		}
+
+		private static void Drain(List<Action> queue)
+		{
+			while (queue.Count > 0)
+			{
+				Action a = queue[0];
+				queue.RemoveAt(0);
+				a();
+			}
+		}
+
+		public void Rollback()
+		{
+			store.Quietly(() => { for (int i = undo.Count - 1; i >= 0; i--) undo[i](); });
+			undo.Clear();
+			End();
+		}
+
+		private void End()
+		{
+			if (!IsActive) return;
+			IsActive = false;
+			store.TransactionManager.CurrentTransaction = Parent;
+		}
+
+		public void Dispose() { if (IsActive) Rollback(); }
+	}
+
+	public class ElementDirectory
+	{
+		internal readonly List<ModelElement> elements = new List<ModelElement>();
+		public IList<ModelElement> AllElements { get { return elements.AsReadOnly(); } }
+		public ModelElement FindElement(Guid id) { return elements.FirstOrDefault(e => e.Id == id); }
+	}
+
+	public class ElementFactory
+	{
+		private readonly Store store;
+		internal ElementFactory(Store store) { this.store = store; }
+
+		public ModelElement CreateElement(Guid domainClassId) { return CreateElement(store.DefaultPartition, domainClassId, new PropertyAssignment[0]); }
+
+		/// <summary>Goes through the owning domain model's CreateElement / CreateElementLink.</summary>
+		internal ModelElement CreateElement(Partition partition, Guid domainClassId, PropertyAssignment[] properties)
+		{
+			DomainClassInfo info = store.DomainDataDirectory.GetDomainClass(domainClassId);
+			return info.DomainModel.model.CreateElement(partition, info.ImplementationClass, properties);
+		}
+
+		internal ElementLink CreateElementLink(Partition partition, Guid domainClassId, RoleAssignment[] roles, PropertyAssignment[] properties)
+		{
+			DomainClassInfo info = store.DomainDataDirectory.GetDomainClass(domainClassId);
+			return info.DomainModel.model.CreateElementLink(partition, info.ImplementationClass, roles, properties);
+		}
+	}
+}
