@@ -123,6 +123,107 @@ namespace dorbevo.Modelling.Tests
 			Assert.Contains(messages, m => m.StartsWith("ClassDiagramError 01") && m.Contains("'A'"));
 		}
 
+		#region Validation
+		// Not tested: Property.ValidateAttributeTypeDefined can never log (an enum's ToString is never blank, gaps/007.md §E3);
+		// ValidateMonikerAmbiguity (Open | Load) belongs with the serialization helper's tests.
+
+		/// <summary>The elements of the errors with this code and text; a check that logs one fault twice must point at the same elements both times.</summary>
+		private static ModelElement[] PointsAt(ValidationController controller, string code, string text)
+		{
+			var hits = controller.ValidationMessages.Where(m => m.Code == code && m.Description.Contains(text)).ToList();
+			Assert.NotEmpty(hits);
+			Assert.All(hits, m => { Assert.Equal(ViolationType.Error, m.Type); Assert.Equal(hits[0].Elements, m.Elements); });
+			return hits[0].Elements.ToArray();
+		}
+
+		[Theory]
+		[InlineData(ValidationCategories.Open)]
+		[InlineData(ValidationCategories.Save)]
+		[InlineData(ValidationCategories.Menu)]
+		public void EachValidationMethodReportsItsOwnInputOnOpenSaveAndMenuButNotOnLoad(ValidationCategories category)
+		{
+			PersistentObject hen = Class("Hen"), egg = Class("Egg"), order = Class("Order"), line = Class("Line"), shop = Class("Shop"), blank = Class(" ");
+			PersistentObjectModel rootless = null;
+			PersistentRootObject root = null;
+			Property id2 = null, unnamed = null, key = null;
+			Method code = null;
+			Association a1 = null, a2 = null, a3 = null;
+			Containment contains = null;
+			Do(() =>
+			{
+				rootless = new PersistentObjectModel(store) { Name = "Rootless" };
+				model.PersistentRootObject = root = new PersistentRootObject(store) { Name = "Shop" };
+				hen.Superclass = egg;
+				egg.Superclass = hen;
+				order.Properties.Add(new Property(store) { Name = "Id" });
+				order.Properties.Add(id2 = new Property(store) { Name = "Id" });
+				order.Properties.Add(unnamed = new Property(store) { Name = "" });
+				order.Properties.Add(key = new Property(store) { Name = "Key", ObjectName = true, Type = SupportedType.Int32 });
+				order.Properties.Add(new Property(store) { Name = "Code", ObjectName = true });
+				order.Methods.Add(code = new Method(store) { Name = "Code" });
+				a1 = (Association)ConnectAssociation.Connect(order, line);
+				a2 = (Association)ConnectAssociation.Connect(order, line);
+				a3 = (Association)ConnectAssociation.Connect(order, line);
+				contains = (Containment)ConnectContainment.Connect(root, line);
+			});
+			Do(() => { a2.Name = a1.Name; a3.TargetRoleName = a1.TargetRoleName; contains.SourceMultiplicity = dratenix.Dsl.Multiplicity.ZeroMany; });
+			ValidationController v = new ValidationController();
+			v.Validate(store, category);
+
+			// PersistentObjectModel
+			Assert.Equal(new ModelElement[] { hen }, PointsAt(v, "ValidateModelClassGeneralizationLoop", "'Hen'"));
+			Assert.Equal(new ModelElement[] { rootless }, PointsAt(v, "DSL0001", "'Rootless'"));
+			Assert.Empty(PointsAt(v, "ClassDiagramError 01", "drag a PersistentRootObject"));
+			Assert.Equal(new ModelElement[] { a2 }, PointsAt(v, "ClassDiagramError 01", "More than one relation is named"));
+			Assert.Equal(new ModelElement[] { a1, order }, PointsAt(v, "ClassDiagramError 01", "The name 'Lines' is used more than once"));
+			Assert.Equal(new ModelElement[] { contains }, PointsAt(v, "ClassDiagramError 01", "must have source mulitplicity of 'One'"));
+			Assert.Equal(new ModelElement[] { order, key }, PointsAt(v, "ClassDiagramError 01", "'Key' in class 'Order' is tagged as 'Objectname' but is not of type string"));
+			Assert.Equal(new ModelElement[] { order }, PointsAt(v, "ClassDiagramError 01", "More than one property tagged as 'Objectname'"));
+			Assert.Equal(new ModelElement[] { order }, PointsAt(v, "ClassDiagramError 01", "The class 'Order' is not reachable"));
+			Assert.DoesNotContain(v.ValidationMessages, m => m.Description.Contains("The class 'Line' is not reachable"));
+			Assert.Equal(new ModelElement[] { root, shop }, PointsAt(v, "ClassDiagramError 01", "More than one class is named 'Shop'"));
+			// PersistentObjectBase and Property
+			Assert.Equal(new ModelElement[] { blank }, PointsAt(v, "ClassDiagramError 10", ""));
+			Assert.Equal(new ModelElement[] { order, id2 }, PointsAt(v, "ClassDiagramError 02", "'Id'"));
+			Assert.Equal(new ModelElement[] { order, code }, PointsAt(v, "ClassDiagramError 03", "'Code'"));
+			Assert.Equal(new ModelElement[] { unnamed, order }, PointsAt(v, "ClassDiagramError 04", "'Order'"));
+
+			// None of these runs on Load, where only the moniker check does.
+			v.Validate(store, ValidationCategories.Load);
+			Assert.All(v.ValidationMessages, m => Assert.Equal("AmbiguousMoniker", m.Code));
+		}
+		#endregion
+
+		#region Copy
+		[Fact]
+		public void CopyingAClassTakesItsEmbeddedMembersButNotItsRelations()
+		{
+			PersistentObject order = Class("Order"), line = Class("Line");
+			Do(() =>
+			{
+				order.Properties.Add(new Property(store) { Name = "Id" });
+				order.Methods.Add(new Method(store) { Name = "Save" });
+				ConnectAssociation.Connect(order, line);
+			});
+			// As the toolbox and paste do: AddGraph(element, true) walks the store's copy closure (dratenixCopyClosure
+			// chained with the design surface's), then the prototype merges into the model.
+			ElementGroup group = new ElementGroup(store.DefaultPartition);
+			group.AddGraph(order, true);
+			ElementGroupPrototype prototype = group.CreatePrototype();
+			Do(() => Assert.NotNull(model.MergeElementGroupPrototype(prototype)));
+
+			PersistentObject copy = model.PersistentObjects.Last();
+			Assert.Equal(3, model.PersistentObjects.Count);
+			Assert.Equal("Order", copy.Name);
+			Assert.Equal(new[] { "Id" }, copy.Properties.Select(p => p.Name).ToArray());
+			Assert.Equal(new[] { "Save" }, copy.Methods.Select(m => m.Name).ToArray());
+			Assert.NotSame(order.Properties.Single(), copy.Properties.Single());
+			// The association's roles are not in the closure (Never, no PropagatesCopy): neither it nor Line comes along.
+			Assert.Empty(PersistentRelation.GetLinksToTargets(copy));
+			Assert.Single(PersistentRelation.GetLinksToTargets(order));
+		}
+		#endregion
+
 		[Fact]
 		public void DeletingAClassDeletesWhatItOwnsAndItsLinks()
 		{
@@ -140,5 +241,211 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(PersistentRelation.GetLinksToSources(line));
 			Assert.Equal(new[] { line }, model.PersistentObjects.ToArray());
 		}
+
+		#region Diagram
+		private dratenixDiagram diagram;
+
+		/// <summary>A model with its diagram and the diagram rules on, as the host sets them up.</summary>
+		private void OpenDiagram()
+		{
+			dratenixDomainModel.EnableDiagramRules(store);
+			Do(() => { model = new PersistentObjectModel(store) { Name = "Model" }; diagram = new dratenixDiagram(store.DefaultPartition); diagram.ModelElement = model; });
+		}
+
+		private static T ShapeOf<T>(ModelElement element) where T : ShapeElement
+		{
+			return PresentationViewsSubject.GetPresentation(element).OfType<T>().Single();
+		}
+
+		private static string Text(ShapeElement shape, string decorator)
+		{
+			return ((TextField)ShapeElement.FindDecorator(shape.Decorators, decorator).Field).GetDisplayText(shape);
+		}
+
+		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
+		{
+			return new dratenixToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
+		}
+
+		/// <summary>A drag with a connector tool from one element's shape to another's, through the action the diagram picks for the tool.</summary>
+		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
+		{
+			DiagramView view = diagram.ActiveDiagramView ?? new DiagramView(diagram);
+			view.SelectedToolboxItem = Tool(tool);
+			diagram.OnViewMouseEnter(new DiagramPointEventArgs(view.DiagramClientView));
+			string warning;
+			bool done = false;
+			Do(() => done = ((ConnectAction)view.DiagramClientView.ActiveMouseAction).Connect(ShapeOf<NodeShape>(source), ShapeOf<NodeShape>(target), out warning));
+			return done;
+		}
+
+		[Fact]
+		public void AToolDroppedOnTheDiagramGivesItsElementAShapeWithCompartmentRows()
+		{
+			OpenDiagram();
+			Do(() => diagram.MergeElementGroupPrototype(Tool("PersistentObjectToolToolboxItem").Prototype));
+			PersistentObject order = model.PersistentObjects.Single();
+			PersistentObjectShape shape = ShapeOf<PersistentObjectShape>(order);
+			Assert.Same(diagram, shape.ParentShape);
+			Assert.Equal(1.5, shape.AbsoluteBounds.Width);
+			Do(() => shape.MergeElementGroupPrototype(Tool("PropertyToolboxItem").Prototype));
+			Do(() => order.Methods.Add(new Method(store) { Name = "Save" }));
+			Func<string, string[]> rows = name => shape.NestedChildShapes.OfType<ElementListCompartment>().Single(c => c.Name == name).Rows.ToArray();
+			Assert.Equal(new[] { "Property1" }, rows("PropertiesCompartment"));
+			Assert.Equal(new[] { "Save" }, rows("MethodsCompartment"));
+			Do(() => { order.Properties.Single().Name = "Id"; order.Name = "Order"; });
+			Assert.Equal(new[] { "Id" }, rows("PropertiesCompartment"));
+			Do(() => { order.Properties.Add(new Property(store) { Name = "Code" }); order.Properties.Move(1, 0); });
+			Assert.Equal(new[] { "Code", "Id" }, rows("PropertiesCompartment"));
+			Assert.Equal("Order", Text(shape, "Name"));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Do(() => model.Comments.Single().Text = "Orders are kept");
+			Assert.Equal("Orders are kept", Text(ShapeOf<CommentBoxShape>(model.Comments.Single()), "Comment"));
+		}
+
+		[Fact]
+		public void ConnectorToolsConnectThroughTheDiagramOrRefuse()
+		{
+			OpenDiagram();
+			PersistentObject order = Class("Order"), line = Class("Line"), item = Class("Item");
+			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
+			Association association = PersistentRelation.GetLinksToTargets(order).OfType<Association>().Single();
+			Assert.Equal(new[] { "Order", "Lines", "Order_associates_Lines" }, new[] { association.SourceRoleName, association.TargetRoleName, association.Name });
+			AssociationConnector connector = ShapeOf<AssociationConnector>(association);
+			Assert.Same(ShapeOf<NodeShape>(order), connector.FromShape);
+			Assert.Same(ShapeOf<NodeShape>(line), connector.ToShape);
+			Assert.Equal("Lines", Text(connector, "TargetRoleName"));
+			Do(() => association.TargetRoleName = "Positions");
+			Assert.Equal("Positions", Text(connector, "TargetRoleName"));
+			Assert.True(ConnectWith("GeneralizationToolboxItem", order, line));
+			Assert.False(ConnectWith("GeneralizationToolboxItem", item, line));
+			Assert.Same(order, line.Superclass);
+			Assert.Single(PresentationViewsSubject.GetPresentation(Generalization.GetLinksToSubclasses(order).Single()).OfType<GeneralizationConnector>());
+			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Assert.True(ConnectWith("CommentLinkToolboxItem", model.Comments.Single(), order));
+			Assert.False(ConnectWith("CommentLinkToolboxItem", model.Comments.Single(), order));
+			Assert.Single(diagram.NestedChildShapes.OfType<CommentConnector>());
+		}
+
+		[Fact]
+		public void DeletingAClassTakesItsShapeAndConnectorsAlong()
+		{
+			OpenDiagram();
+			PersistentObject order = Class("Order"), line = Class("Line");
+			Do(() => order.Properties.Add(new Property(store) { Name = "Id" }));
+			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
+			Assert.True(ConnectWith("ContainmentToolboxItem", line, order));
+			Assert.Equal(4, diagram.NestedChildShapes.Count);
+			Do(() => order.Delete());
+			Assert.Equal(new ShapeElement[] { ShapeOf<PersistentObjectShape>(line) }, diagram.NestedChildShapes.ToArray());
+			Assert.DoesNotContain(store.ElementDirectory.AllElements.OfType<ShapeElement>(), s => s != diagram && s.Diagram == null);
+		}
+		#endregion
+
+		#region Serialization
+		/// <summary>Each model element and link of the store with its domain properties and role players (by name), sorted.</summary>
+		private static string[] Describe(Store s)
+		{
+			return s.ElementDirectory.AllElements.Where(e => e.GetDomainClass().DomainModel.Id == dratenixDomainModel.DomainModelId && !(e is PresentationElement))
+				.Select(e => e.GetType().Name + (e is PersistentRelation || e is Generalization || e is Comment || e is CommentsReferencePersistentObjectBases ? " " + e.Id : "")
+					+ (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(SerializationUtilities.GetElementName)) + "]" : "")
+					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
+				.OrderBy(x => x).ToArray();
+		}
+
+		private static string TempFile(string content = null)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".dratenix");
+			if (content != null) System.IO.File.WriteAllText(file, content);
+			return file;
+		}
+
+		/// <summary>The diagram's shapes and connectors with their subjects, bounds and ends, sorted.</summary>
+		private static string[] Shapes(Store s)
+		{
+			Func<ShapeElement, string> name = x => x == null ? "" : SerializationUtilities.GetElementName(x.ModelElement);
+			return s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => x.ParentShape is dratenixDiagram)
+				.Select(x => x.GetType().Name + " " + name(x) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape) + " -> " + name(((BinaryLinkShape)x).ToShape)))
+				.OrderBy(x => x).ToArray();
+		}
+
+		/// <summary>Loads the model (and its diagram) into a new store with the diagram rules on, as the host does.</summary>
+		private static PersistentObjectModel Load(string file, SerializationResult result, out Store loaded, bool withDiagram = false)
+		{
+			loaded = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(dratenixDomainModel));
+			dratenixDomainModel.EnableDiagramRules(loaded);
+			return withDiagram ? dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, null, null, new ValidationController())
+				: dratenixSerializationHelper.Instance.LoadModel(result, loaded, file, null, new ValidationController());
+		}
+
+		[Fact]
+		public void AModelSavedAndLoadedAgainHasTheSameElementsPropertiesRelationsAndShapes()
+		{
+			OpenDiagram();
+			PersistentObject order = Class("Order"), line = Class("Line"), special = Class("SpecialOrder");
+			Association association = null;
+			Do(() =>
+			{
+				model.PersistentRootObject = new PersistentRootObject(store) { Name = "Shop" };
+				order.Properties.Add(new Property(store) { Name = "Code", ObjectName = true, Size = 40, DefaultValue = "<none> & \"0\"" });
+				order.Properties.Add(new Property(store) { Name = "Id", Type = SupportedType.Int32, CachedBLOB = true });
+				order.Methods.Add(new Method(store) { Name = "Total", Description = "Sum of\nthe lines" });
+				association = (Association)ConnectAssociation.Connect(order, line);
+				ConnectContainment.Connect(model.PersistentRootObject, order);
+				ConnectContainment.Connect(order, line);
+				ConnectGeneralization.Connect(order, special);
+				Comment comment = new Comment(store) { Text = "Paid\nand sent" };
+				model.Comments.Add(comment);
+				comment.Subjects.Add(order);
+			});
+			Do(() =>
+			{
+				association.TargetRoleName = "Positions";
+				association.SourceMultiplicity = dratenix.Dsl.Multiplicity.ZeroOne;
+				ShapeOf<NodeShape>(order).AbsoluteBounds = new RectangleD(4.25, 1.5, 2, 1.75);
+			});
+			Assert.False(association.AutoTargetRoleName);
+			string file = TempFile();
+			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
+			dratenixSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, null);
+			Store other;
+			PersistentObjectModel copy = Load(file, loaded, out other, true);
+			Assert.Empty(saved);
+			Assert.Empty(loaded);
+			Assert.Equal("Model", copy.Name);
+			Assert.Equal(Describe(store), Describe(other));
+			Assert.Equal(10, Shapes(store).Length);
+			Assert.Equal(Shapes(store), Shapes(other));
+			Assert.Contains("<persistentObjectMoniker name=\"Line\" />", System.IO.File.ReadAllText(file));
+		}
+
+		[Theory]
+		[InlineData("<unknown />", "warning: Unexpected XML element 'unknown' is skipped.")]
+		[InlineData("<persistentObjects><persistentObject name='A'><targets><association Id='6f1e3c4a-1111-4a4a-9a9a-000000000001' targetMultiplicity='Lots'><persistentObjectMoniker name='A' /></association></targets></persistentObject></persistentObjects>",
+			"warning: The value 'Lots' of 'targetMultiplicity' is not a Multiplicity and is ignored.")]
+		[InlineData("<persistentObjects><persistentObject name='A'><subclasses><generalization><persistentObjectMoniker name='Gone' /></generalization></subclasses></persistentObject></persistentObjects>",
+			"error: '/M/Gone' refers to no element; the link is dropped.")]
+		public void AFileWithAMistakeLoadsWithItsMessage(string content, string message)
+		{
+			string file = TempFile("<persistentObjectModel name='M'>" + content + "</persistentObjectModel>");
+			SerializationResult result = new SerializationResult();
+			Store loaded;
+			PersistentObjectModel read = Load(file, result, out loaded);
+			Assert.Contains(result, m => m.Line == 1 && m.ToString() == string.Format("{0}(1,{1}): {2}", file, m.Column, message));
+			Assert.Equal("M", read.Name);
+			Assert.DoesNotContain(loaded.ElementDirectory.AllElements.OfType<ElementLink>(), l => l.LinkedElements.Contains(null));
+		}
+
+		[Fact]
+		public void TwoClassesWithTheSameNameAreReportedOnLoad()
+		{
+			string file = TempFile("<persistentObjectModel name='M'><persistentRootObject name='Order' /><persistentObjects><persistentObject name='Order' /></persistentObjects></persistentObjectModel>");
+			SerializationResult result = new SerializationResult();
+			Store loaded;
+			Load(file, result, out loaded);
+			Assert.True(result.Failed);
+			Assert.Contains(result, m => m.Kind == SerializationMessageKind.Error && m.Message.StartsWith("AmbiguousMoniker: ") && m.Message.Contains("/M/Order"));
+		}
+		#endregion
 	}
 }

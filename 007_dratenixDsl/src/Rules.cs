@@ -1,10 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
 using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Diagrams;
 
 namespace dratenix.Dsl
 {
 	// The diagram rules. They start disabled; dratenixDomainModel.EnableDiagramRules switches them on
-	// once a diagram is loaded. For now they only register: the shapes, connectors and compartment
-	// rows they keep in step with the model are not built yet.
+	// once a diagram is loaded. They keep the shapes, connectors, compartment rows and connector
+	// texts of the diagrams in step with the model.
 
 	/// <summary>
 	/// Gives a new element or link its shape or connector on the diagram of its model.
@@ -18,6 +22,77 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(CommentsReferencePersistentObjectBases), FireTime = TimeToFire.TopLevelCommit, Priority = 300100, InitiallyDisabled = true)]
 	internal sealed class FixUpDiagram : AddRule
 	{
+		public override void ElementAdded(ElementAddedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			ModelElement element = e.ModelElement;
+			// The rule fires at top-level commit, so the element may already be gone again.
+			if (element.IsDeleted)
+			{
+				return;
+			}
+			ModelElement parent;
+			// Links are placed from the shapes of their two ends, elements on their model.
+			if (element is ElementLink)
+			{
+				parent = GetParentForRelationship((ElementLink)element);
+			}
+			else if (element is PersistentObject)
+			{
+				parent = ((PersistentObject)element).PersistentObjectModel;
+			}
+			else if (element is PersistentRootObject)
+			{
+				parent = ((PersistentRootObject)element).PersistentObjectModel;
+			}
+			else if (element is Comment)
+			{
+				parent = ((Comment)element).PersistentObjectModel;
+			}
+			else
+			{
+				parent = null;
+			}
+			// An element not (yet) in a model, or a link whose ends have no shapes, gets none.
+			if (parent != null)
+			{
+				Diagram.FixUpDiagram(parent, element);
+			}
+		}
+
+		/// <summary>
+		/// The model element of the diagram that shows both ends of the link, or null.
+		/// </summary>
+		private static ModelElement GetParentForRelationship(ElementLink elementLink)
+		{
+			ReadOnlyCollection<ModelElement> linkedElements = elementLink.LinkedElements;
+			if (linkedElements.Count == 2)
+			{
+				ShapeElement fromShape = GetFirstShape(linkedElements[0]);
+				ShapeElement toShape = GetFirstShape(linkedElements[1]);
+				if (fromShape != null && toShape != null && fromShape.Diagram != null && fromShape.Diagram == toShape.Diagram)
+				{
+					return fromShape.Diagram.ModelElement;
+				}
+			}
+			return null;
+		}
+
+		private static ShapeElement GetFirstShape(ModelElement element)
+		{
+			foreach (PresentationElement pel in PresentationViewsSubject.GetPresentation(element))
+			{
+				ShapeElement shape = pel as ShapeElement;
+				if (shape != null)
+				{
+					return shape;
+				}
+			}
+			return null;
+		}
 	}
 
 	/// <summary>
@@ -26,10 +101,49 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(PersistentRelation), InitiallyDisabled = true)]
 	internal sealed class DecoratorPropertyChanged : ChangeRule
 	{
+		public override void ElementPropertyChanged(ElementPropertyChangedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			string decoratorName;
+			if (e.DomainProperty.Id == PersistentRelation.SourceMultiplicityDomainPropertyId)
+			{
+				decoratorName = "SourceMultiplicity";
+			}
+			else if (e.DomainProperty.Id == PersistentRelation.TargetMultiplicityDomainPropertyId)
+			{
+				decoratorName = "TargetMultiplicity";
+			}
+			else if (e.DomainProperty.Id == PersistentRelation.SourceRoleNameDomainPropertyId)
+			{
+				decoratorName = "SourceRoleName";
+			}
+			else if (e.DomainProperty.Id == PersistentRelation.TargetRoleNameDomainPropertyId)
+			{
+				decoratorName = "TargetRoleName";
+			}
+			else
+			{
+				return;
+			}
+			// An association is drawn by an AssociationConnector, a containment by a
+			// ContainmentConnector; both have the four decorators by the same names. A decorator
+			// list not built yet means no connector exists whose text could be stale.
+			Decorator decorator = e.ModelElement is Association
+				? AssociationConnector.FindAssociationConnectorDecorator(decoratorName)
+				: ContainmentConnector.FindContainmentConnectorDecorator(decoratorName);
+			if (decorator != null)
+			{
+				decorator.UpdateDecoratorHostShapes(e.ModelElement, PersistentRelation.DomainClassId);
+			}
+		}
 	}
 
 	/// <summary>
-	/// Moves a connector when a role player of its link changes.
+	/// Moves a connector when a role player of its link changes; deletes it when the new end has no
+	/// shape on the connector's diagram.
 	/// </summary>
 	[RuleOn(typeof(Association), FireTime = TimeToFire.TopLevelCommit, Priority = 300100, InitiallyDisabled = true)]
 	[RuleOn(typeof(Containment), FireTime = TimeToFire.TopLevelCommit, Priority = 300100, InitiallyDisabled = true)]
@@ -37,6 +151,44 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(CommentsReferencePersistentObjectBases), FireTime = TimeToFire.TopLevelCommit, Priority = 300100, InitiallyDisabled = true)]
 	internal sealed class ConnectorRolePlayerChanged : RolePlayerChangeRule
 	{
+		public override void RolePlayerChanged(RolePlayerChangedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			foreach (PresentationViewsSubject presentationLink in PresentationViewsSubject.GetLinksToPresentation(e.ElementLink))
+			{
+				BinaryLinkShape connector = presentationLink.Presentation as BinaryLinkShape;
+				dratenixDiagram diagram = connector == null ? null : connector.Diagram as dratenixDiagram;
+				if (diagram == null)
+				{
+					continue;
+				}
+				NodeShape fromShape = null;
+				NodeShape toShape = null;
+				if (e.NewRolePlayer != null)
+				{
+					diagram.GetSourceAndTargetForConnector(connector, out fromShape, out toShape);
+				}
+				if (fromShape != null && toShape != null)
+				{
+					if (!object.Equals(fromShape, connector.FromShape))
+					{
+						connector.FromShape = fromShape;
+					}
+					if (!object.Equals(toShape, connector.ToShape))
+					{
+						connector.ToShape = toShape;
+					}
+				}
+				else
+				{
+					// The role was unset, or the new end is not on this diagram.
+					connector.Delete();
+				}
+			}
+		}
 	}
 
 	/// <summary>
@@ -46,6 +198,59 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(PersistentObjectBaseHasMethods), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	internal sealed class CompartmentItemAddRule : AddRule
 	{
+		public override void ElementAdded(ElementAddedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			if (e.ModelElement.IsDeleted)
+			{
+				return;
+			}
+			if (e.ModelElement is PersistentObjectBaseHasProperties)
+			{
+				UpdateCompartments(OwnerOf(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+			}
+			if (e.ModelElement is PersistentObjectBaseHasMethods)
+			{
+				UpdateCompartments(OwnerOf(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+			}
+		}
+
+		/// <summary>
+		/// The class whose shapes need their compartments refreshed, as a collection (empty if none).
+		/// </summary>
+		internal static ICollection OwnerOf(PersistentObjectBase owner)
+		{
+			return owner == null || owner.IsDeleted ? new ModelElement[0] : new ModelElement[] { owner };
+		}
+
+		/// <summary>
+		/// Refills the named compartment on every class shape presenting each element.
+		/// </summary>
+		internal static void UpdateCompartments(IEnumerable elements, string compartmentName)
+		{
+			foreach (ModelElement element in elements)
+			{
+				foreach (PresentationElement pel in PresentationViewsSubject.GetPresentation(element))
+				{
+					CompartmentShape shape = pel as CompartmentShape;
+					if (shape == null || !(shape is PersistentObjectShape || shape is PersistentRootObjectShape))
+					{
+						continue;
+					}
+					foreach (CompartmentMapping mapping in shape.GetCompartmentMappings())
+					{
+						if (mapping.CompartmentId == compartmentName)
+						{
+							mapping.InitializeCompartmentShape(shape);
+							break;
+						}
+					}
+				}
+			}
+		}
 	}
 
 	/// <summary>
@@ -55,15 +260,60 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(PersistentObjectBaseHasMethods), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	internal sealed class CompartmentItemDeleteRule : DeleteRule
 	{
+		public override void ElementDeleted(ElementDeletedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			// The deleted link still knows its class; a class deleted with it has no shapes left.
+			if (e.ModelElement is PersistentObjectBaseHasProperties)
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+			}
+			if (e.ModelElement is PersistentObjectBaseHasMethods)
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+			}
+		}
 	}
 
 	/// <summary>
-	/// Updates the compartments when a property or method moves to another class.
+	/// Updates the compartments when a property or method moves to another class: the rows of the
+	/// new class, and of the old one if the class end changed.
 	/// </summary>
 	[RuleOn(typeof(PersistentObjectBaseHasProperties), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	[RuleOn(typeof(PersistentObjectBaseHasMethods), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	internal sealed class CompartmentItemRolePlayerChangeRule : RolePlayerChangeRule
 	{
+		public override void RolePlayerChanged(RolePlayerChangedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			string compartmentName;
+			PersistentObjectBase owner;
+			if (typeof(PersistentObjectBaseHasProperties).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
+			{
+				compartmentName = PersistentObjectBaseShapes.PropertiesCompartment;
+				owner = ((PersistentObjectBaseHasProperties)e.ElementLink).PersistentObjectBase;
+			}
+			else if (typeof(PersistentObjectBaseHasMethods).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
+			{
+				compartmentName = PersistentObjectBaseShapes.MethodsCompartment;
+				owner = ((PersistentObjectBaseHasMethods)e.ElementLink).PersistentObjectBase;
+			}
+			else
+			{
+				return;
+			}
+			CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(owner), compartmentName);
+			if (e.DomainRole.IsSource)
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.OldRolePlayer as PersistentObjectBase), compartmentName);
+			}
+		}
 	}
 
 	/// <summary>
@@ -73,14 +323,53 @@ namespace dratenix.Dsl
 	[RuleOn(typeof(PersistentObjectBaseHasMethods), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	internal sealed class CompartmentItemRolePlayerPositionChangeRule : RolePlayerPositionChangeRule
 	{
+		public override void RolePlayerPositionChanged(RolePlayerOrderChangedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			// Only a move among a class's items reorders rows; the class is the source element.
+			if (e.CounterpartDomainRole.IsSource)
+			{
+				return;
+			}
+			if (typeof(PersistentObjectBaseHasProperties).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.SourceElement as PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+			}
+			if (typeof(PersistentObjectBaseHasMethods).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.SourceElement as PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+			}
+		}
 	}
 
 	/// <summary>
-	/// Updates a compartment row when its property's NameAndType or its method's Name changes.
+	/// Updates a compartment row when its property's or method's Name changes.
 	/// </summary>
 	[RuleOn(typeof(Property), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	[RuleOn(typeof(Method), FireTime = TimeToFire.TopLevelCommit, InitiallyDisabled = true)]
 	internal sealed class CompartmentItemChangeRule : ChangeRule
 	{
+		public override void ElementPropertyChanged(ElementPropertyChangedEventArgs e)
+		{
+			if (e == null)
+			{
+				throw new ArgumentNullException("e");
+			}
+			if (e.DomainProperty.Id != NamedElement.NameDomainPropertyId || e.ModelElement.IsDeleted)
+			{
+				return;
+			}
+			if (e.ModelElement is Property)
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((Property)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+			}
+			if (e.ModelElement is Method)
+			{
+				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((Method)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+			}
+		}
 	}
 }

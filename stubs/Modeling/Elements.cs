@@ -69,12 +69,13 @@ namespace Microsoft.VisualStudio.Modeling
 		internal ModelElement(Partition partition, RoleAssignment[] roles, PropertyAssignment[] propertyAssignments)
 		{
 			Partition = partition;
-			Id = Guid.NewGuid();
+			PropertyAssignment id = propertyAssignments == null ? null : propertyAssignments.FirstOrDefault(p => p.PropertyId == ElementFactory.IdPropertyAssignment);
+			Id = id != null ? (Guid)id.Value : Guid.NewGuid();
 			Store store = partition.Store;
 			if (roles != null) ((ElementLink)this).Attach(roles);
 			store.ElementDirectory.elements.Add(this);
 			if (propertyAssignments != null)
-				store.Quietly(() => { foreach (PropertyAssignment p in propertyAssignments) store.DomainDataDirectory.GetDomainProperty(p.PropertyId).SetValue(this, p.Value); });
+				store.Quietly(() => { foreach (PropertyAssignment p in propertyAssignments.Where(p => p != id)) store.DomainDataDirectory.GetDomainProperty(p.PropertyId).SetValue(this, p.Value); });
 			store.Log(() => Remove());
 			store.RuleManager.Fire<AddRule>(this, r => r.ElementAdded(new ElementAddedEventArgs(this)));
 		}
@@ -133,7 +134,7 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (ModelElement p in players) if (p != null) p.links.Add(this);
 		}
 
-		public IList<ModelElement> LinkedElements { get { return Array.AsReadOnly(players); } }
+		public System.Collections.ObjectModel.ReadOnlyCollection<ModelElement> LinkedElements { get { return Array.AsReadOnly(players); } }
 
 		internal override void DeleteCore(Guid[] skip, IElementVisitorFilter filter)
 		{
@@ -195,6 +196,21 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		public LinkedElementCollection(ModelElement sourceElement, Guid sourceRoleId) : base(sourceElement, sourceRoleId) { }
 		public void Add(T item) { DomainRoleInfo.CreateLink(source, sourceRoleId, item); }
+
+		/// <summary>Moves the item at oldIndex to newIndex (undoable) and fires the position-change rules on its link.</summary>
+		public void Move(int oldIndex, int newIndex)
+		{
+			List<ElementLink> mine = DomainRoleInfo.GetElementLinks<ElementLink>(source, sourceRoleId).ToList();
+			ElementLink link = mine[oldIndex], at = mine[newIndex];
+			if (link == at) return;
+			source.links.Remove(link);
+			source.links.Insert(source.links.IndexOf(at) + (oldIndex < newIndex ? 1 : 0), link);
+			Store store = source.Store;
+			store.Log(() => Move(newIndex, oldIndex));
+			DomainRoleInfo counterpart = store.DomainDataDirectory.GetDomainRole(sourceRoleId).OppositeDomainRole;
+			ModelElement item = DomainRoleInfo.Opposite(link, sourceRoleId);
+			store.RuleManager.Fire<RolePlayerPositionChangeRule>(link, r => r.RolePlayerPositionChanged(new RolePlayerOrderChangedEventArgs(source, counterpart, item, oldIndex, newIndex)));
+		}
 	}
 
 	/// <summary>Non-generic face of a property handler, used by the store to get and set any property.</summary>

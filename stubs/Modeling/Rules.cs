@@ -57,7 +57,20 @@ namespace Microsoft.VisualStudio.Modeling
 		public ModelElement NewRolePlayer { get; private set; }
 	}
 
-	public class RolePlayerOrderChangedEventArgs : EventArgs { }
+	/// <summary>An element moved within the ordered links of SourceElement: CounterpartRolePlayer (playing CounterpartDomainRole) went from OldOrdinal to NewOrdinal.</summary>
+	public class RolePlayerOrderChangedEventArgs : EventArgs
+	{
+		public RolePlayerOrderChangedEventArgs(ModelElement sourceElement, DomainRoleInfo counterpartDomainRole, ModelElement counterpartRolePlayer, int oldOrdinal, int newOrdinal)
+		{
+			SourceElement = sourceElement; CounterpartDomainRole = counterpartDomainRole; CounterpartRolePlayer = counterpartRolePlayer; OldOrdinal = oldOrdinal; NewOrdinal = newOrdinal;
+		}
+		public ModelElement SourceElement { get; private set; }
+		public DomainRoleInfo CounterpartDomainRole { get; private set; }
+		public DomainRelationshipInfo DomainRelationship { get { return CounterpartDomainRole.DomainRelationship; } }
+		public ModelElement CounterpartRolePlayer { get; private set; }
+		public int OldOrdinal { get; private set; }
+		public int NewOrdinal { get; private set; }
+	}
 
 	/// <summary>Holds one entry per RuleOn of every rule type the domain models list; fires them for the class and its subclasses.</summary>
 	public sealed class RuleManager

@@ -34,6 +34,10 @@ namespace Microsoft.VisualStudio.Modeling
 		public bool Disposed { get; private set; }
 		public void Dispose() { Disposed = true; }
 
+		private readonly Dictionary<Guid, IMonikerResolver> monikerResolvers = new Dictionary<Guid, IMonikerResolver>();
+		public IMonikerResolver FindMonikerResolver(Guid domainModelId) { IMonikerResolver r; monikerResolvers.TryGetValue(domainModelId, out r); return r; }
+		public void AddMonikerResolver(Guid domainModelId, IMonikerResolver resolver) { monikerResolvers[domainModelId] = resolver; }
+
 		internal void Log(Action undo)
 		{
 			Transaction t = TransactionManager.CurrentTransaction;
@@ -102,9 +106,10 @@ namespace Microsoft.VisualStudio.Modeling
 		public Transaction TopLevelTransaction { get { return Parent == null ? this : Parent.TopLevelTransaction; } }
 		public Store Store { get { return store; } }
 
-		/// <summary>LocalCommit rules run at this commit; at the outermost commit the TopLevelCommit rules run until no change adds more.</summary>
+		/// <summary>A serializing transaction first resolves the monikers read (SimpleMonikerResolver); LocalCommit rules run at this commit; at the outermost commit the TopLevelCommit rules run until no change adds more.</summary>
 		public void Commit()
 		{
+			if (serializing) SimpleMonikerResolver.ResolveMonikers(store);
 			Drain(localCommit);
 			if (Parent == null) Drain(topLevelCommit);
 			else Parent.undo.AddRange(undo);
@@ -149,6 +154,9 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		private readonly Store store;
 		internal ElementFactory(Store store) { this.store = store; }
+
+		/// <summary>The property id of a PropertyAssignment that gives a new element its Id.</summary>
+		public static readonly Guid IdPropertyAssignment = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7cff");
 
 		public ModelElement CreateElement(Guid domainClassId) { return CreateElement(store.DefaultPartition, domainClassId, new PropertyAssignment[0]); }
 
