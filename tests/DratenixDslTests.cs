@@ -102,27 +102,6 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal("Order_associates_Entrys", association.Name);
 		}
 
-		[Fact]
-		public void ValidationReportsErrorsAndAGeneralizationLoop()
-		{
-			PersistentObject a = Class("A"), b = Class("A"), c = Class(" ");
-			Do(() =>
-			{
-				ConnectGeneralization.Connect(a, b);
-				ConnectGeneralization.Connect(b, a);
-				Property p = new Property(store) { Name = "" };
-				a.Properties.Add(p);
-				a.Methods.Add(new Method(store) { Name = "" });
-			});
-			string[] messages = Validate(ValidationCategories.Menu);
-			Assert.Contains(messages, m => m.StartsWith("ValidateModelClassGeneralizationLoop"));
-			Assert.Contains(messages, m => m.StartsWith("DSL0001"));
-			Assert.Contains(messages, m => m.StartsWith("ClassDiagramError 10"));
-			Assert.Contains(messages, m => m.StartsWith("ClassDiagramError 04"));
-			Assert.Contains(messages, m => m.StartsWith("ClassDiagramError 03"));
-			Assert.Contains(messages, m => m.StartsWith("ClassDiagramError 01") && m.Contains("'A'"));
-		}
-
 		#region Validation
 		// Not tested: Property.ValidateAttributeTypeDefined can never log (an enum's ToString is never blank, gaps/007.md §E3);
 		// ValidateMonikerAmbiguity (Open | Load) belongs with the serialization helper's tests.
@@ -224,24 +203,6 @@ namespace dorbevo.Modelling.Tests
 		}
 		#endregion
 
-		[Fact]
-		public void DeletingAClassDeletesWhatItOwnsAndItsLinks()
-		{
-			PersistentObject order = Class("Order"), line = Class("Line");
-			Do(() =>
-			{
-				order.Properties.Add(new Property(store) { Name = "Id" });
-				order.Methods.Add(new Method(store) { Name = "Save" });
-				ConnectAssociation.Connect(order, line);
-			});
-			int before = store.ElementDirectory.AllElements.Count;
-			Do(() => order.Delete());
-			Assert.Equal(before - 7, store.ElementDirectory.AllElements.Count);
-			Assert.False(line.IsDeleted);
-			Assert.Empty(PersistentRelation.GetLinksToSources(line));
-			Assert.Equal(new[] { line }, model.PersistentObjects.ToArray());
-		}
-
 		#region Diagram
 		private dratenixDiagram diagram;
 
@@ -332,11 +293,17 @@ namespace dorbevo.Modelling.Tests
 		{
 			OpenDiagram();
 			PersistentObject order = Class("Order"), line = Class("Line");
-			Do(() => order.Properties.Add(new Property(store) { Name = "Id" }));
+			Property id = null;
+			Method save = null;
+			Do(() => { order.Properties.Add(id = new Property(store) { Name = "Id" }); order.Methods.Add(save = new Method(store) { Name = "Save" }); });
 			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
 			Assert.True(ConnectWith("ContainmentToolboxItem", line, order));
 			Assert.Equal(4, diagram.NestedChildShapes.Count);
 			Do(() => order.Delete());
+			Assert.True(id.IsDeleted && save.IsDeleted);
+			Assert.False(line.IsDeleted);
+			Assert.Empty(PersistentRelation.GetLinksToSources(line).Concat(PersistentRelation.GetLinksToTargets(line)));
+			Assert.Equal(new[] { line }, model.PersistentObjects.ToArray());
 			Assert.Equal(new ShapeElement[] { ShapeOf<PersistentObjectShape>(line) }, diagram.NestedChildShapes.ToArray());
 			Assert.DoesNotContain(store.ElementDirectory.AllElements.OfType<ShapeElement>(), s => s != diagram && s.Diagram == null);
 		}
