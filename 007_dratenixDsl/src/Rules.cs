@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.ObjectModel;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
@@ -210,43 +209,37 @@ namespace dratenix.Dsl
 			}
 			if (e.ModelElement is PersistentObjectBaseHasProperties)
 			{
-				UpdateCompartments(OwnerOf(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+				UpdateCompartments(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.PropertiesCompartment);
 			}
 			if (e.ModelElement is PersistentObjectBaseHasMethods)
 			{
-				UpdateCompartments(OwnerOf(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+				UpdateCompartments(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.MethodsCompartment);
 			}
 		}
 
 		/// <summary>
-		/// The class whose shapes need their compartments refreshed, as a collection (empty if none).
+		/// Refills the named compartment on every class shape presenting the class (none for a class
+		/// that is null or deleted).
 		/// </summary>
-		internal static ICollection OwnerOf(PersistentObjectBase owner)
+		internal static void UpdateCompartments(PersistentObjectBase owner, string compartmentName)
 		{
-			return owner == null || owner.IsDeleted ? new ModelElement[0] : new ModelElement[] { owner };
-		}
-
-		/// <summary>
-		/// Refills the named compartment on every class shape presenting each element.
-		/// </summary>
-		internal static void UpdateCompartments(IEnumerable elements, string compartmentName)
-		{
-			foreach (ModelElement element in elements)
+			if (owner == null || owner.IsDeleted)
 			{
-				foreach (PresentationElement pel in PresentationViewsSubject.GetPresentation(element))
+				return;
+			}
+			foreach (PresentationElement pel in PresentationViewsSubject.GetPresentation(owner))
+			{
+				CompartmentShape shape = pel as CompartmentShape;
+				if (shape == null)
 				{
-					CompartmentShape shape = pel as CompartmentShape;
-					if (shape == null || !(shape is PersistentObjectShape || shape is PersistentRootObjectShape))
+					continue;
+				}
+				foreach (CompartmentMapping mapping in shape.GetCompartmentMappings())
+				{
+					if (mapping.CompartmentId == compartmentName)
 					{
-						continue;
-					}
-					foreach (CompartmentMapping mapping in shape.GetCompartmentMappings())
-					{
-						if (mapping.CompartmentId == compartmentName)
-						{
-							mapping.InitializeCompartmentShape(shape);
-							break;
-						}
+						mapping.InitializeCompartmentShape(shape);
+						break;
 					}
 				}
 			}
@@ -269,11 +262,11 @@ namespace dratenix.Dsl
 			// The deleted link still knows its class; a class deleted with it has no shapes left.
 			if (e.ModelElement is PersistentObjectBaseHasProperties)
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+				CompartmentItemAddRule.UpdateCompartments(((PersistentObjectBaseHasProperties)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.PropertiesCompartment);
 			}
 			if (e.ModelElement is PersistentObjectBaseHasMethods)
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+				CompartmentItemAddRule.UpdateCompartments(((PersistentObjectBaseHasMethods)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.MethodsCompartment);
 			}
 		}
 	}
@@ -308,10 +301,10 @@ namespace dratenix.Dsl
 			{
 				return;
 			}
-			CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(owner), compartmentName);
+			CompartmentItemAddRule.UpdateCompartments(owner, compartmentName);
 			if (e.DomainRole.IsSource)
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.OldRolePlayer as PersistentObjectBase), compartmentName);
+				CompartmentItemAddRule.UpdateCompartments(e.OldRolePlayer as PersistentObjectBase, compartmentName);
 			}
 		}
 	}
@@ -336,11 +329,11 @@ namespace dratenix.Dsl
 			}
 			if (typeof(PersistentObjectBaseHasProperties).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.SourceElement as PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+				CompartmentItemAddRule.UpdateCompartments(e.SourceElement as PersistentObjectBase, PersistentObjectBaseShapes.PropertiesCompartment);
 			}
 			if (typeof(PersistentObjectBaseHasMethods).IsAssignableFrom(e.DomainRelationship.ImplementationClass))
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(e.SourceElement as PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+				CompartmentItemAddRule.UpdateCompartments(e.SourceElement as PersistentObjectBase, PersistentObjectBaseShapes.MethodsCompartment);
 			}
 		}
 	}
@@ -364,11 +357,11 @@ namespace dratenix.Dsl
 			}
 			if (e.ModelElement is Property)
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((Property)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.PropertiesCompartment);
+				CompartmentItemAddRule.UpdateCompartments(((Property)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.PropertiesCompartment);
 			}
 			if (e.ModelElement is Method)
 			{
-				CompartmentItemAddRule.UpdateCompartments(CompartmentItemAddRule.OwnerOf(((Method)e.ModelElement).PersistentObjectBase), PersistentObjectBaseShapes.MethodsCompartment);
+				CompartmentItemAddRule.UpdateCompartments(((Method)e.ModelElement).PersistentObjectBase, PersistentObjectBaseShapes.MethodsCompartment);
 			}
 		}
 	}

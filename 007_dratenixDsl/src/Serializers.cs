@@ -439,7 +439,8 @@ namespace dratenix.Dsl
 		protected abstract Guid ClassId { get; }
 		public override string XmlTagName { get { return string.Empty; } }
 		public override string MonikerTagName { get { return string.Empty; } }
-		public override string MonikerAttributeName { get { return string.Empty; } }
+		/// <summary>A link is referenced (by its connector) by Id.</summary>
+		public override string MonikerAttributeName { get { return "Id"; } }
 
 		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
@@ -500,6 +501,11 @@ namespace dratenix.Dsl
 		}
 
 		public override string CalculateQualifiedName(DomainXmlSerializerDirectory directory, ModelElement element) { return element.Id.ToString("D", CultureInfo.InvariantCulture); }
+
+		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
+		{
+			return new Moniker(new MonikerKey(reader.GetAttribute("Id") ?? string.Empty, relDomainClassId, this.ClassId, partition.Store), partition.Store);
+		}
 	}
 
 	/// <summary>Superclass to subclass, written inside the superclass's &lt;subclasses&gt;.</summary>
@@ -508,15 +514,9 @@ namespace dratenix.Dsl
 		protected override Guid ClassId { get { return Generalization.DomainClassId; } }
 		public override string XmlTagName { get { return "generalization"; } }
 		public override string MonikerTagName { get { return "generalizationMoniker"; } }
-		public override string MonikerAttributeName { get { return "Id"; } }
-		public override bool SerializesId { get { return true; } }
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
 			return new Generalization(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
-		}
-		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
-		{
-			return new Moniker(new MonikerKey(reader.GetAttribute("Id") ?? string.Empty, relDomainClassId, this.ClassId, partition.Store), partition.Store);
 		}
 	}
 
@@ -526,15 +526,9 @@ namespace dratenix.Dsl
 		protected override Guid ClassId { get { return CommentsReferencePersistentObjectBases.DomainClassId; } }
 		public override string XmlTagName { get { return "commentLink"; } }
 		public override string MonikerTagName { get { return "commentLinkMoniker"; } }
-		public override string MonikerAttributeName { get { return "Id"; } }
-		public override bool SerializesId { get { return true; } }
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
 			return new CommentsReferencePersistentObjectBases(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
-		}
-		protected override Moniker CreateMonikerInstance(SerializationContext serializationContext, XmlReader reader, ModelElement sourceRolePlayer, Guid relDomainClassId, Partition partition)
-		{
-			return new Moniker(new MonikerKey(reader.GetAttribute("Id") ?? string.Empty, relDomainClassId, this.ClassId, partition.Store), partition.Store);
 		}
 	}
 
@@ -544,63 +538,22 @@ namespace dratenix.Dsl
 		protected override Guid ClassId { get { return Guid.Empty; } }
 	}
 
-	/// <summary>An association between two persistent objects, written inside the source's &lt;targets&gt;.</summary>
-	public class AssociationSerializer : PersistentRelationSerializer
-	{
-		public override string XmlTagName { get { return "association"; } }
-		public override string MonikerTagName { get { return "associationMoniker"; } }
-		public override string MonikerAttributeName { get { return "Id"; } }
-
-		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
-		{
-			return new Association(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
-		}
-
-		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
-		{
-			dratenixRelationSerialization.Read(serializationContext, element, reader, this.ReadPropertiesFromAttributes, this.ReadTargetRolePlayer);
-		}
-		public override void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, RootElementSettings rootElementSettings)
-		{
-			dratenixRelationSerialization.Write(serializationContext, element, writer, this, this.WritePropertiesAsAttributes);
-		}
-	}
-
-	/// <summary>A containment of a persistent object in a class, written inside the source's &lt;targets&gt;.</summary>
-	public class ContainmentSerializer : PersistentRelationSerializer
-	{
-		public override string XmlTagName { get { return "containment"; } }
-		public override string MonikerTagName { get { return "containmentMoniker"; } }
-		public override string MonikerAttributeName { get { return "Id"; } }
-
-		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
-		{
-			return new Containment(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
-		}
-
-		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
-		{
-			dratenixRelationSerialization.Read(serializationContext, element, reader, this.ReadPropertiesFromAttributes, this.ReadTargetRolePlayer);
-		}
-		public override void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, RootElementSettings rootElementSettings)
-		{
-			dratenixRelationSerialization.Write(serializationContext, element, writer, this, this.WritePropertiesAsAttributes);
-		}
-	}
-
 	/// <summary>
-	/// Reading and writing of an association or containment: &lt;tag Id="..." properties&gt;&lt;target
-	/// moniker/&gt;&lt;/tag&gt;, through PersistentRelationSerializer's attribute and target members.
+	/// An association or containment: &lt;tag Id="..." properties&gt;&lt;target moniker/&gt;&lt;/tag&gt;,
+	/// written inside the source's &lt;targets&gt;, through PersistentRelationSerializer's attribute
+	/// and target members.
 	/// </summary>
-	internal static class dratenixRelationSerialization
+	public abstract class dratenixRelationSerializer : PersistentRelationSerializer
 	{
-		internal static void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader, Action<SerializationContext, ModelElement, XmlReader> readAttributes, Action<SerializationContext, ModelElement, XmlReader> readTarget)
+		public override string MonikerAttributeName { get { return "Id"; } }
+
+		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
-			readAttributes(serializationContext, element, reader);
+			this.ReadPropertiesFromAttributes(serializationContext, element, reader);
 			if (!serializationContext.Result.Failed && !reader.IsEmptyElement)
 			{
 				SerializationUtilities.SkipToFirstChild(reader);
-				readTarget(serializationContext, element, reader);
+				this.ReadTargetRolePlayer(serializationContext, element, reader);
 				while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
 				{
 					dratenixSerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
@@ -614,14 +567,34 @@ namespace dratenix.Dsl
 			SerializationUtilities.Skip(reader);
 		}
 
-		internal static void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, DomainRelationshipXmlSerializer serializer, Action<SerializationContext, ModelElement, XmlWriter> writeAttributes)
+		public override void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, RootElementSettings rootElementSettings)
 		{
 			PersistentRelation relation = (PersistentRelation)element;
-			writer.WriteStartElement(serializer.XmlTagName);
+			writer.WriteStartElement(this.XmlTagName);
 			writer.WriteAttributeString("Id", relation.Id.ToString("D", CultureInfo.InvariantCulture));
-			writeAttributes(serializationContext, element, writer);
-			serializationContext.Directory.GetSerializer(relation.Target.GetDomainClass().Id).WriteMoniker(serializationContext, relation.Target, writer, relation.Source, serializer);
+			this.WritePropertiesAsAttributes(serializationContext, element, writer);
+			serializationContext.Directory.GetSerializer(relation.Target.GetDomainClass().Id).WriteMoniker(serializationContext, relation.Target, writer, relation.Source, this);
 			writer.WriteEndElement();
+		}
+	}
+
+	public class AssociationSerializer : dratenixRelationSerializer
+	{
+		public override string XmlTagName { get { return "association"; } }
+		public override string MonikerTagName { get { return "associationMoniker"; } }
+		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
+		{
+			return new Association(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
+		}
+	}
+
+	public class ContainmentSerializer : dratenixRelationSerializer
+	{
+		public override string XmlTagName { get { return "containment"; } }
+		public override string MonikerTagName { get { return "containmentMoniker"; } }
+		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
+		{
+			return new Containment(partition, new RoleAssignment[0], new[] { dratenixElementSerializer.ReadId(serializationContext, reader) });
 		}
 	}
 	#endregion

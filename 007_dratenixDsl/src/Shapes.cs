@@ -275,14 +275,7 @@ namespace dratenix.Dsl
 			ConnectorDecoratorPosition[] positions = { ConnectorDecoratorPosition.SourceBottom, ConnectorDecoratorPosition.SourceTop, ConnectorDecoratorPosition.TargetBottom, ConnectorDecoratorPosition.TargetTop };
 			for (int i = 0; i < names.Length; i++)
 			{
-				TextField field = new TextField(names[i]);
-				field.DefaultText = string.Empty;
-				field.DefaultFocusable = true;
-				field.DefaultAutoSize = true;
-				field.AnchoringBehavior.MinimumHeightInLines = 1;
-				field.AnchoringBehavior.MinimumWidthInCharacters = 1;
-				field.DefaultAccessibleState = global::System.Windows.Forms.AccessibleStates.Invisible;
-				decorators.Add(new ConnectorDecorator(field, positions[i], PointD.Empty));
+				decorators.Add(new ConnectorDecorator(PersistentObjectBaseShapes.CreateTextField(names[i]), positions[i], PointD.Empty));
 			}
 		}
 	}
@@ -356,14 +349,7 @@ namespace dratenix.Dsl
 		protected override void InitializeShapeFields(IList<ShapeField> shapeFields)
 		{
 			base.InitializeShapeFields(shapeFields);
-			TextField commentText = new TextField("Comment");
-			commentText.DefaultText = string.Empty;
-			commentText.DefaultFocusable = true;
-			commentText.DefaultAutoSize = true;
-			commentText.AnchoringBehavior.MinimumHeightInLines = 1;
-			commentText.AnchoringBehavior.MinimumWidthInCharacters = 1;
-			commentText.DefaultAccessibleState = global::System.Windows.Forms.AccessibleStates.Invisible;
-			shapeFields.Add(commentText);
+			shapeFields.Add(PersistentObjectBaseShapes.CreateTextField("Comment"));
 		}
 
 		protected override void InitializeDecorators(IList<ShapeField> shapeFields, IList<Decorator> decorators)
@@ -550,7 +536,8 @@ namespace dratenix.Dsl
 	/// <summary>
 	/// What the two class shapes share: the name header and the "PropertiesCompartment" and
 	/// "MethodsCompartment" compartments, whose rows are the names of the class's properties and methods.
-	/// The compartment names must match the ones the compartment rules refresh.
+	/// The compartment names must match the ones the compartment rules refresh. Also the text field
+	/// set-up that every dratenix shape and connector uses.
 	/// </summary>
 	internal static class PersistentObjectBaseShapes
 	{
@@ -566,14 +553,20 @@ namespace dratenix.Dsl
 
 		internal static void InitializeShapeFields(IList<ShapeField> shapeFields)
 		{
-			TextField nameHeader = new TextField("Name");
-			nameHeader.DefaultText = string.Empty;
-			nameHeader.DefaultFocusable = true;
-			nameHeader.DefaultAutoSize = true;
-			nameHeader.AnchoringBehavior.MinimumHeightInLines = 1;
-			nameHeader.AnchoringBehavior.MinimumWidthInCharacters = 1;
-			nameHeader.DefaultAccessibleState = global::System.Windows.Forms.AccessibleStates.Invisible;
-			shapeFields.Add(nameHeader);
+			shapeFields.Add(CreateTextField("Name"));
+		}
+
+		/// <summary>The text field of every text on the dratenix shapes and connectors: empty, one line, editable, sized to its text.</summary>
+		internal static TextField CreateTextField(string name)
+		{
+			TextField field = new TextField(name);
+			field.DefaultText = string.Empty;
+			field.DefaultFocusable = true;
+			field.DefaultAutoSize = true;
+			field.AnchoringBehavior.MinimumHeightInLines = 1;
+			field.AnchoringBehavior.MinimumWidthInCharacters = 1;
+			field.DefaultAccessibleState = global::System.Windows.Forms.AccessibleStates.Invisible;
+			return field;
 		}
 
 		internal static void InitializeDecorators(IList<ShapeField> shapeFields, IList<Decorator> decorators)

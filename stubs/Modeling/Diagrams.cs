@@ -201,8 +201,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public RectangleD AbsoluteBounds { get { return absoluteBounds; } set { AbsoluteBoundsPropertyHandler.Instance.SetValue(this, value); } }
 		public SizeD Size { get { return absoluteBounds.Size; } set { AbsoluteBounds = new RectangleD(absoluteBounds.Location, value); } }
 		public virtual SizeD DefaultSize { get { return new SizeD(1, 1); } }
-		public LinkedElementCollection<BinaryLinkShape> FromLinks { get { return new LinkedElementCollection<BinaryLinkShape>(this, LinkConnectsFromNode.NodeDomainRoleId); } }
-		public LinkedElementCollection<BinaryLinkShape> ToLinks { get { return new LinkedElementCollection<BinaryLinkShape>(this, LinkConnectsToNode.NodeDomainRoleId); } }
 
 		internal sealed class AbsoluteBoundsPropertyHandler : DomainPropertyValueHandler<NodeShape, RectangleD>
 		{
@@ -383,9 +381,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public abstract class BinaryLinkShape : LinkShape
 	{
 		protected BinaryLinkShape(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
-		public LinkDecorator SourceDecorator { get; private set; }
-		public LinkDecorator TargetDecorator { get; private set; }
-		protected void SetDecorators(LinkDecorator sourceDecorator, LinkDecorator targetDecorator, bool fixedDecorators) { SourceDecorator = sourceDecorator; TargetDecorator = targetDecorator; }
+		/// <summary>The arrowheads are painting only: nothing here draws or reads them.</summary>
+		protected void SetDecorators(LinkDecorator sourceDecorator, LinkDecorator targetDecorator, bool fixedDecorators) { }
 
 		public NodeShape FromShape
 		{
@@ -402,13 +399,11 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	#region Connect action and the view pieces that pick it
 	public class PaintFeedbackArgs : EventArgs { }
-	public class DiagramEventArgs : EventArgs { }
 
 	/// <summary>What a connect tool does with two shapes: the SDK asks CanCreateConnection on mouse-down (no target) and mouse-up, then CreateConnection.</summary>
 	public abstract class ConnectionType
 	{
 		public abstract bool CanCreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, ref string connectionWarning);
-		public virtual bool IsValidSourceAndTarget(ShapeElement sourceShapeElement, ShapeElement targetShapeElement) { return true; }
 		public abstract void CreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, PaintFeedbackArgs paintFeedbackArgs);
 	}
 
@@ -433,7 +428,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 			warning = string.Empty;
 			foreach (ConnectionType type in GetConnectionTypes(source, target) ?? new ConnectionType[0])
-				if (type.CanCreateConnection(source, null, ref warning) && type.CanCreateConnection(source, target, ref warning) && type.IsValidSourceAndTarget(source, target))
+				if (type.CanCreateConnection(source, null, ref warning) && type.CanCreateConnection(source, target, ref warning))
 				{
 					type.CreateConnection(source, target, new PaintFeedbackArgs());
 					return true;
@@ -534,8 +529,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public double Height { get; set; }
 		public PointD Location { get { return new PointD(X, Y); } }
 		public SizeD Size { get { return new SizeD(Width, Height); } }
-		public double Right { get { return X + Width; } }
-		public double Bottom { get { return Y + Height; } }
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", X, Y, Width, Height); }
 	}
 

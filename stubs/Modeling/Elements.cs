@@ -208,8 +208,7 @@ namespace Microsoft.VisualStudio.Modeling
 			Store store = source.Store;
 			store.Log(() => Move(newIndex, oldIndex));
 			DomainRoleInfo counterpart = store.DomainDataDirectory.GetDomainRole(sourceRoleId).OppositeDomainRole;
-			ModelElement item = DomainRoleInfo.Opposite(link, sourceRoleId);
-			store.RuleManager.Fire<RolePlayerPositionChangeRule>(link, r => r.RolePlayerPositionChanged(new RolePlayerOrderChangedEventArgs(source, counterpart, item, oldIndex, newIndex)));
+			store.RuleManager.Fire<RolePlayerPositionChangeRule>(link, r => r.RolePlayerPositionChanged(new RolePlayerOrderChangedEventArgs(source, counterpart)));
 		}
 	}
 
@@ -237,7 +236,7 @@ namespace Microsoft.VisualStudio.Modeling
 			if (store.quiet) return;
 			DomainPropertyInfo property = store.DomainDataDirectory.GetDomainProperty(DomainPropertyId);
 			if (!property.IsCustomStorage) store.Log(() => SetValue(element, oldValue));
-			store.RuleManager.Fire<ChangeRule>(element, r => r.ElementPropertyChanged(new ElementPropertyChangedEventArgs(element, property, oldValue, newValue)));
+			store.RuleManager.Fire<ChangeRule>(element, r => r.ElementPropertyChanged(new ElementPropertyChangedEventArgs(element, property, oldValue)));
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		internal readonly List<ProtoElementBase> protoElements = new List<ProtoElementBase>();
 		internal readonly List<Guid> rootIds = new List<Guid>();
-		public IList<ProtoElementBase> RootProtoElements { get { return protoElements.Where(p => rootIds.Contains(p.ElementId)).ToList().AsReadOnly(); } }
+		internal IList<ProtoElementBase> RootProtoElements { get { return protoElements.Where(p => rootIds.Contains(p.ElementId)).ToList().AsReadOnly(); } }
 	}
 
 	public sealed class ElementGroup

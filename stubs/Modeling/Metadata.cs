@@ -133,7 +133,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainClassInfo RolePlayer { get; internal set; }
 		public bool IsSource { get; internal set; }
 		public Multiplicity Multiplicity { get; internal set; }
-		public bool IsMany { get { return Multiplicity == Multiplicity.ZeroMany || Multiplicity == Multiplicity.OneMany; } }
 		public bool PropagatesDelete { get; internal set; }
 		public bool PropagatesCopy { get; internal set; }
 		public string PropertyName { get; internal set; }
@@ -259,7 +258,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public DomainClassInfo GetDomainClass(Guid domainClassId) { return (DomainClassInfo)byId[domainClassId]; }
 		public DomainClassInfo GetDomainClass(Type implementationClass) { return classes[implementationClass]; }
-		public DomainRelationshipInfo GetDomainRelationship(Guid id) { return (DomainRelationshipInfo)byId[id]; }
 		public DomainRoleInfo GetDomainRole(Guid domainRoleId) { return (DomainRoleInfo)byId[domainRoleId]; }
 		public DomainPropertyInfo GetDomainProperty(Guid domainPropertyId) { return (DomainPropertyInfo)byId[domainPropertyId]; }
 	}

@@ -35,13 +35,12 @@ namespace Microsoft.VisualStudio.Modeling
 
 	public class ElementPropertyChangedEventArgs : ElementEventArgs
 	{
-		public ElementPropertyChangedEventArgs(ModelElement element, DomainPropertyInfo property, object oldValue, object newValue) : base(element)
+		public ElementPropertyChangedEventArgs(ModelElement element, DomainPropertyInfo property, object oldValue) : base(element)
 		{
-			DomainProperty = property; OldValue = oldValue; NewValue = newValue;
+			DomainProperty = property; OldValue = oldValue;
 		}
 		public DomainPropertyInfo DomainProperty { get; private set; }
 		public object OldValue { get; private set; }
-		public object NewValue { get; private set; }
 	}
 
 	public class RolePlayerChangedEventArgs : ElementEventArgs
@@ -57,19 +56,16 @@ namespace Microsoft.VisualStudio.Modeling
 		public ModelElement NewRolePlayer { get; private set; }
 	}
 
-	/// <summary>An element moved within the ordered links of SourceElement: CounterpartRolePlayer (playing CounterpartDomainRole) went from OldOrdinal to NewOrdinal.</summary>
+	/// <summary>An element playing CounterpartDomainRole moved within the ordered links of SourceElement.</summary>
 	public class RolePlayerOrderChangedEventArgs : EventArgs
 	{
-		public RolePlayerOrderChangedEventArgs(ModelElement sourceElement, DomainRoleInfo counterpartDomainRole, ModelElement counterpartRolePlayer, int oldOrdinal, int newOrdinal)
+		public RolePlayerOrderChangedEventArgs(ModelElement sourceElement, DomainRoleInfo counterpartDomainRole)
 		{
-			SourceElement = sourceElement; CounterpartDomainRole = counterpartDomainRole; CounterpartRolePlayer = counterpartRolePlayer; OldOrdinal = oldOrdinal; NewOrdinal = newOrdinal;
+			SourceElement = sourceElement; CounterpartDomainRole = counterpartDomainRole;
 		}
 		public ModelElement SourceElement { get; private set; }
 		public DomainRoleInfo CounterpartDomainRole { get; private set; }
 		public DomainRelationshipInfo DomainRelationship { get { return CounterpartDomainRole.DomainRelationship; } }
-		public ModelElement CounterpartRolePlayer { get; private set; }
-		public int OldOrdinal { get; private set; }
-		public int NewOrdinal { get; private set; }
 	}
 
 	/// <summary>Holds one entry per RuleOn of every rule type the domain models list; fires them for the class and its subclasses.</summary>

@@ -11,7 +11,6 @@ namespace Microsoft.VisualStudio.Modeling
 {
 	public class RootElementSettings
 	{
-		public string SchemaTargetNamespace { get; set; }
 		public Version Version { get; set; }
 	}
 
@@ -131,12 +130,11 @@ namespace Microsoft.VisualStudio.Modeling
 		public virtual string SerializeReference(SerializationContext serializationContext, ModelElement sourceElement, ModelElement targetElement) { return null; }
 	}
 
-	/// <summary>A moniker's text and the classes of the relationship and of the element it names.</summary>
+	/// <summary>A moniker's text and the class of the element it names.</summary>
 	public sealed class MonikerKey
 	{
-		public MonikerKey(string key, Guid relationshipDomainClassId, Guid elementDomainClassId, Store store) { Key = key; RelationshipDomainClassId = relationshipDomainClassId; ElementDomainClassId = elementDomainClassId; }
+		public MonikerKey(string key, Guid relationshipDomainClassId, Guid elementDomainClassId, Store store) { Key = key; ElementDomainClassId = elementDomainClassId; }
 		public string Key { get; private set; }
-		public Guid RelationshipDomainClassId { get; private set; }
 		public Guid ElementDomainClassId { get; private set; }
 	}
 
@@ -174,13 +172,11 @@ namespace Microsoft.VisualStudio.Modeling
 		public SimpleMonikerResolver(Store store) { Store = store; }
 		public Store Store { get; private set; }
 		public SerializationContext SerializationContext { get; set; }
-		public bool IsDisposed { get; private set; }
 
 		public static bool IsFullyQualified(string moniker) { return moniker != null && moniker.StartsWith("/", StringComparison.Ordinal); }
 
 		protected virtual bool CanBeMonikerized(DomainClassInfo domainClassInfo) { return false; }
 		protected virtual string CalculateQualifiedName(ModelElement element) { return string.Empty; }
-		protected virtual void OnAmbiguousMoniker(SerializationContext context, string moniker, ModelElement element1, ModelElement element2) { }
 		protected virtual void OnUnresolvedMoniker(SerializationResult serializationResult, Moniker moniker)
 		{
 			if (serializationResult != null)
@@ -233,11 +229,11 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (ModelElement element in Store.ElementDirectory.AllElements.ToList())
 			{
 				try { ProcessAddedElement(element); }
-				catch (AmbiguousMonikerException e) { OnAmbiguousMoniker(SerializationContext, e.Moniker, e.Element, element); }
+				catch (AmbiguousMonikerException) { } // the first element keeps the name; the parts' validation reports the clash
 			}
 		}
 
-		public void Dispose() { elements.Clear(); IsDisposed = true; }
+		public void Dispose() { elements.Clear(); }
 	}
 
 	public static class SerializationUtilities

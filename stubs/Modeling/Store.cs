@@ -31,8 +31,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainDataDirectory DomainDataDirectory { get; private set; }
 		public RuleManager RuleManager { get; private set; }
 		public bool TransactionActive { get { return TransactionManager.CurrentTransaction != null; } }
-		public bool Disposed { get; private set; }
-		public void Dispose() { Disposed = true; }
+		public void Dispose() { }
 
 		private readonly Dictionary<Guid, IMonikerResolver> monikerResolvers = new Dictionary<Guid, IMonikerResolver>();
 		public IMonikerResolver FindMonikerResolver(Guid domainModelId) { IMonikerResolver r; monikerResolvers.TryGetValue(domainModelId, out r); return r; }
@@ -147,7 +146,6 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		internal readonly List<ModelElement> elements = new List<ModelElement>();
 		public IList<ModelElement> AllElements { get { return elements.AsReadOnly(); } }
-		public ModelElement FindElement(Guid id) { return elements.FirstOrDefault(e => e.Id == id); }
 	}
 
 	public class ElementFactory

@@ -57,7 +57,6 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	{
 		private readonly List<ValidationMessage> messages = new List<ValidationMessage>();
 		public IList<ValidationMessage> ValidationMessages { get { return messages.AsReadOnly(); } }
-		public IEnumerable<ValidationMessage> Errors { get { return messages.Where(m => m.Type == ViolationType.Error); } }
 
 		public bool Validate(Store store, ValidationCategories categories) { return Validate(store.ElementDirectory.AllElements.ToList(), categories); }
 
@@ -77,7 +76,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 					}
 			}
 			messages.AddRange(context.messages);
-			return !Errors.Any();
+			return !messages.Any(m => m.Type == ViolationType.Error);
 		}
 	}
 }
