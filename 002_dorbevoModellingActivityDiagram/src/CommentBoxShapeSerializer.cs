@@ -114,7 +114,7 @@ namespace dorbevo.Modelling.ActivityDiagram {/// <summary>
 				// An exact match with this serializer's tag creates a plain CommentBoxShape
 				// without building the derived-class table.
 				if (string.Compare(tagName, this.XmlTagName, global::System.StringComparison.CurrentCulture) == 0) {
-					instance = base.CreateInstance(serializationContext, reader, partition);
+					instance = this.CreateInstance(serializationContext, reader, partition);
 				}
 				else {
 					// The table is built once, on the first tag that does not match, and is kept
@@ -249,7 +249,7 @@ namespace dorbevo.Modelling.ActivityDiagram {/// <summary>
 			if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == global::System.Xml.XmlNodeType.Element) {
 				string tagName = reader.LocalName;
 				if (string.Compare(tagName, this.MonikerTagName, global::System.StringComparison.CurrentCulture) == 0) {
-					moniker = base.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else {
 					if (this.derivedClassMonikers == null) {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Xml;
 using Microsoft.VisualStudio.Modeling;
 using System.Xml.Schema;
-using ActivitySerializationBehaviorSerializationMessages =  dorbevo.Modelling.ActivityDiagram.SerializationMessages;
+using SerializationMessages = dorbevo.Modelling.ActivityDiagram.ActivitySerializationBehaviorSerializationMessages;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 #region ActivitySerializationBehavior FlowGraphSerializer
 namespace dorbevo.Modelling.ActivityDiagram

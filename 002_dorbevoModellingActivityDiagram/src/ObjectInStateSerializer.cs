@@ -491,9 +491,9 @@ namespace dorbevo.Modelling.ActivityDiagram
 			 string name = objectInState.Name;
 			string parentName = null;
 
-			// The qualified name depends on the owning activity's own serializer, so renaming or
-			// moving that activity changes every moniker written for objects in it.
-			Activity actor = objectInState.Actor;
+			// The qualified name depends on the owning actor's own serializer, so renaming or
+			// moving that actor changes every moniker written for objects in it.
+			Actor actor = objectInState.Actor;
 			if (actor != null)
 			{
 				DomainClassXmlSerializer parentSerializer = directory.GetSerializer(actor.GetDomainClass().Id);
@@ -501,7 +501,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			}
 			if (string.IsNullOrEmpty(parentName))
 			{
-			    // Without an owning activity, or when the activity's name comes back empty, the
+			    // Without an owning actor, or when the actor's name comes back empty, the
 			    // name is rooted directly, so an element named "Box" yields "/Box".
 			    return string.Format(CultureInfo.CurrentCulture, "/{0}", name);
 			}
@@ -537,7 +537,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// Without an owning activity the qualifier is empty. Otherwise it is the same
 			// qualifier the activity's own serializer reports, matching how the qualified name is
 			// built.
-			Activity actor = objectInState.Actor;
+			Actor actor = objectInState.Actor;
 			if (actor != null)
 			{
 				DomainClassXmlSerializer parentSerializer = directory.GetSerializer(actor.GetDomainClass().Id);

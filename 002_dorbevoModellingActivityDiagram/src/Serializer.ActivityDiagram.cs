@@ -176,7 +176,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// </summary>
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
-			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
+			this.derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(MergeBranch.DomainClassId);
 			// Both tables are built on first use from every descendant of the node's domain class,
 			// so a derived class registered after the first lookup is never found by this
@@ -605,7 +605,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// </summary>
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
-			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
+			this.derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(Synchronization.DomainClassId);
 			// Both tables are built on first use from every descendant of Synchronization, so a
 			// derived class registered after the first lookup is never found by this serializer

@@ -255,7 +255,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			// Lookups use culture-sensitive comparison to match the String.Compare used on the tag
 			// name in TryCreateInstance.
-			derivedClasses = new Dictionary<string,DomainClassInfo>(StringComparer.CurrentCulture);
+			this.derivedClasses = new Dictionary<string,DomainClassInfo>(StringComparer.CurrentCulture);
 
 			// The descendants that we want will never be abstract
 			DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(StartShape.DomainClassId);
