@@ -147,7 +147,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	}
 
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c06")]
-	public abstract class ShapeElement : PresentationElement
+	public abstract partial class ShapeElement : PresentationElement
 	{
 		private StyleSet styleSet;
 		internal readonly Dictionary<string, string> texts = new Dictionary<string, string>();
@@ -191,14 +191,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	}
 
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c07")]
-	public abstract class NodeShape : ShapeElement
+	public abstract partial class NodeShape : ShapeElement
 	{
 		public static readonly Guid AbsoluteBoundsDomainPropertyId = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c19");
 		private RectangleD absoluteBounds;
 		protected NodeShape(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
 
 		/// <summary>Position and size on the diagram, in inches.</summary>
-		public RectangleD AbsoluteBounds { get { return absoluteBounds; } set { AbsoluteBoundsPropertyHandler.Instance.SetValue(this, value); } }
+		public RectangleD AbsoluteBounds { get { return absoluteBounds; } set { AbsoluteBoundsPropertyHandler.Instance.SetValue(this, BoundsRules == null ? value : BoundsRules.GetCompliantBounds(this, value)); } }
 		public SizeD Size { get { return absoluteBounds.Size; } set { AbsoluteBounds = new RectangleD(absoluteBounds.Location, value); } }
 		public virtual SizeD DefaultSize { get { return new SizeD(1, 1); } }
 
@@ -258,7 +258,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public string Title { get; private set; }
 	}
 
-	public class FontSettings { }
+	public partial class FontSettings { }
 
 	public class ElementListCompartmentDescription : CompartmentDescription
 	{
@@ -309,7 +309,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// placed on the next free spot; a connector is connected by the part's OnChildConfiguring (and dropped if an end has no shape here).
 	/// </summary>
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c09")]
-	public abstract class Diagram : NodeShape
+	public abstract partial class Diagram : NodeShape
 	{
 		protected Diagram(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
 
@@ -321,13 +321,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected virtual ShapeElement CreateChildShape(ModelElement element) { return null; }
 		protected virtual void OnChildConfiguring(ShapeElement child, bool createdDuringViewFixup) { }
 
-		/// <summary>Gives newChild its shape on every diagram whose subject is existingParent.</summary>
+		/// <summary>Gives newChild its shape in every shape of existingParent that holds child shapes: a diagram, or a swimlane on one.</summary>
 		public static void FixUpDiagram(ModelElement existingParent, ModelElement newChild)
 		{
-			foreach (Diagram diagram in PresentationViewsSubject.GetPresentation(existingParent).OfType<Diagram>().ToList()) diagram.FixUpChild(newChild, false);
+			foreach (ShapeElement parent in PresentationViewsSubject.GetPresentation(existingParent).OfType<ShapeElement>().Where(s => s is Diagram || s is SwimlaneShape).ToList())
+				if (parent.Diagram != null) parent.Diagram.FixUpChild(parent, newChild, false);
 		}
 
-		private ShapeElement FixUpChild(ModelElement element, bool duringViewFixup)
+		private ShapeElement FixUpChild(ShapeElement parent, ModelElement element, bool duringViewFixup)
 		{
 			if (element.IsDeleted || PresentationViewsSubject.GetPresentation(element).OfType<ShapeElement>().Any(s => s.Diagram == this) || !ShouldAddShapeForElement(element)) return null;
 			if (ShapeFields == null) return null; // the diagram's fields first: reading them registers the shapes' decorator maps
@@ -335,12 +336,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			if (child == null) return null;
 			child.ModelElement = element;
 			NodeShape node = child as NodeShape;
-			if (node != null)
-			{
-				int n = NestedChildShapes.OfType<NodeShape>().Count();
-				node.AbsoluteBounds = new RectangleD(new PointD(0.5 + 2.5 * (n % 4), 0.5 + 2.5 * (n / 4)), node.Size.Width > 0 ? node.Size : node.DefaultSize);
-			}
-			NestedChildShapes.Add(child);
+			if (node != null) node.AbsoluteBounds = NextPlace(parent, node);
+			parent.NestedChildShapes.Add(child);
 			OnChildConfiguring(child, duringViewFixup);
 			BinaryLinkShape link = child as BinaryLinkShape;
 			if (link != null && (link.FromShape == null || link.ToShape == null)) { child.Delete(); return null; }
@@ -356,15 +353,16 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 			ModelElement subject = ModelElement;
 			if (!hasModelElement || subject == null) return;
-			foreach (ElementLink link in subject.links.Where(l => l.Relationship.IsEmbedding && l.players[0] == subject).ToList()) FixUpChild(link.players[1], true);
-			foreach (ShapeElement shape in NestedChildShapes.ToList())
+			FixUpEmbedded(this, subject);
+			foreach (ShapeElement shape in ShapesOnDiagram().ToList())
 			{
 				BinaryLinkShape connector = shape as BinaryLinkShape;
+				if (connector != null && connector.ModelElement == null) BindConnector(connector);
 				if (connector != null && (connector.FromShape == null || connector.ToShape == null)) OnChildConfiguring(connector, true);
 				shape.OnInitialize();
 			}
 			foreach (ElementLink link in Store.ElementDirectory.AllElements.OfType<ElementLink>().Where(l => l.players.All(p => p != null && !(p is PresentationElement))).ToList())
-				if (link.players.All(p => PresentationViewsSubject.GetPresentation(p).OfType<NodeShape>().Any(s => s.Diagram == this))) FixUpChild(link, true);
+				if (link.players.All(p => PresentationViewsSubject.GetPresentation(p).OfType<NodeShape>().Any(s => s.Diagram == this))) FixUpChild(this, link, true);
 		}
 	}
 
@@ -401,13 +399,13 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public class PaintFeedbackArgs : EventArgs { }
 
 	/// <summary>What a connect tool does with two shapes: the SDK asks CanCreateConnection on mouse-down (no target) and mouse-up, then CreateConnection.</summary>
-	public abstract class ConnectionType
+	public abstract partial class ConnectionType
 	{
 		public abstract bool CanCreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, ref string connectionWarning);
 		public abstract void CreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, PaintFeedbackArgs paintFeedbackArgs);
 	}
 
-	public abstract class MouseAction : IDisposable
+	public abstract partial class MouseAction : IDisposable
 	{
 		protected MouseAction(Diagram diagram) { Diagram = diagram; }
 		public Diagram Diagram { get; private set; }
@@ -415,7 +413,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected virtual void Dispose(bool disposing) { }
 	}
 
-	public class ConnectAction : MouseAction
+	public partial class ConnectAction : MouseAction
 	{
 		public ConnectAction(Diagram diagram, bool requiresTransaction) : base(diagram) { }
 		protected virtual ConnectionType[] GetConnectionTypes(ShapeElement sourceShapeElement, ShapeElement targetShapeElement) { return new ConnectionType[0]; }
@@ -438,7 +436,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	}
 
 	/// <summary>The view of a diagram. The host sets SelectedToolboxItem (the toolbox item the user picked), then calls the diagram's OnViewMouseEnter.</summary>
-	public class DiagramView
+	public partial class DiagramView
 	{
 		public DiagramView(Diagram diagram) { Diagram = diagram; DiagramClientView = new DiagramClientView(this); diagram.ActiveDiagramView = this; }
 		public Diagram Diagram { get; private set; }
@@ -465,7 +463,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	}
 	#endregion
 
-	public sealed class StyleSetResourceId
+	public sealed partial class StyleSetResourceId
 	{
 		public StyleSetResourceId(string name) { Name = name; }
 		public string Name { get; private set; }
@@ -478,7 +476,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static readonly StyleSetResourceId ShapeOutline = new StyleSetResourceId("ShapeOutline");
 	}
 
-	public static class DiagramBrushes
+	public static partial class DiagramBrushes
 	{
 		public static readonly StyleSetResourceId ConnectionLineDecorator = new StyleSetResourceId("ConnectionLineDecorator");
 		public static readonly StyleSetResourceId ShapeBackground = new StyleSetResourceId("ShapeBackground");
@@ -495,7 +493,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public Color Color { get; set; }
 	}
 
-	public class StyleSet
+	public partial class StyleSet
 	{
 		public IDictionary<StyleSetResourceId, PenSettings> Pens { get; } = new Dictionary<StyleSetResourceId, PenSettings>();
 		public IDictionary<StyleSetResourceId, BrushSettings> Brushes { get; } = new Dictionary<StyleSetResourceId, BrushSettings>();
@@ -544,7 +542,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public double MinimumWidthInCharacters { get; set; }
 	}
 
-	public class TextField : ShapeField
+	public partial class TextField : ShapeField
 	{
 		public TextField(string name) : base(name) { }
 		internal Guid associatedPropertyId;
@@ -564,7 +562,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public System.Windows.Forms.AccessibleStates DefaultAccessibleState { get; set; }
 	}
 
-	public abstract class Decorator
+	public abstract partial class Decorator
 	{
 		protected Decorator(ShapeField field) { Field = field; }
 		public ShapeField Field { get; private set; }
@@ -596,13 +594,13 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		}
 	}
 
-	public sealed class AssociatedPropertyInfo
+	public sealed partial class AssociatedPropertyInfo
 	{
 		public AssociatedPropertyInfo(Guid propertyId) { PropertyId = propertyId; }
 		public Guid PropertyId { get; private set; }
 	}
 
-	public enum ShapeDecoratorPosition { Center, InnerTopCenter }
+	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight }
 
 	public class ShapeDecorator : Decorator
 	{
@@ -620,7 +618,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public PointD Offset { get; private set; }
 	}
 
-	public sealed class LinkDecorator
+	public sealed partial class LinkDecorator
 	{
 		private LinkDecorator(string name) { Name = name; }
 		public string Name { get; private set; }

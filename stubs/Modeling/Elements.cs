@@ -56,8 +56,13 @@ namespace Microsoft.VisualStudio.Modeling
 	public sealed class RoleAssignment
 	{
 		public RoleAssignment(Guid domainRoleId, ModelElement rolePlayer) { DomainRoleId = domainRoleId; RolePlayer = rolePlayer; }
+		/// <summary>A role player read from a file as a moniker, resolved when the serializing transaction commits.</summary>
+		public RoleAssignment(Guid domainRoleId, Moniker rolePlayerMoniker) { DomainRoleId = domainRoleId; RolePlayerMoniker = rolePlayerMoniker; }
+		/// <summary>A role without its player yet: the reader sets it (or its moniker) next.</summary>
+		public static RoleAssignment CreatePlaceholderRoleAssignment(Guid domainRoleId) { return new RoleAssignment(domainRoleId, (ModelElement)null); }
 		public Guid DomainRoleId { get; private set; }
 		public ModelElement RolePlayer { get; private set; }
+		public Moniker RolePlayerMoniker { get; private set; }
 	}
 
 	public abstract partial class ModelElement
@@ -130,7 +135,7 @@ namespace Microsoft.VisualStudio.Modeling
 		internal void Attach(RoleAssignment[] roles)
 		{
 			DomainRelationshipInfo rel = Relationship;
-			foreach (RoleAssignment ra in roles) players[rel.IndexOf(ra.DomainRoleId)] = ra.RolePlayer;
+			foreach (RoleAssignment ra in roles) { players[rel.IndexOf(ra.DomainRoleId)] = ra.RolePlayer; monikers[rel.IndexOf(ra.DomainRoleId)] = ra.RolePlayerMoniker; }
 			foreach (ModelElement p in players) if (p != null) p.links.Add(this);
 		}
 

@@ -6,7 +6,7 @@ using System.Linq;
 namespace Microsoft.VisualStudio.Modeling
 {
 	public enum ClosureType { CopyClosure, DeleteClosure }
-	public enum VisitorFilterResult { DoNotCare, Yes, Never }
+	public enum VisitorFilterResult { DoNotCare, Yes, Never, No }
 
 	/// <summary>Passed to the filters; the stand-in's walks are plain loops, so it carries nothing.</summary>
 	public class ElementWalker { }
@@ -17,7 +17,7 @@ namespace Microsoft.VisualStudio.Modeling
 		VisitorFilterResult ShouldVisitRolePlayer(ElementWalker walker, ModelElement sourceElement, ElementLink elementLink, DomainRoleInfo targetDomainRole, ModelElement targetRolePlayer);
 	}
 
-	/// <summary>Yes if any filter says Yes, else Never if any says Never, else DoNotCare (then the role's own Propagates flag decides).</summary>
+	/// <summary>Yes if any filter says Yes, else Never if any says Never (or No), else DoNotCare (then the role's own Propagates flag decides).</summary>
 	public class ChainingElementVisitorFilter : IElementVisitorFilter
 	{
 		private readonly List<IElementVisitorFilter> filters = new List<IElementVisitorFilter>();
@@ -26,7 +26,7 @@ namespace Microsoft.VisualStudio.Modeling
 		private static VisitorFilterResult Combine(IEnumerable<VisitorFilterResult> results)
 		{
 			List<VisitorFilterResult> all = results.ToList();
-			return all.Contains(VisitorFilterResult.Yes) ? VisitorFilterResult.Yes : all.Contains(VisitorFilterResult.Never) ? VisitorFilterResult.Never : VisitorFilterResult.DoNotCare;
+			return all.Contains(VisitorFilterResult.Yes) ? VisitorFilterResult.Yes : all.Contains(VisitorFilterResult.Never) || all.Contains(VisitorFilterResult.No) ? VisitorFilterResult.Never : VisitorFilterResult.DoNotCare;
 		}
 
 		public VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
@@ -97,6 +97,9 @@ namespace Microsoft.VisualStudio.Modeling
 					Add(link.players[1 - me], embedded, filter);
 			}
 		}
+
+		public void Add(ModelElement element) { if (!elements.Contains(element)) elements.Add(element); }
+		public void MarkAsRoot(ModelElement element) { if (!roots.Contains(element)) roots.Add(element); }
 
 		public ElementGroupPrototype CreatePrototype()
 		{

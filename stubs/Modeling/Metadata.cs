@@ -93,6 +93,14 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public DomainPropertyInfo NameDomainProperty { get { return AllDomainProperties.FirstOrDefault(p => p.IsElementName); } }
 
+		/// <summary>The element that embeds this one (the source of its embedding link), or null.</summary>
+		public static ModelElement FindEmbeddingElement(ModelElement element)
+		{
+			if (element == null) return null;
+			ElementLink link = element.links.FirstOrDefault(l => l.Relationship.IsEmbedding && l.players[1] == element);
+			return link == null ? null : link.players[0];
+		}
+
 		public static bool HasNameProperty(ModelElement element) { return element.GetDomainClass().NameDomainProperty != null; }
 
 		/// <summary>Gives the element its class name with the first number no other element of the class has.</summary>
@@ -155,6 +163,8 @@ namespace Microsoft.VisualStudio.Modeling
 		{
 			return element.links.OfType<T>().Where(l => { int i = l.Relationship.IndexOf(domainRoleId); return i >= 0 && l.players[i] == element; }).Distinct().ToList().AsReadOnly();
 		}
+
+		public static ReadOnlyCollection<ElementLink> GetAllElementLinks(ModelElement element) { return element.links.Distinct().ToList().AsReadOnly(); }
 
 		public static ModelElement GetLinkedElement(ModelElement element, Guid domainRoleId)
 		{

@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace Microsoft.VisualStudio.Modeling
 {
-	public class RootElementSettings
+	public partial class RootElementSettings
 	{
 		public Version Version { get; set; }
 	}
@@ -81,6 +81,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>The serializer registered for exactly this class, or null.</summary>
 		public DomainClassXmlSerializer GetSerializer(Guid domainClassId) { DomainClassXmlSerializer s; serializers.TryGetValue(domainClassId, out s); return s; }
+		internal IEnumerable<DomainClassXmlSerializer> Serializers { get { return serializers.Values; } }
 	}
 
 	/// <summary>Base of the serializers the parts write; the parts' serializers do the reading and writing.</summary>
@@ -165,7 +166,7 @@ namespace Microsoft.VisualStudio.Modeling
 	/// The store asks the resolver registered for a domain model to resolve the monikers left on links when a serializing
 	/// transaction commits: the role player is set, or the moniker is reported unresolved and the link deleted.
 	/// </summary>
-	public class SimpleMonikerResolver : IMonikerResolver, IDisposable
+	public partial class SimpleMonikerResolver : IMonikerResolver, IDisposable
 	{
 		private readonly Dictionary<string, ModelElement> elements = new Dictionary<string, ModelElement>();
 
@@ -233,7 +234,7 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 		}
 
-		public void Dispose() { elements.Clear(); }
+		public void Dispose() { elements.Clear(); IsDisposed = true; }
 	}
 
 	public static class SerializationUtilities
@@ -305,7 +306,7 @@ namespace Microsoft.VisualStudio.Modeling
 			AddMessage(serializationContext.Result, serializationContext.Location, kind, message, known ? lineInfo.LineNumber : 0, known ? lineInfo.LinePosition : 0);
 		}
 
-		public static void AddMessage(SerializationContext serializationContext, SerializationMessageKind kind, Exception exception)
+		public static void AddMessage(SerializationContext serializationContext, SerializationMessageKind kind, Exception exception, params KeyValuePair<string, object>[] properties)
 		{
 			XmlException x = exception as XmlException;
 			AddMessage(serializationContext.Result, serializationContext.Location, kind, exception.Message, x != null ? x.LineNumber : 0, x != null ? x.LinePosition : 0);

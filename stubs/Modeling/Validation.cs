@@ -53,7 +53,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	/// Runs, on each element whose class has [ValidationState(Enabled)] (inherited too), every [ValidationMethod]
 	/// of the asked categories that the class or its bases declare, private ones included; keeps what they log.
 	/// </summary>
-	public class ValidationController
+	public partial class ValidationController
 	{
 		private readonly List<ValidationMessage> messages = new List<ValidationMessage>();
 		public IList<ValidationMessage> ValidationMessages { get { return messages.AsReadOnly(); } }
@@ -76,6 +76,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 					}
 			}
 			messages.AddRange(context.messages);
+			foreach (ValidationMessage m in context.messages) Notify(m);
 			return !messages.Any(m => m.Type == ViolationType.Error);
 		}
 	}
