@@ -34,7 +34,34 @@ static class DslHost
 			Load = (result, store, file) => PresentationViewsSubject.GetPresentation(dratenix.Dsl.dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, file + ".diagram", null, new ValidationController())).OfType<Diagram>().Single(),
 			Save = (result, diagram, model, diagramFile) => dratenix.Dsl.dratenixSerializationHelper.Instance.SaveModelAndDiagram(result, (dratenix.Dsl.PersistentObjectModel)diagram.ModelElement, model, (dratenix.Dsl.dratenixDiagram)diagram, diagramFile),
 		} },
+		{ "activity", new Language {
+			DomainModel = typeof(dorbevo.Modelling.ActivityDiagram.ActivityDomainModel),
+			EnableDiagramRules = dorbevo.Modelling.ActivityDiagram.ActivityDomainModel.EnableDiagramRules,
+			Toolbox = sp => new dorbevo.Modelling.ActivityDiagram.ActivityToolboxHelper(sp).CreateToolboxItems(),
+			Load = LoadActivity,
+			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ActivityDiagram.FlowGraph)diagram.ModelElement, model, (dorbevo.Modelling.ActivityDiagram.ActivityDiagram)diagram, diagramFile),
+		} },
 	};
+
+	/// <summary>
+	/// The activity helper loads inside a transaction of its caller, as the designer's document does; a file that does not exist yet is
+	/// read as an empty one (a new model), like a new document made from an empty template. The Open validation follows the load.
+	/// </summary>
+	static Diagram LoadActivity(SerializationResult result, Store store, string file)
+	{
+		string source = File.Exists(file) ? file : Path.GetTempFileName();
+		using (Transaction t = store.TransactionManager.BeginTransaction("Load", true))
+		{
+			dorbevo.Modelling.ActivityDiagram.FlowGraph root = dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, store, source, file + ".diagram", null, new ValidationController());
+			if (source != file) File.Delete(source);
+			if (t.IsActive) t.Commit();
+			// The Open validation runs once the load has committed (the model's checks skip a serializing transaction).
+			ValidationController open = new ValidationController();
+			open.Validate(store, ValidationCategories.Open);
+			foreach (ValidationMessage m in open.ValidationMessages) SerializationUtilities.AddValidationMessage(result, m);
+			return root == null ? null : PresentationViewsSubject.GetPresentation(root).OfType<Diagram>().SingleOrDefault();
+		}
+	}
 
 	static Store store;
 	static Diagram diagram;
@@ -58,6 +85,11 @@ static class DslHost
 		// The helper loads in its own serializing transactions and runs the Load/Open validation.
 		diagram = language.Load(result, store, modelFile);
 		Print(result);
+		if (diagram == null)
+		{
+			Console.WriteLine("Cannot open " + modelFile);
+			return 1;
+		}
 		Console.WriteLine((File.Exists(modelFile) ? "Opened " : "New model ") + modelFile);
 
 		foreach (string command in args.Skip(2))
@@ -192,12 +224,12 @@ static class DslHost
 			string ends = link == null ? "" : " (" + NameOf(link.LinkedElements[0]) + " -> " + NameOf(link.LinkedElements[1]) + ")";
 			Console.WriteLine(info.Name + " " + NameOf(e) + ends + ": " + string.Join(", ", info.AllDomainProperties.Select(p => p.Name + "=" + p.GetValue(e))));
 		}
-		foreach (ShapeElement shape in diagram.NestedChildShapes)
+		foreach (ShapeElement shape in diagram.NestedChildShapes.SelectMany(s => new[] { s }.Concat(s is SwimlaneShape ? s.NestedChildShapes : Enumerable.Empty<ShapeElement>())))
 		{
 			NodeShape node = shape as NodeShape;
 			BinaryLinkShape connector = shape as BinaryLinkShape;
 			string where = node != null ? " at " + node.AbsoluteBounds : connector != null ? " from " + NameOf(connector.FromShape.ModelElement) + " to " + NameOf(connector.ToShape.ModelElement) : "";
-			Console.WriteLine("Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where);
+			Console.WriteLine((shape.ParentShape is SwimlaneShape ? "  " : "") + "Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where);
 			foreach (ElementListCompartment compartment in shape.NestedChildShapes.OfType<ElementListCompartment>())
 				Console.WriteLine("  " + compartment.Title + ": " + string.Join(", ", compartment.Rows));
 		}

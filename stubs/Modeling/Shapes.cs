@@ -144,7 +144,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 		/// <summary>
 		/// Where a new node shape goes: a swimlane to the right of the last one; a shape in a swimlane below the lane's last child;
-		/// another shape on the diagram on the next free spot of a grid.
+		/// another shape on the diagram on the next free spot of a grid (below the lanes of a diagram with swimlanes).
 		/// </summary>
 		private static RectangleD NextPlace(ShapeElement parent, NodeShape node)
 		{
@@ -155,7 +155,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			NodeShape lane = parent as SwimlaneShape;
 			if (lane != null)
 				return new RectangleD(new PointD(lane.AbsoluteBounds.X + 0.5, lane.AbsoluteBounds.Y + 0.5 + 0.75 * n), size);
-			return new RectangleD(new PointD(0.5 + 2.5 * (n % 4), 0.5 + 2.5 * (n / 4)), size);
+			double top = parent is Diagram && ((Diagram)parent).HasSwimlanes ? 9.0 : 0.5; // below the lanes
+			return new RectangleD(new PointD(0.5 + 2.5 * (n % 4), top + 2.5 * (n / 4)), size);
 		}
 	}
 
