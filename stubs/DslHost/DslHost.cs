@@ -229,7 +229,8 @@ static class DslHost
 			NodeShape node = shape as NodeShape;
 			BinaryLinkShape connector = shape as BinaryLinkShape;
 			string where = node != null ? " at " + node.AbsoluteBounds : connector != null ? " from " + NameOf(connector.FromShape.ModelElement) + " to " + NameOf(connector.ToShape.ModelElement) : "";
-			Console.WriteLine((shape.ParentShape is SwimlaneShape ? "  " : "") + "Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where);
+			string texts = string.Join(", ", shape.Decorators.Where(d => d.IsVisible(shape)).Select(d => d.Field.Name + (d.Field is TextField ? "=" + ((TextField)d.Field).GetDisplayText(shape) : "")));
+			Console.WriteLine((shape.ParentShape is SwimlaneShape ? "  " : "") + "Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where + (texts.Length > 0 ? " [" + texts + "]" : ""));
 			foreach (ElementListCompartment compartment in shape.NestedChildShapes.OfType<ElementListCompartment>())
 				Console.WriteLine("  " + compartment.Title + ": " + string.Join(", ", compartment.Rows));
 		}

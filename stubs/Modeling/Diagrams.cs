@@ -352,7 +352,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public void PostDeserialization(bool hasModelElement)
 		{
 			ModelElement subject = ModelElement;
-			if (!hasModelElement || subject == null) return;
+			if (!hasModelElement || subject == null || ShapeFields == null) return; // the diagram's fields first, as in FixUpChild
 			FixUpEmbedded(this, subject);
 			foreach (ShapeElement shape in ShapesOnDiagram().ToList())
 			{
