@@ -421,6 +421,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>
 		/// The host's entry for a drag from source to target with this tool, inside a transaction the caller holds: the first connection type
 		/// that accepts the source alone and then the pair creates the connection. False (with the types' warning, if any) when refused.
+		/// Either way the gesture ends: the action is deactivated.
 		/// </summary>
 		public bool Connect(ShapeElement source, ShapeElement target, out string warning)
 		{
@@ -429,8 +430,10 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				if (type.CanCreateConnection(source, null, ref warning) && type.CanCreateConnection(source, target, ref warning))
 				{
 					type.CreateConnection(source, target, new PaintFeedbackArgs());
+					Deactivate();
 					return true;
 				}
+			Deactivate();
 			return false;
 		}
 	}

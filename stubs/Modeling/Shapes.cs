@@ -168,8 +168,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public delegate void MouseActionDeactivatedEventHandler(object sender, DiagramEventArgs e);
 		public event MouseActionDeactivatedEventHandler MouseActionDeactivated;
 
-		/// <summary>Ends the action (the host calls it once a gesture is done).</summary>
-		public void Deactivate() { if (MouseActionDeactivated != null) MouseActionDeactivated(this, new DiagramEventArgs()); }
+		/// <summary>Ends the action once its gesture is done; whoever listens is told.</summary>
+		internal void Deactivate() { if (MouseActionDeactivated != null) MouseActionDeactivated(this, new DiagramEventArgs()); }
 	}
 
 	public partial class ConnectAction
@@ -192,8 +192,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public class DiagramHitTestInfo
 	{
-		public DiagramHitTestInfo(DiagramClientView view) { View = view; }
-		public DiagramClientView View { get; private set; }
+		public DiagramHitTestInfo(DiagramClientView view) { }
 		public DiagramItem HitDiagramItem { get; internal set; }
 	}
 
