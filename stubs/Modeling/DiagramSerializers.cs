@@ -124,7 +124,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected override void ReadElements(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
 			ShapeElement shape = (ShapeElement)element;
-			DomainXmlSerializerDirectory directory = serializationContext.Directory;
 			while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
 			{
 				if (reader.LocalName == NestedElement) ReadList(serializationContext, reader, () => ReadNestedShape(serializationContext, shape, reader));
