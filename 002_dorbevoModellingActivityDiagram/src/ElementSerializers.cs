@@ -27,7 +27,11 @@ namespace dorbevo.Modelling.ActivityDiagram
 		public override void Read(SerializationContext serializationContext, ModelElement element, XmlReader reader)
 		{
 			this.ReadPropertiesFromAttributes(serializationContext, element, reader);
-			ActivityXml.ReadChildren(serializationContext, reader, () => this.ReadElements(serializationContext, element, reader));
+			ActivityXml.ReadChildren(serializationContext, reader, () =>
+			{
+				this.ReadElements(serializationContext, element, reader);
+				return false;
+			});
 		}
 
 		protected override void ReadPropertiesFromAttributes(SerializationContext serializationContext, ModelElement element, XmlReader reader)
@@ -180,6 +184,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 						DomainRoleInfo.SetRolePlayer(flow, Flow.FlowFromDomainRoleId, source);
 						serializationContext.Directory.GetSerializer(flow.GetDomainClass().Id).Read(serializationContext, flow, reader);
 					}
+					return flow != null;
 				});
 			}
 		}
@@ -240,6 +245,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 						new CommentReferencesSubjects(comment.Partition, new RoleAssignment(CommentReferencesSubjects.CommentDomainRoleId, comment), new RoleAssignment(CommentReferencesSubjects.SubjectDomainRoleId, subject));
 						SerializationUtilities.Skip(reader);
 					}
+					return subject != null;
 				});
 			}
 		}
@@ -284,7 +290,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ElementLink link = (ElementLink)element;
 			this.ReadPropertiesFromAttributes(serializationContext, link, reader);
 			bool targetRead = false;
-			ActivityXml.ReadChildren(serializationContext, reader, () => targetRead = targetRead || this.ReadTargetRolePlayer(serializationContext, link, reader));
+			ActivityXml.ReadChildren(serializationContext, reader, () => !targetRead && (targetRead = this.ReadTargetRolePlayer(serializationContext, link, reader)));
 			if (!targetRead && !serializationContext.Result.Failed)
 			{
 				ActivitySerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, link.GetDomainClass().Name);
@@ -410,18 +416,17 @@ namespace dorbevo.Modelling.ActivityDiagram
 		}
 
 		/// <summary>
-		/// Reads the children of the element the reader is on, each through readChild; a child
-		/// that readChild leaves where it was is reported and skipped. Ends past the element.
+		/// Reads the children of the element the reader is on, each through readChild; when it
+		/// reads none (false), the element the reader is on is reported and skipped. Ends past the element.
 		/// </summary>
-		internal static void ReadChildren(SerializationContext serializationContext, XmlReader reader, Action readChild)
+		internal static void ReadChildren(SerializationContext serializationContext, XmlReader reader, Func<bool> readChild)
 		{
 			if (!serializationContext.Result.Failed && !reader.IsEmptyElement)
 			{
 				SerializationUtilities.SkipToFirstChild(reader);
 				while (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
 				{
-					readChild();
-					if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
+					if (!readChild() && !serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
 					{
 						ActivitySerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 						SerializationUtilities.Skip(reader);
