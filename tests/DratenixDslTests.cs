@@ -164,6 +164,7 @@ namespace dorbevo.Modelling.Tests
 			// PersistentObjectBase and Property
 			Assert.Equal(new ModelElement[] { blank }, PointsAt(v, "ClassDiagramError 10", ""));
 			Assert.Equal(new ModelElement[] { order, id2 }, PointsAt(v, "ClassDiagramError 02", "'Id'"));
+			Assert.Single(v.ValidationMessages, m => m.Code == "ClassDiagramError 02"); // once, though two attributes name the categories
 			Assert.Equal(new ModelElement[] { order, code }, PointsAt(v, "ClassDiagramError 03", "'Code'"));
 			Assert.Equal(new ModelElement[] { unnamed, order }, PointsAt(v, "ClassDiagramError 04", "'Order'"));
 

@@ -38,6 +38,8 @@ namespace dorbevo.Modelling.Tests
                 Directory.CreateDirectory(Path.Combine(dir, "ItemTemplates", folder));
                 File.WriteAllText(Path.Combine(dir, "ItemTemplates", folder, "Item.zip"), "");
             }
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\dorbevo\\modelling tools"))
+                key.DeleteValue("Toolstrip", false);
             new InstallHelperClass().Uninstall(new Hashtable());
             Assert.Empty(Directory.GetDirectories(Path.Combine(dir, "ItemTemplates")));
             Assert.Contains("devenv.com /setup", File.ReadAllText(dir + "setup.log"));

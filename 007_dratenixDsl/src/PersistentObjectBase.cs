@@ -25,6 +25,7 @@ namespace dratenix.Dsl
 	[DomainObjectId("c10b90be-d762-4db4-9f71-88364fd57743")]
 	#endregion
 	[ValidationState(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
+	[ValidationState(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
 	public abstract class PersistentObjectBase : NamedElement
 	{
 		#region Constructor, domain class Id
@@ -262,9 +263,11 @@ namespace dratenix.Dsl
 
 		}
 		/// <summary>
-		/// It runs in the same three categories as the other validators.
+		/// The Save check is declared on its own attribute, while Open and Menu share a second one;
+		/// together they run in the same three categories as the other validators.
 		/// </summary>
-		[ValidationMethod(ValidationCategories.Save | ValidationCategories.Open | ValidationCategories.Menu)]
+		[ValidationMethod(ValidationCategories.Save)]
+		[ValidationMethod(ValidationCategories.Open | ValidationCategories.Menu)]
 		private void ValidateAttributeUniqueName(ValidationContext context)
 		{
 			Dictionary<string, Property> uniqueName = new Dictionary<string, Property>();

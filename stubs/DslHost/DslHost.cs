@@ -31,7 +31,7 @@ static class DslHost
 			DomainModel = typeof(dratenix.Dsl.dratenixDomainModel),
 			EnableDiagramRules = dratenix.Dsl.dratenixDomainModel.EnableDiagramRules,
 			Toolbox = sp => new dratenix.Dsl.dratenixToolboxHelper(sp).CreateToolboxItems(),
-			Load = (result, store, file) => PresentationViewsSubject.GetPresentation(dratenix.Dsl.dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, file + ".diagram", null, new ValidationController())).OfType<Diagram>().Single(),
+			Load = (result, store, file) => DiagramOf(dratenix.Dsl.dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, file + ".diagram", null, new ValidationController())),
 			Save = (result, diagram, model, diagramFile) => dratenix.Dsl.dratenixSerializationHelper.Instance.SaveModelAndDiagram(result, (dratenix.Dsl.PersistentObjectModel)diagram.ModelElement, model, (dratenix.Dsl.dratenixDiagram)diagram, diagramFile),
 		} },
 	};
@@ -58,6 +58,11 @@ static class DslHost
 		// The helper loads in its own serializing transactions and runs the Load/Open validation.
 		diagram = language.Load(result, store, modelFile);
 		Print(result);
+		if (result.Failed || diagram == null)
+		{
+			Console.WriteLine("Cannot open " + modelFile);
+			return 1;
+		}
 		Console.WriteLine((File.Exists(modelFile) ? "Opened " : "New model ") + modelFile);
 
 		foreach (string command in args.Skip(2))
@@ -130,7 +135,7 @@ static class DslHost
 				SerializationResult result = new SerializationResult();
 				language.Save(result, diagram, file, file + ".diagram");
 				Print(result);
-				Console.WriteLine("Saved " + file + " and " + file + ".diagram");
+				Console.WriteLine((result.Failed ? "Not saved " : "Saved ") + file + " and " + file + ".diagram");
 				break;
 			}
 			case "show":
@@ -140,6 +145,12 @@ static class DslHost
 				Console.WriteLine(command + ": unknown command (add, connect, set, delete, validate, save, show)");
 				break;
 		}
+	}
+
+	/// <summary>The diagram of a loaded model; none when the model did not load.</summary>
+	static Diagram DiagramOf(ModelElement root)
+	{
+		return root == null ? null : PresentationViewsSubject.GetPresentation(root).OfType<Diagram>().SingleOrDefault();
 	}
 
 	static ModelingToolboxItem Tool(string name)

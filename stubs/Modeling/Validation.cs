@@ -12,14 +12,14 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	[Flags]
 	public enum ValidationCategories { Open = 1, Save = 2, Menu = 4, Load = 8 }
 
-	[AttributeUsage(AttributeTargets.Class, Inherited = true)]
+	[AttributeUsage(AttributeTargets.Class, Inherited = true, AllowMultiple = true)]
 	public sealed class ValidationStateAttribute : Attribute
 	{
 		public ValidationStateAttribute(ValidationState state) { State = state; }
 		public ValidationState State { get; private set; }
 	}
 
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public sealed class ValidationMethodAttribute : Attribute
 	{
 		public ValidationMethodAttribute(ValidationCategories categories) { Categories = categories; }
@@ -66,13 +66,11 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 			ValidationContext context = new ValidationContext(categories);
 			foreach (ModelElement element in elements)
 			{
-				ValidationStateAttribute state = (ValidationStateAttribute)Attribute.GetCustomAttribute(element.GetType(), typeof(ValidationStateAttribute), true);
-				if (element.IsDeleted || state == null || state.State != ValidationState.Enabled) continue;
+				if (element.IsDeleted || !element.GetType().GetCustomAttributes(typeof(ValidationStateAttribute), true).Cast<ValidationStateAttribute>().Any(s => s.State == ValidationState.Enabled)) continue;
 				for (Type t = element.GetType(); t != null; t = t.BaseType)
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					{
-						ValidationMethodAttribute a = (ValidationMethodAttribute)Attribute.GetCustomAttribute(m, typeof(ValidationMethodAttribute));
-						if (a != null && (a.Categories & categories) != 0) m.Invoke(element, new object[] { context });
+						if (m.GetCustomAttributes(typeof(ValidationMethodAttribute), false).Cast<ValidationMethodAttribute>().Any(a => (a.Categories & categories) != 0)) m.Invoke(element, new object[] { context });
 					}
 			}
 			messages.AddRange(context.messages);
