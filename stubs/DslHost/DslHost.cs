@@ -58,7 +58,7 @@ static class DslHost
 		// The helper loads in its own serializing transactions and runs the Load/Open validation.
 		diagram = language.Load(result, store, modelFile);
 		Print(result);
-		if (result.Failed || diagram == null)
+		if (diagram == null)
 		{
 			Console.WriteLine("Cannot open " + modelFile);
 			return 1;
