@@ -5,6 +5,7 @@ using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
+using static dorbevo.Modelling.Tests.DiagramGestures;
 
 namespace dorbevo.Modelling.Tests
 {
@@ -214,31 +215,14 @@ namespace dorbevo.Modelling.Tests
 			Do(() => { model = new PersistentObjectModel(store) { Name = "Model" }; diagram = new dratenixDiagram(store.DefaultPartition); diagram.ModelElement = model; });
 		}
 
-		private static T ShapeOf<T>(ModelElement element) where T : ShapeElement
-		{
-			return PresentationViewsSubject.GetPresentation(element).OfType<T>().Single();
-		}
-
-		private static string Text(ShapeElement shape, string decorator)
-		{
-			return ((TextField)ShapeElement.FindDecorator(shape.Decorators, decorator).Field).GetDisplayText(shape);
-		}
-
 		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
 		{
 			return new dratenixToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
 		}
 
-		/// <summary>A drag with a connector tool from one element's shape to another's, through the action the diagram picks for the tool.</summary>
 		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
 		{
-			DiagramView view = diagram.ActiveDiagramView ?? new DiagramView(diagram);
-			view.SelectedToolboxItem = Tool(tool);
-			diagram.OnViewMouseEnter(new DiagramPointEventArgs(view.DiagramClientView));
-			string warning;
-			bool done = false;
-			Do(() => done = ((ConnectAction)view.DiagramClientView.ActiveMouseAction).Connect(ShapeOf<NodeShape>(source), ShapeOf<NodeShape>(target), out warning));
-			return done;
+			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
 		}
 
 		[Fact]

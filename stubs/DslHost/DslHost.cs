@@ -59,7 +59,7 @@ static class DslHost
 			ValidationController open = new ValidationController();
 			open.Validate(store, ValidationCategories.Open);
 			foreach (ValidationMessage m in open.ValidationMessages) SerializationUtilities.AddValidationMessage(result, m);
-			return root == null ? null : PresentationViewsSubject.GetPresentation(root).OfType<Diagram>().SingleOrDefault();
+			return DiagramOf(root);
 		}
 	}
 

@@ -1,0 +1,220 @@
+using System;
+using System.Linq;
+using dorbevo.Modelling.ActivityDiagram;
+using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Diagrams;
+using Microsoft.VisualStudio.Modeling.Validation;
+using Xunit;
+using static dorbevo.Modelling.Tests.DiagramGestures;
+using Task = dorbevo.Modelling.ActivityDiagram.Task;
+
+namespace dorbevo.Modelling.Tests
+{
+	public class ActivityDiagramTests
+	{
+		private readonly Store store = NewStore();
+		private FlowGraph graph;
+		private ActivityDiagram.ActivityDiagram diagram;
+
+		/// <summary>A store with the activity domain model and its diagram rules on, as the host sets it up.</summary>
+		private static Store NewStore()
+		{
+			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(ActivityDomainModel));
+			ActivityDomainModel.EnableDiagramRules(s);
+			return s;
+		}
+
+		private void Do(Action action)
+		{
+			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
+		}
+
+		private void OpenDiagram()
+		{
+			Do(() => { graph = new FlowGraph(store) { Name = "Shop" }; diagram = new ActivityDiagram.ActivityDiagram(store.DefaultPartition); diagram.ModelElement = graph; });
+		}
+
+		private Actor AddActor(string name)
+		{
+			Actor actor = null;
+			Do(() => { actor = new Actor(store) { Name = name }; graph.Actors.Add(actor); });
+			return actor;
+		}
+
+		private T Element<T>(Actor actor, string name) where T : FlowElement
+		{
+			T element = null;
+			Do(() => { element = (T)Activator.CreateInstance(typeof(T), store, new PropertyAssignment[0]); element.Name = name; actor.FlowElements.Add(element); });
+			return element;
+		}
+
+		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
+		{
+			return new ActivityToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
+		}
+
+		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
+		{
+			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
+		}
+
+		[Fact]
+		public void FlowGraphActorsTasksAndFlowsAreMadeAndNavigated()
+		{
+			OpenDiagram();
+			Actor clerk = AddActor("Clerk");
+			Task take = Element<Task>(clerk, "Take"), pack = Element<Task>(clerk, "Pack");
+			ObjectInState order = Element<ObjectInState>(clerk, "Order");
+			Do(() => { FlowBuilder.Connect(take, pack); FlowBuilder.Connect(order, pack); order.State = "paid"; });
+			Assert.Equal(new[] { clerk }, graph.Actors.ToArray());
+			Assert.Same(clerk, take.Actor);
+			Assert.Equal(new FlowElement[] { pack }, take.FlowTo.ToArray());
+			Assert.Equal(new FlowElement[] { take }, pack.FlowFrom.ToArray());
+			Assert.Single(ObjectFlow.GetLinks(order, pack));
+			Assert.Equal("paid", order.State);
+		}
+
+		[Fact]
+		public void ToolsMergeOntoTheDiagramOrAnActorAndGetShapesInItsSwimlane()
+		{
+			OpenDiagram();
+			var items = new ActivityToolboxHelper(store.ServiceProvider).CreateToolboxItems();
+			Assert.Equal(10, items.Count);
+			Do(() => diagram.MergeElementGroupPrototype(Tool("ActorToolboxItem").Prototype));
+			Actor clerk = graph.Actors.Single();
+			ActorSwimLane lane = ShapeOf<ActorSwimLane>(clerk);
+			foreach (string tool in new[] { "TaskToolboxItem", "StartPointToolboxItem", "EndPointToolboxItem", "MergeBranchToolboxItem", "SynchronizationToolboxItem", "ObjectInStateToolboxItem" })
+				Do(() => Assert.NotNull(lane.MergeElementGroupPrototype(Tool(tool).Prototype)));
+			Assert.Equal(new[] { typeof(Task), typeof(StartPoint), typeof(EndPoint), typeof(MergeBranch), typeof(Synchronization), typeof(ObjectInState) }, clerk.FlowElements.Select(e => e.GetType()).ToArray());
+			Assert.Equal(new[] { typeof(TaskShape), typeof(StartShape), typeof(EndShape), typeof(MergeBranchShape), typeof(SyncBarShape), typeof(ObjectShape) }, clerk.FlowElements.Select(e => ShapeOf<ShapeElement>(e).GetType()).ToArray());
+			Assert.All(clerk.FlowElements, e => Assert.Same(lane, ShapeOf<ShapeElement>(e).ParentShape));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Do(() => graph.Comments.Single().Description = "Check stock");
+			Assert.Equal("Check stock", Text(ShapeOf<CommentBoxShape>(graph.Comments.Single()), "Comment"));
+			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("TaskToolboxItem").Prototype));
+			SyncBarShape bar = ShapeOf<SyncBarShape>(clerk.FlowElements.OfType<Synchronization>().Single());
+			Do(() => bar.AbsoluteBounds = new RectangleD(1, 1, 2, 0.5));
+			Assert.Equal(0.1, bar.AbsoluteBounds.Height, 6);
+		}
+
+		[Fact]
+		public void ConnectorToolsMakeFlowsObjectFlowsAndCommentLinksOrRefuse()
+		{
+			OpenDiagram();
+			Actor clerk = AddActor("Clerk");
+			StartPoint start = Element<StartPoint>(clerk, "Start");
+			Task take = Element<Task>(clerk, "Take");
+			EndPoint end = Element<EndPoint>(clerk, "End");
+			ObjectInState order = Element<ObjectInState>(clerk, "Order");
+			Assert.True(ConnectWith("FlowToolboxItem", start, take));
+			Assert.False(ConnectWith("FlowToolboxItem", start, take));
+			Assert.False(ConnectWith("FlowToolboxItem", end, take));
+			Assert.False(ConnectWith("FlowToolboxItem", take, start));
+			Assert.True(ConnectWith("FlowToolboxItem", take, order));
+			Assert.False(ConnectWith("FlowToolboxItem", order, order));
+			Flow flow = Flow.GetLinks(start, take).Single();
+			FlowConnector connector = ShapeOf<FlowConnector>(flow);
+			Assert.Same(ShapeOf<NodeShape>(start), connector.FromShape);
+			Do(() => flow.Guard = "in stock");
+			Assert.Equal("in stock", Text(connector, "Guard"));
+			Assert.Same(ShapeOf<NodeShape>(order), ShapeOf<ObjectFlowConnector>(ObjectFlow.GetLinks(take, order).Single()).ToShape);
+			Comment note = null;
+			Do(() => graph.Comments.Add(note = new Comment(store)));
+			Assert.True(ConnectWith("CommentSubjectsToolboxItem", note, take));
+			Assert.False(ConnectWith("CommentSubjectsToolboxItem", note, take));
+			Assert.False(ConnectWith("CommentSubjectsToolboxItem", take, note));
+			Assert.Equal(new FlowElement[] { take }, note.Subjects.ToArray());
+			Assert.Single(PresentationViewsSubject.GetPresentation(CommentReferencesSubjects.GetLinks(note, take).Single()).OfType<CommentConnector>());
+			Do(() => clerk.Delete());
+			Assert.True(take.IsDeleted && flow.IsDeleted && connector.IsDeleted);
+			Assert.Empty(note.Subjects);
+		}
+
+		private static string TempFile(string content = null)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".activity");
+			if (content != null) System.IO.File.WriteAllText(file, content);
+			return file;
+		}
+
+		/// <summary>Each element and link with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
+		private static string[] Describe(Store s)
+		{
+			Func<ModelElement, string> name = e => e.GetType().Name + (e is ElementLink ? "" : ":" + SerializationUtilities.GetElementName(e));
+			return s.ElementDirectory.AllElements.Where(e => !(e is ShapeElement) && e.GetDomainClass().DomainModel.Id == ActivityDomainModel.DomainModelId)
+				.Select(e => name(e) + (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(name)) + "]" : "")
+					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
+				.Concat(s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => !(x is Diagram))
+					.Select(x => x.GetType().Name + " " + name(x.ModelElement) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape.ModelElement) + " -> " + name(((BinaryLinkShape)x).ToShape.ModelElement))))
+				.OrderBy(x => x).ToArray();
+		}
+
+		/// <summary>Loads model and diagram into a new store in a serializing transaction of the caller's, as the designer's document does.</summary>
+		private static FlowGraph Load(string file, SerializationResult result, out Store loaded)
+		{
+			loaded = NewStore();
+			using (Transaction t = loaded.TransactionManager.BeginTransaction("Load", true))
+			{
+				FlowGraph read = ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());
+				if (t.IsActive) t.Commit();
+				return read;
+			}
+		}
+
+		[Fact]
+		public void AModelSavedAndLoadedAgainHasTheSameElementsLinksAndShapes()
+		{
+			OpenDiagram();
+			Actor clerk = AddActor("Clerk"), store2 = AddActor("Store");
+			StartPoint start = Element<StartPoint>(clerk, "Start");
+			Task take = Element<Task>(clerk, "Take");
+			MergeBranch check = Element<MergeBranch>(clerk, "Check");
+			Synchronization fork = Element<Synchronization>(clerk, "Fork");
+			EndPoint end = Element<EndPoint>(store2, "End");
+			Task pack = Element<Task>(store2, "Pack");
+			ObjectInState order = Element<ObjectInState>(store2, "Order");
+			Do(() =>
+			{
+				take.Sort = TaskSort.SuperTask;
+				take.NestedDiagram = "take.activity";
+				order.State = "paid & \"sent\"";
+				FlowBuilder.Connect(start, take);
+				((Flow)FlowBuilder.Connect(take, check)).Guard = "x < 1";
+				FlowBuilder.Connect(check, fork);
+				FlowBuilder.Connect(fork, pack);
+				FlowBuilder.Connect(pack, end);
+				FlowBuilder.Connect(order, pack);
+				Comment note = new Comment(store) { Name = "Note", Description = "Twice\na day" };
+				graph.Comments.Add(note);
+				CommentReferencesSubjectsBuilder.Connect(note, pack);
+				ShapeOf<NodeShape>(pack).AbsoluteBounds = new RectangleD(1.25, 2.5, 2, 0.75);
+			});
+			string file = TempFile();
+			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
+			ActivitySerializationHelper.Instance.SaveModelAndDiagram(saved, graph, file, diagram, file + ".diagram");
+			Store other;
+			FlowGraph copy = Load(file, loaded, out other);
+			Assert.Empty(saved);
+			Assert.Empty(loaded);
+			Assert.Equal("Shop", copy.Name);
+			Assert.Equal(Describe(store), Describe(other));
+			Assert.Contains("ObjectFlowConnector", string.Join("\n", Describe(other)));
+			Assert.Contains("<taskMoniker name=\"/Shop/Store/Pack\" />", System.IO.File.ReadAllText(file));
+		}
+
+		[Theory]
+		[InlineData("<flowGraph dslVersion='2.0.0.0' name='G' />", "version 2.0.0.0")]
+		[InlineData("<flowGraph dslVersion='1.0.0.0' name='G'><actors><actor name='A'><flowElements><task name='T'><flowTo><flow><taskMoniker name='/G/A/Gone' /></flow></flowTo></task></flowElements></actor></actors></flowGraph>", "'/G/A/Gone'")]
+		[InlineData("<flowGraph dslVersion='1.0.0.0' name='G'><actors><actor name='A'><flowElements><task name='T' /><task name='T' /></flowElements></actor></actors></flowGraph>", "AmbiguousMoniker")]
+		public void AFileWithAMistakeGivesItsMessage(string content, string message)
+		{
+			string file = TempFile(content);
+			SerializationResult result = new SerializationResult();
+			Store loaded;
+			Load(file, result, out loaded);
+			ValidationController open = new ValidationController();
+			open.Validate(loaded, ValidationCategories.Open); // after the load, as the host runs it
+			Assert.Contains(result.Select(m => m.ToString()).Concat(open.ValidationMessages.Select(m => m.ToString())), m => m.Contains(message));
+		}
+	}
+}
