@@ -88,7 +88,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <summary>
 		/// MultipleAssociation domain role Id.
 		/// </summary>
-		public static readonly System.Guid MultipleAssociationDomainRoleId = new System.Guid(0x90ce992e, 0x3eb0, 0x4b2a, new byte[] { 0xa0, 0x63, 0x85, 0xf2, 0xf2, 0x05, 0x1b, 0x62 });
+		public static readonly System.Guid MultipleAssociationDomainRoleId = new System.Guid("90ce992e-3eb0-4b2a-a063-85f2f2051b62");
 
 		/// <summary>
 		/// This property returns MultipleAssociation which is a source for the current link.
@@ -143,7 +143,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <summary>
 		/// AssociationClass domain role Id.
 		/// </summary>
-		public static readonly System.Guid AssociationClassDomainRoleId = new System.Guid(0x16812998, 0xb5c5, 0x4d81, new byte[] { 0xab, 0x3a, 0x4e, 0x2d, 0x96, 0x93, 0x83, 0xd9 });
+		public static readonly System.Guid AssociationClassDomainRoleId = new System.Guid("16812998-b5c5-4d81-ab3a-4e2d969383d9");
 
 		/// <summary>
 		/// This property returns ModelClass which is a target for the current link.

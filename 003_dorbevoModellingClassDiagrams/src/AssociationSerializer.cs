@@ -424,7 +424,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				// Both roles get placeholder assignments because the role players are not known
 				// yet. The target is filled in later from its moniker in ReadTargetRolePlayer.
-				return new Association(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(Association.SourceDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(Association.TargetDomainRoleId) }, new PropertyAssignment(ElementFactory.IdPropertyAssignment, guid));
+				return new Association(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(Association.SourceDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(Association.TargetDomainRoleId) }, new PropertyAssignment[] { new PropertyAssignment(ElementFactory.IdPropertyAssignment, guid) });
 			}
 			catch (ArgumentNullException)
 			{

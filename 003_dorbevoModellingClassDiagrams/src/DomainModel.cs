@@ -90,7 +90,7 @@ public class ClassHasAttributes : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ClassHasAttributes/ModelClass.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ClassHasAttributes/ModelClass.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Source, PropertyName="Attributes", Multiplicity=Multiplicity.ZeroMany)]
+	[DomainRole(DomainRoleOrder.Source, PropertyName="Attributes", Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 	[DomainObjectId("f4019c94-d3cc-4ded-8c63-6194a18d1ab1")]
 	public virtual ModelClass ModelClass
 	{
@@ -145,7 +145,7 @@ public class ClassHasAttributes : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ClassHasAttributes/Attribute.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ClassHasAttributes/Attribute.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Target, PropertyName="ModelClass", PropagatesDelete=true, Multiplicity=Multiplicity.One)]
+	[DomainRole(DomainRoleOrder.Target, PropertyName="ModelClass", PropagatesDelete=true, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 	[DomainObjectId("4707b0c0-a238-4953-88bd-3383b71d7a3c")]
 	public virtual ModelAttribute Attribute
 	{
@@ -369,7 +369,7 @@ public class ModelRootHasComments : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ModelRootHasComments/ModelRoot.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ModelRootHasComments/ModelRoot.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Source, PropertyName="Comments", Multiplicity=Multiplicity.ZeroMany)]
+	[DomainRole(DomainRoleOrder.Source, PropertyName="Comments", Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 	[DomainObjectId("aaf63b98-0153-429f-9b7b-49b8359da1af")]
 	public virtual ModelRoot ModelRoot
 	{
@@ -420,7 +420,7 @@ public class ModelRootHasComments : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ModelRootHasComments/Comment.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ModelRootHasComments/Comment.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Target, PropertyName="ModelRoot", PropagatesDelete=true, Multiplicity=Multiplicity.ZeroOne)]
+	[DomainRole(DomainRoleOrder.Target, PropertyName="ModelRoot", PropagatesDelete=true, Multiplicity=global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
 	[DomainObjectId("7e6c4537-1200-42dd-82aa-3220aa5923fc")]
 	public virtual Comment Comment
 	{
@@ -624,7 +624,7 @@ public class ClassHasOperations : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ClassHasOperations/ModelClass.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ClassHasOperations/ModelClass.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Source, PropertyName = "Operations", Multiplicity = Multiplicity.ZeroMany)]
+	[DomainRole(DomainRoleOrder.Source, PropertyName = "Operations", Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 	[DomainObjectId("055128c0-bc6e-4acb-ad2b-e21702e3aa5c")]
 	public virtual ModelClass ModelClass
 	{
@@ -672,7 +672,7 @@ public class ClassHasOperations : ElementLink
 	/// </summary>
 	[DisplayNameResource("dorbevo.Modelling.ClassDiagrams.ClassHasOperations/Operation.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 	[DescriptionResource("dorbevo.Modelling.ClassDiagrams.ClassHasOperations/Operation.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-	[DomainRole(DomainRoleOrder.Target, PropertyName = "ModelClass", PropagatesDelete = true, Multiplicity = Multiplicity.One)]
+	[DomainRole(DomainRoleOrder.Target, PropertyName = "ModelClass", PropagatesDelete = true, Multiplicity = global::Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 	[DomainObjectId("61644aae-a4e1-48c3-aade-87be8d56c4ce")]
 	public virtual ClassOperation Operation
 	{

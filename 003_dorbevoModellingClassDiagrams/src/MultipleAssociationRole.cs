@@ -28,7 +28,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <summary>
 		/// MultipleAssociationRole domain class Id.
 		/// </summary>
-		public static readonly System.Guid DomainClassId = new System.Guid(0xdf82029b, 0x2e45, 0x4f64, new byte[] { 0x92, 0x56, 0xe2, 0x74, 0xf2, 0x0f, 0xdb, 0x16 });
+		public static readonly System.Guid DomainClassId = new System.Guid("df82029b-2e45-4f64-9256-e274f20fdb16");
 
 		/// <summary>
 		/// Creates link between a specified element and target.
@@ -180,7 +180,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <summary>
 		/// Multiplicity domain property Id.
 		/// </summary>
-		public static readonly System.Guid MultiplicityDomainPropertyId = new System.Guid(0xd68491bb, 0x52b7, 0x4e87, new byte[] { 0xac, 0x33, 0xc5, 0xa1, 0xdd, 0x61, 0x62, 0xc7 });
+		public static readonly System.Guid MultiplicityDomainPropertyId = new System.Guid("d68491bb-52b7-4e87-ac33-c5a1dd6162c7");
 
 		/// <summary>
 		/// Auxiliary class containing most of property-related logic. Use this class to set event handlers or custom property descriptors.
@@ -285,7 +285,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <summary>
 		/// RoleName domain property Id.
 		/// </summary>
-		public static readonly System.Guid RoleNameDomainPropertyId = new System.Guid(0x5f511656, 0x9295, 0x4773, new byte[] { 0x83, 0xe7, 0x22, 0x25, 0x81, 0x32, 0x33, 0x39 });
+		public static readonly System.Guid RoleNameDomainPropertyId = new System.Guid("5f511656-9295-4773-83e7-222581323339");
 
 		/// <summary>
 		/// Auxiliary class containing most of property-related logic. Use this class to set event handlers or custom property descriptors.

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams.GraphObject
 {
-	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear }
+	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear, VGRS_Straight = VGRouteStraight }
 }
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -220,7 +220,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	/// <summary>A shape with list compartments: each mapping fills the compartment of its name with rows, one per element.</summary>
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c08")]
-	public abstract class CompartmentShape : NodeShape
+	public abstract partial class CompartmentShape : NodeShape
 	{
 		protected CompartmentShape(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
 		public virtual CompartmentDescription[] GetCompartmentDescriptions() { return new CompartmentDescription[0]; }
@@ -603,7 +603,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public Guid PropertyId { get; private set; }
 	}
 
-	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight }
+	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight, InnerTopRight }
 
 	public class ShapeDecorator : Decorator
 	{

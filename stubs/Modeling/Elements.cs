@@ -197,7 +197,7 @@ namespace Microsoft.VisualStudio.Modeling
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	}
 
-	public class LinkedElementCollection<T> : ReadOnlyLinkedElementCollection<T> where T : ModelElement
+	public partial class LinkedElementCollection<T> : ReadOnlyLinkedElementCollection<T> where T : ModelElement
 	{
 		public LinkedElementCollection(ModelElement sourceElement, Guid sourceRoleId) : base(sourceElement, sourceRoleId) { }
 		public void Add(T item) { DomainRoleInfo.CreateLink(source, sourceRoleId, item); }
@@ -213,7 +213,7 @@ namespace Microsoft.VisualStudio.Modeling
 			Store store = source.Store;
 			store.Log(() => Move(newIndex, oldIndex));
 			DomainRoleInfo counterpart = store.DomainDataDirectory.GetDomainRole(sourceRoleId).OppositeDomainRole;
-			store.RuleManager.Fire<RolePlayerPositionChangeRule>(link, r => r.RolePlayerPositionChanged(new RolePlayerOrderChangedEventArgs(source, counterpart)));
+			store.RuleManager.Fire<RolePlayerPositionChangeRule>(link, r => r.RolePlayerPositionChanged(new RolePlayerOrderChangedEventArgs(source, counterpart) { CounterpartRolePlayer = DomainRoleInfo.Opposite(link, sourceRoleId) }));
 		}
 	}
 

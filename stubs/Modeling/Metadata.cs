@@ -33,24 +33,25 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public virtual System.Resources.ResourceManager ResourceManager { get { return null; } }
 		public virtual IElementVisitorFilter GetClosureFilter(ClosureType type, ICollection<ModelElement> rootElements) { return null; }
-	}
 
-	public sealed class DomainMemberInfo
-	{
-		public DomainMemberInfo(Type implementationClass, string propertyName, Guid domainPropertyId, Type propertyHandlerType)
+		// The property and role tables of a domain model, nested in DomainModel as the callers name them.
+		public sealed class DomainMemberInfo
 		{
-			ImplementationClass = implementationClass; PropertyName = propertyName; DomainPropertyId = domainPropertyId; PropertyHandlerType = propertyHandlerType;
+			public DomainMemberInfo(Type implementationClass, string propertyName, Guid domainPropertyId, Type propertyHandlerType)
+			{
+				ImplementationClass = implementationClass; PropertyName = propertyName; DomainPropertyId = domainPropertyId; PropertyHandlerType = propertyHandlerType;
+			}
+			internal Type ImplementationClass, PropertyHandlerType; internal string PropertyName; internal Guid DomainPropertyId;
 		}
-		internal Type ImplementationClass, PropertyHandlerType; internal string PropertyName; internal Guid DomainPropertyId;
-	}
 
-	public sealed class DomainRolePlayerInfo
-	{
-		public DomainRolePlayerInfo(Type implementationClass, string propertyName, Guid domainRoleId)
+		public sealed class DomainRolePlayerInfo
 		{
-			ImplementationClass = implementationClass; PropertyName = propertyName; DomainRoleId = domainRoleId;
+			public DomainRolePlayerInfo(Type implementationClass, string propertyName, Guid domainRoleId)
+			{
+				ImplementationClass = implementationClass; PropertyName = propertyName; DomainRoleId = domainRoleId;
+			}
+			internal Type ImplementationClass; internal string PropertyName; internal Guid DomainRoleId;
 		}
-		internal Type ImplementationClass; internal string PropertyName; internal Guid DomainRoleId;
 	}
 
 	public abstract class DomainObjectInfo
@@ -219,7 +220,7 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 			foreach (DomainModel m in store.domainModels)
 			{
-				foreach (DomainMemberInfo p in m.Properties)
+				foreach (DomainModel.DomainMemberInfo p in m.Properties)
 				{
 					PropertyInfo pi = p.ImplementationClass.GetProperty(p.PropertyName, declared);
 					DomainPropertyAttribute pa = (DomainPropertyAttribute)Attribute.GetCustomAttribute(pi, typeof(DomainPropertyAttribute));
@@ -233,7 +234,7 @@ namespace Microsoft.VisualStudio.Modeling
 					info.DomainClass.localProperties.Add(info);
 					byId[info.Id] = info;
 				}
-				foreach (DomainRolePlayerInfo r in m.Roles)
+				foreach (DomainModel.DomainRolePlayerInfo r in m.Roles)
 				{
 					PropertyInfo pi = r.ImplementationClass.GetProperty(r.PropertyName, declared);
 					DomainRoleAttribute a = (DomainRoleAttribute)Attribute.GetCustomAttribute(pi, typeof(DomainRoleAttribute));

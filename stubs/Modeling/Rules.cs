@@ -65,6 +65,8 @@ namespace Microsoft.VisualStudio.Modeling
 		}
 		public ModelElement SourceElement { get; private set; }
 		public DomainRoleInfo CounterpartDomainRole { get; private set; }
+		/// <summary>The element that moved (the player of CounterpartDomainRole).</summary>
+		public ModelElement CounterpartRolePlayer { get; internal set; }
 		public DomainRelationshipInfo DomainRelationship { get { return CounterpartDomainRole.DomainRelationship; } }
 	}
 

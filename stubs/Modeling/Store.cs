@@ -17,6 +17,12 @@ namespace Microsoft.VisualStudio.Modeling
 			TransactionManager = new TransactionManager(this);
 			ElementDirectory = new ElementDirectory();
 			ElementFactory = new ElementFactory(this);
+			LoadDomainModels(domainModelTypes);
+		}
+
+		/// <summary>Adds the domain models (a store made without them gets them here); the metadata and rules are read again.</summary>
+		public void LoadDomainModels(params Type[] domainModelTypes)
+		{
 			foreach (Type t in domainModelTypes)
 				domainModels.Add((DomainModel)Activator.CreateInstance(t, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { this }, null));
 			DomainDataDirectory = new DomainDataDirectory(this);
