@@ -41,6 +41,13 @@ static class DslHost
 			Load = LoadActivity,
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ActivityDiagram.FlowGraph)diagram.ModelElement, model, (dorbevo.Modelling.ActivityDiagram.ActivityDiagram)diagram, diagramFile),
 		} },
+		{ "classes", new Language {
+			DomainModel = typeof(dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel),
+			EnableDiagramRules = dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel.EnableDiagramRules,
+			Toolbox = sp => new dorbevo.Modelling.ClassDiagrams.ClassDiagramsToolboxHelper(sp).CreateToolboxItems(),
+			Load = (result, store, file) => DiagramOf(dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, file + ".diagram", null, new ValidationController())),
+			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ClassDiagrams.ModelRoot)diagram.ModelElement, model, (dorbevo.Modelling.ClassDiagrams.ClassDiagramsDiagram)diagram, diagramFile),
+		} },
 	};
 
 	/// <summary>

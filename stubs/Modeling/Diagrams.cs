@@ -242,13 +242,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		internal override ModelElement MergeTarget { get { return ParentShape != null ? ParentShape.MergeTarget : this; } }
 	}
 
-	/// <summary>A compartment listing elements: Items are the elements, Rows their texts (kept as plain data, refilled by its mapping).</summary>
+	/// <summary>A compartment listing elements: Items are the elements (refilled by its mapping), Rows the current text of each, as a repaint would show it.</summary>
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c1b")]
 	public class ElementListCompartment : Compartment
 	{
-		public ElementListCompartment(Partition partition, params PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { Items = new ModelElement[0]; Rows = new string[0]; }
+		public ElementListCompartment(Partition partition, params PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { Items = new ModelElement[0]; }
 		public IList<ModelElement> Items { get; internal set; }
-		public IList<string> Rows { get; internal set; }
+		internal DomainPropertyInfo displayProperty;
+		public IList<string> Rows { get { return Items.Where(e => !e.IsDeleted).Select(e => Convert.ToString(displayProperty.GetValue(e), System.Globalization.CultureInfo.InvariantCulture)).ToList().AsReadOnly(); } }
 	}
 
 	public abstract class CompartmentDescription
@@ -297,10 +298,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				compartment = new ElementListCompartment(parentShape.Partition) { Name = CompartmentId, Title = description != null ? description.Title : CompartmentId };
 				parentShape.NestedChildShapes.Add(compartment);
 			}
-			DomainPropertyInfo display = parentShape.Store.DomainDataDirectory.GetDomainProperty(displayPropertyId);
-			List<ModelElement> items = (getter(parentShape.ModelElement) ?? new ModelElement[0]).Cast<ModelElement>().ToList();
-			compartment.Items = items.AsReadOnly();
-			compartment.Rows = items.Select(e => Convert.ToString(display.GetValue(e), System.Globalization.CultureInfo.InvariantCulture)).ToList().AsReadOnly();
+			compartment.displayProperty = parentShape.Store.DomainDataDirectory.GetDomainProperty(displayPropertyId);
+			compartment.Items = (getter(parentShape.ModelElement) ?? new ModelElement[0]).Cast<ModelElement>().ToList().AsReadOnly();
 		}
 	}
 
