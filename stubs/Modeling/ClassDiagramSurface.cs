@@ -1,5 +1,6 @@
-// Stand-in for more of the modelling SDK's design surface, written from the callers in the class-diagram designer (003): compartment
-// headers, expand/collapse buttons, connector end texts and the store's domain models loaded after it is made (kept as data, not painted).
+// Stand-in for more of the modelling SDK, written from the callers in the class-diagram designer (003): compartment headers,
+// expand/collapse buttons and a shape's repaint (kept as data, nothing is painted), linked collections as non-generic lists, and the
+// exception a failed load is thrown with.
 using System;
 using System.Collections.Generic;
 using System.Linq;
