@@ -23,6 +23,7 @@ static class DslHost
 		public Func<IServiceProvider, IList<ModelingToolboxItem>> Toolbox;
 		public Func<SerializationResult, Store, string, Diagram> Load;
 		public Action<SerializationResult, Diagram, string, string> Save;
+		public Type DirectiveProcessor;
 	}
 
 	static readonly Dictionary<string, Language> Languages = new Dictionary<string, Language>
@@ -47,6 +48,7 @@ static class DslHost
 			Toolbox = sp => new dorbevo.Modelling.ClassDiagrams.ClassDiagramsToolboxHelper(sp).CreateToolboxItems(),
 			Load = (result, store, file) => DiagramOf(dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, file + ".diagram", null, new ValidationController())),
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ClassDiagrams.ModelRoot)diagram.ModelElement, model, (dorbevo.Modelling.ClassDiagrams.ClassDiagramsDiagram)diagram, diagramFile),
+			DirectiveProcessor = typeof(dorbevo.Modelling.ClassDiagrams.TAClassDiagramsDirectiveProcessor),
 		} },
 	};
 
@@ -175,8 +177,19 @@ static class DslHost
 			case "show":
 				Show();
 				break;
+			case "transform":
+			{
+				// The template runs with the language's directive processor registered under its name, as Visual Studio's T4 host has it.
+				Mono.TextTemplating.TemplateGenerator generator = new Mono.TextTemplating.TemplateGenerator();
+				if (language.DirectiveProcessor != null) generator.AddDirectiveProcessor(language.DirectiveProcessor.Name, language.DirectiveProcessor.FullName, language.DirectiveProcessor.Assembly.Location);
+				string template = Path.GetFullPath(argument), output = Path.ChangeExtension(template, ".txt");
+				bool done = generator.ProcessTemplate(template, output);
+				foreach (System.CodeDom.Compiler.CompilerError e in generator.Errors) Console.WriteLine(e);
+				Console.WriteLine(done ? "Transformed " + template + " into " + output : "Transform of " + template + " failed");
+				break;
+			}
 			default:
-				Console.WriteLine(command + ": unknown command (add, connect, set, delete, validate, save, show)");
+				Console.WriteLine(command + ": unknown command (add, connect, set, delete, validate, save, show, transform)");
 				break;
 		}
 	}
