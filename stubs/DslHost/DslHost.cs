@@ -39,7 +39,7 @@ static class DslHost
 			DomainModel = typeof(dorbevo.Modelling.ActivityDiagram.ActivityDomainModel),
 			EnableDiagramRules = dorbevo.Modelling.ActivityDiagram.ActivityDomainModel.EnableDiagramRules,
 			Toolbox = sp => new dorbevo.Modelling.ActivityDiagram.ActivityToolboxHelper(sp).CreateToolboxItems(),
-			Load = LoadActivity,
+			Load = InTransaction((result, store, file, diagramFile) => dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, store, file, diagramFile, null, new ValidationController())),
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ActivityDiagram.FlowGraph)diagram.ModelElement, model, (dorbevo.Modelling.ActivityDiagram.ActivityDiagram)diagram, diagramFile),
 		} },
 		{ "classes", new Language {
@@ -50,26 +50,38 @@ static class DslHost
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.ClassDiagrams.ModelRoot)diagram.ModelElement, model, (dorbevo.Modelling.ClassDiagrams.ClassDiagramsDiagram)diagram, diagramFile),
 			DirectiveProcessor = typeof(dorbevo.Modelling.ClassDiagrams.TAClassDiagramsDirectiveProcessor),
 		} },
+		{ "components", new Language {
+			DomainModel = typeof(dorbevo.Modelling.Components.ComponentsDesignerDomainModel),
+			EnableDiagramRules = dorbevo.Modelling.Components.ComponentsDesignerDomainModel.EnableDiagramRules,
+			Toolbox = sp => new dorbevo.Modelling.Components.ComponentsDesignerToolboxHelper(sp).CreateToolboxItems(),
+			Load = InTransaction((result, store, file, diagramFile) => dorbevo.Modelling.Components.ComponentsDesignerSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, diagramFile, null, new ValidationController())),
+			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.Components.ComponentsDesignerSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.Components.ComponentModel)diagram.ModelElement, model, (dorbevo.Modelling.Components.ComponentDiagram)diagram, diagramFile),
+			DirectiveProcessor = typeof(dorbevo.Modelling.Components.TAComponentsDirectiveProcessor),
+		} },
 	};
 
 	/// <summary>
-	/// The activity helper loads inside a transaction of its caller, as the designer's document does; a file that does not exist yet is
-	/// read as an empty one (a new model), like a new document made from an empty template. The Open validation follows the load.
+	/// The activity and components helpers load (model file, diagram file) inside a transaction of their caller, as the designer's document
+	/// does; a file that does not exist yet is read as an empty one (a new model), like a new document made from an empty template. The
+	/// Open validation follows the load.
 	/// </summary>
-	static Diagram LoadActivity(SerializationResult result, Store store, string file)
+	static Func<SerializationResult, Store, string, Diagram> InTransaction(Func<SerializationResult, Store, string, string, ModelElement> load)
 	{
-		string source = File.Exists(file) ? file : Path.GetTempFileName();
-		using (Transaction t = store.TransactionManager.BeginTransaction("Load", true))
+		return (result, store, file) =>
 		{
-			dorbevo.Modelling.ActivityDiagram.FlowGraph root = dorbevo.Modelling.ActivityDiagram.ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, store, source, file + ".diagram", null, new ValidationController());
-			if (source != file) File.Delete(source);
-			if (t.IsActive) t.Commit();
-			// The Open validation runs once the load has committed (the model's checks skip a serializing transaction).
-			ValidationController open = new ValidationController();
-			open.Validate(store, ValidationCategories.Open);
-			foreach (ValidationMessage m in open.ValidationMessages) SerializationUtilities.AddValidationMessage(result, m);
-			return DiagramOf(root);
-		}
+			string source = File.Exists(file) ? file : Path.GetTempFileName();
+			using (Transaction t = store.TransactionManager.BeginTransaction("Load", true))
+			{
+				ModelElement root = load(result, store, source, file + ".diagram");
+				if (source != file) File.Delete(source);
+				if (t.IsActive) t.Commit();
+				// The Open validation runs once the load has committed (the model's checks skip a serializing transaction).
+				ValidationController open = new ValidationController();
+				open.Validate(store, ValidationCategories.Open);
+				foreach (ValidationMessage m in open.ValidationMessages) SerializationUtilities.AddValidationMessage(result, m);
+				return DiagramOf(root);
+			}
+		};
 	}
 
 	static Store store;
@@ -250,13 +262,13 @@ static class DslHost
 			string ends = link == null ? "" : " (" + NameOf(link.LinkedElements[0]) + " -> " + NameOf(link.LinkedElements[1]) + ")";
 			Console.WriteLine(info.Name + " " + NameOf(e) + ends + ": " + string.Join(", ", info.AllDomainProperties.Select(p => p.Name + "=" + p.GetValue(e))));
 		}
-		foreach (ShapeElement shape in diagram.NestedChildShapes.SelectMany(s => new[] { s }.Concat(s is SwimlaneShape ? s.NestedChildShapes : Enumerable.Empty<ShapeElement>())))
+		foreach (ShapeElement shape in diagram.NestedChildShapes.SelectMany(s => new[] { s }.Concat(s.NestedChildShapes.Where(c => s is SwimlaneShape || c is Port))))
 		{
 			NodeShape node = shape as NodeShape;
 			BinaryLinkShape connector = shape as BinaryLinkShape;
 			string where = node != null ? " at " + node.AbsoluteBounds : connector != null ? " from " + NameOf(connector.FromShape.ModelElement) + " to " + NameOf(connector.ToShape.ModelElement) : "";
 			string texts = string.Join(", ", shape.Decorators.Where(d => d.IsVisible(shape)).Select(d => d.Field.Name + (d.Field is TextField ? "=" + ((TextField)d.Field).GetDisplayText(shape) : "")));
-			Console.WriteLine((shape.ParentShape is SwimlaneShape ? "  " : "") + "Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where + (texts.Length > 0 ? " [" + texts + "]" : ""));
+			Console.WriteLine((shape.ParentShape != diagram ? "  " : "") + "Shape " + shape.GetDomainClass().Name + " of " + NameOf(shape.ModelElement) + where + (texts.Length > 0 ? " [" + texts + "]" : ""));
 			foreach (ElementListCompartment compartment in shape.NestedChildShapes.OfType<ElementListCompartment>())
 				Console.WriteLine("  " + compartment.Title + ": " + string.Join(", ", compartment.Rows));
 		}

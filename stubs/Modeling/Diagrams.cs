@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams.GraphObject
 {
-	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear, VGRS_Straight = VGRouteStraight }
+	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear, VGRS_Straight = VGRouteStraight, VGRSCenterToCenter }
 }
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -213,6 +213,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				if (oldValue.Equals(newValue)) return;
 				ValueChanging(element, oldValue, newValue);
 				element.absoluteBounds = newValue;
+				element.MovePorts(oldValue);
 				ValueChanged(element, oldValue, newValue);
 			}
 		}
@@ -320,10 +321,10 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected virtual ShapeElement CreateChildShape(ModelElement element) { return null; }
 		protected virtual void OnChildConfiguring(ShapeElement child, bool createdDuringViewFixup) { }
 
-		/// <summary>Gives newChild its shape in every shape of existingParent that holds child shapes: a diagram, or a swimlane on one.</summary>
+		/// <summary>Gives newChild its shape in every shape of existingParent that holds child shapes: a diagram, a swimlane on one, or a node shape on a diagram with ports.</summary>
 		public static void FixUpDiagram(ModelElement existingParent, ModelElement newChild)
 		{
-			foreach (ShapeElement parent in PresentationViewsSubject.GetPresentation(existingParent).OfType<ShapeElement>().Where(s => s is Diagram || s is SwimlaneShape).ToList())
+			foreach (ShapeElement parent in PresentationViewsSubject.GetPresentation(existingParent).OfType<ShapeElement>().Where(s => s is Diagram || s is SwimlaneShape || HoldsPorts(s)).ToList())
 				if (parent.Diagram != null) parent.Diagram.FixUpChild(parent, newChild, false);
 		}
 
@@ -335,8 +336,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			if (child == null) return null;
 			child.ModelElement = element;
 			NodeShape node = child as NodeShape;
-			if (node != null) node.AbsoluteBounds = NextPlace(parent, node);
+			RectangleD place = node == null ? RectangleD.Empty : NextPlace(parent, node);
 			parent.NestedChildShapes.Add(child);
+			if (node != null) node.AbsoluteBounds = place; // placed on its parent, as the rules that watch bounds expect
 			OnChildConfiguring(child, duringViewFixup);
 			BinaryLinkShape link = child as BinaryLinkShape;
 			if (link != null && (link.FromShape == null || link.ToShape == null)) { child.Delete(); return null; }
@@ -503,7 +505,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public void OverrideBrush(StyleSetResourceId id, BrushSettings settings) { Brushes[id] = settings; }
 	}
 
-	public struct PointD
+	public partial struct PointD
 	{
 		public PointD(double x, double y) { X = x; Y = y; }
 		public double X { get; set; }
@@ -519,7 +521,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	}
 
 	/// <summary>A rectangle in inches; ToString gives "X, Y, Width, Height" (invariant culture).</summary>
-	public struct RectangleD
+	public partial struct RectangleD
 	{
 		public RectangleD(PointD location, SizeD size) : this(location.X, location.Y, size.Width, size.Height) { }
 		public RectangleD(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
@@ -538,7 +540,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public string Name { get; private set; }
 	}
 
-	public class AnchoringBehavior
+	public partial class AnchoringBehavior
 	{
 		public double MinimumHeightInLines { get; set; }
 		public double MinimumWidthInCharacters { get; set; }

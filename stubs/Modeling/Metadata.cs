@@ -263,7 +263,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		internal static Guid IdOf(Type t)
 		{
-			DomainObjectIdAttribute a = (DomainObjectIdAttribute)Attribute.GetCustomAttribute(t, typeof(DomainObjectIdAttribute), false);
+			DomainObjectIdAttribute a = (DomainObjectIdAttribute)Attribute.GetCustomAttribute(t, typeof(DomainObjectIdAttribute), true); // a class without one of its own has its base's
 			return a.Id;
 		}
 

@@ -95,7 +95,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			foreach (ShapeElement shape in NestedChildShapes.ToList())
 			{
 				yield return shape;
-				if (shape is SwimlaneShape) foreach (ShapeElement child in shape.NestedChildShapes.ToList()) yield return child;
+				if (shape is SwimlaneShape || HoldsPorts(shape)) foreach (ShapeElement child in shape.NestedChildShapes.ToList()) yield return child;
 			}
 		}
 
@@ -123,6 +123,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			foreach (ElementLink link in subject.links.Where(l => l.Relationship.IsEmbedding && l.players[0] == subject).ToList()) FixUpChild(parent, link.players[1], true);
 			if (parent == this)
 				foreach (SwimlaneShape lane in NestedChildShapes.OfType<SwimlaneShape>().Where(l => l.ModelElement != null).ToList()) FixUpEmbedded(lane, lane.ModelElement);
+			if (parent == this)
+				foreach (NodeShape shape in NestedChildShapes.Where(HoldsPorts).ToList()) FixUpEmbedded(shape, shape.ModelElement);
 		}
 
 		/// <summary>
@@ -150,6 +152,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		{
 			SizeD size = node.Size.Width > 0 ? node.Size : node.DefaultSize;
 			int n = parent.NestedChildShapes.OfType<NodeShape>().Count(s => (s is SwimlaneShape) == (node is SwimlaneShape));
+			if (HoldsPorts(parent)) return PortPlace((NodeShape)parent, size, n);
 			if (node is SwimlaneShape)
 				return new RectangleD(new PointD(0.5 + 3.0 * n, 0.5), size.Width > 0 ? size : new SizeD(3.0, 8.0));
 			NodeShape lane = parent as SwimlaneShape;

@@ -76,7 +76,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public ElementDirectory ElementDirectory { get { return Store.ElementDirectory; } }
 	}
 
-	public class TransactionManager
+	public partial class TransactionManager
 	{
 		private readonly Store store;
 		internal TransactionManager(Store store) { this.store = store; }
@@ -90,7 +90,7 @@ namespace Microsoft.VisualStudio.Modeling
 		}
 	}
 
-	public class Transaction : IDisposable
+	public partial class Transaction : IDisposable
 	{
 		private readonly Store store;
 		private readonly bool serializing;
