@@ -163,6 +163,7 @@ static class DslHost
 				int dot = argument.IndexOf('.'), eq = argument.IndexOf('=');
 				ModelElement element = Find(argument.Substring(0, dot));
 				string name = argument.Substring(dot + 1, eq - dot - 1);
+				if (name == "AbsoluteBounds") element = ShapeOf(element); // a shape is moved or resized through its element's name
 				DomainPropertyInfo property = element.GetDomainClass().AllDomainProperties.FirstOrDefault(p => p.Name == name);
 				if (property == null) throw new ArgumentException(NameOf(element) + " has no property " + name);
 				property.SetValue(element, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(argument.Substring(eq + 1)));

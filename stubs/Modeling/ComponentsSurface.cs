@@ -24,6 +24,12 @@ namespace Microsoft.VisualStudio.Modeling
 		public Dictionary<object, object> ContextInfo { get { return contextInfo; } }
 	}
 
+	public abstract partial class ModelElement
+	{
+		/// <summary>The shape a toolbox item was dropped on to make this element; its shape goes where the drop was.</summary>
+		internal Diagrams.ShapeElement DroppedOn { get; set; }
+	}
+
 	public partial class LinkedElementCollection<T>
 	{
 		public int IndexOf(T item) { return this.ToList().IndexOf(item); }
@@ -82,6 +88,19 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static PointD Add(PointD point, SizeD size) { return new PointD(point.X + size.Width, point.Y + size.Height); }
 	}
 
+	/// <summary>Reads "X, Y, Width, Height" (invariant culture), as ToString writes it.</summary>
+	public sealed class RectangleDConverter : System.ComponentModel.TypeConverter
+	{
+		public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(string); }
+		public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+		{
+			double[] v = ((string)value).Split(',').Select(x => double.Parse(x.Trim(), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			if (v.Length != 4) throw new FormatException("'" + value + "' is not X, Y, Width, Height.");
+			return new RectangleD(v[0], v[1], v[2], v[3]);
+		}
+	}
+
+	[System.ComponentModel.TypeConverter(typeof(RectangleDConverter))]
 	public partial struct RectangleD
 	{
 		public static readonly RectangleD Empty = new RectangleD();
@@ -107,13 +126,21 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public abstract partial class NodeShape
 	{
-		/// <summary>A node shape that moves takes the ports on its edge along (as the SDK moves relative child shapes); an undo restores each on its own.</summary>
+		/// <summary>
+		/// A node shape that moves or is resized takes the ports on its edge along (as the SDK moves relative child shapes): a port on
+		/// the right or bottom edge follows that edge, any other the left or top one. An undo restores each on its own.
+		/// </summary>
 		internal void MovePorts(RectangleD oldBounds)
 		{
 			if (Store.quiet) return;
-			SizeD delta = new SizeD(AbsoluteBounds.X - oldBounds.X, AbsoluteBounds.Y - oldBounds.Y);
-			if (delta.Width == 0 && delta.Height == 0) return;
-			foreach (Port port in NestedChildShapes.OfType<Port>().ToList()) port.Location = PointD.Add(port.Location, delta);
+			RectangleD now = AbsoluteBounds;
+			foreach (Port port in NestedChildShapes.OfType<Port>().ToList())
+			{
+				RectangleD p = port.AbsoluteBounds;
+				double dx = p.X + p.Width / 2 >= oldBounds.Right - 1e-9 ? now.Right - oldBounds.Right : now.X - oldBounds.X;
+				double dy = p.Y + p.Height / 2 >= oldBounds.Bottom - 1e-9 ? now.Bottom - oldBounds.Bottom : now.Y - oldBounds.Y;
+				if (dx != 0 || dy != 0) port.Location = PointD.Add(port.Location, new SizeD(dx, dy));
+			}
 		}
 	}
 
@@ -123,6 +150,14 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		private static bool HoldsPorts(ShapeElement shape)
 		{
 			return shape is NodeShape && !(shape is Diagram || shape is SwimlaneShape || shape is Port) && shape.ModelElement != null && shape.Diagram != null && shape.Diagram.SupportsPorts;
+		}
+
+		/// <summary>A shape dropped on another one (that does not hold it) goes inside it, below the shapes already there.</summary>
+		private static RectangleD DropPlace(NodeShape drop, SizeD size)
+		{
+			RectangleD b = drop.AbsoluteBounds;
+			int inside = drop.Diagram.ShapesOnDiagram().OfType<NodeShape>().Count(s => s != drop && !(s is Port) && s.ModelElement != null && b.Contains(s.AbsoluteBounds));
+			return new RectangleD(b.X + 0.1, b.Y + 0.3 + inside * (size.Height + 0.1), size.Width, size.Height);
 		}
 
 		/// <summary>The n-th port of a shape goes on its bottom edge, half outside, from the left.</summary>

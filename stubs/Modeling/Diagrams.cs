@@ -198,7 +198,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected NodeShape(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
 
 		/// <summary>Position and size on the diagram, in inches.</summary>
-		public RectangleD AbsoluteBounds { get { return absoluteBounds; } set { AbsoluteBoundsPropertyHandler.Instance.SetValue(this, BoundsRules == null ? value : BoundsRules.GetCompliantBounds(this, value)); } }
+		public RectangleD AbsoluteBounds { get { return absoluteBounds; } set { AbsoluteBoundsPropertyHandler.Instance.SetValue(this, value); } }
 		public SizeD Size { get { return absoluteBounds.Size; } set { AbsoluteBounds = new RectangleD(absoluteBounds.Location, value); } }
 		public virtual SizeD DefaultSize { get { return new SizeD(1, 1); } }
 
@@ -209,6 +209,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			public override RectangleD GetValue(NodeShape element) { return element.absoluteBounds; }
 			public override void SetValue(NodeShape element, RectangleD newValue)
 			{
+				// Every new value passes the shape's bounds rule (not an undo's).
+				if (element.BoundsRules != null && !element.Store.quiet) newValue = element.BoundsRules.GetCompliantBounds(element, newValue);
 				RectangleD oldValue = element.absoluteBounds;
 				if (oldValue.Equals(newValue)) return;
 				ValueChanging(element, oldValue, newValue);

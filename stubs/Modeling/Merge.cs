@@ -157,6 +157,7 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (Guid id in prototype.rootIds)
 			{
 				group.roots.Add(made[id]);
+				made[id].DroppedOn = this as Diagrams.ShapeElement;
 				target.MergeRelate(made[id], group);
 			}
 			foreach (ModelElement e in group.elements)

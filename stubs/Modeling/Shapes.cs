@@ -153,6 +153,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			SizeD size = node.Size.Width > 0 ? node.Size : node.DefaultSize;
 			int n = parent.NestedChildShapes.OfType<NodeShape>().Count(s => (s is SwimlaneShape) == (node is SwimlaneShape));
 			if (HoldsPorts(parent)) return PortPlace((NodeShape)parent, size, n);
+			NodeShape drop = node.ModelElement.DroppedOn as NodeShape;
+			if (drop != null && drop != parent && !(drop is Diagram)) return DropPlace(drop, size);
 			if (node is SwimlaneShape)
 				return new RectangleD(new PointD(0.5 + 3.0 * n, 0.5), size.Width > 0 ? size : new SizeD(3.0, 8.0));
 			NodeShape lane = parent as SwimlaneShape;
