@@ -224,7 +224,8 @@ static class DslHost
 	{
 		DomainClassInfo info = element.GetDomainClass();
 		DomainPropertyInfo name = info.NameDomainProperty ?? info.AllDomainProperties.FirstOrDefault(p => p.Name == "Name");
-		return name == null ? info.Name : Convert.ToString(name.GetValue(element));
+		string value = name == null ? null : Convert.ToString(name.GetValue(element));
+		return string.IsNullOrEmpty(value) ? info.Name : value; // an element without a name (or with an empty one) is named by its class
 	}
 
 	static ModelElement Find(string name)
