@@ -1,5 +1,7 @@
-// Stand-in for more of the modelling SDK's design surface, written from the callers in the components designer (004): ports (shapes
-// on the edge of their parent shape), the diagram's grid and port support, and the namespace of the SDK's extension points.
+// Stand-in for more of the modelling SDK, written from the callers in the components designer (004): ports (shapes on the edge of
+// their parent shape, which they follow), the place of a shape dropped on another, z-order and bounding box (kept, not painted),
+// rectangle arithmetic and its text form, text anchoring (kept), the diagram's grid and port support, a transaction's context for
+// rules, moves in a linked collection by element, and the namespace of the SDK's extension points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
