@@ -77,7 +77,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	{
 		public enum Edge { Left, Top, Right, Bottom }
 		private readonly Dictionary<Edge, double> anchors = new Dictionary<Edge, double>();
-		public IDictionary<Edge, double> Anchors { get { return anchors; } }
 		public void Clear() { anchors.Clear(); }
 		public void SetLeftAnchor(Edge edge, double offset) { anchors[Edge.Left] = offset; }
 		public void SetTopAnchor(Edge edge, double offset) { anchors[Edge.Top] = offset; }
