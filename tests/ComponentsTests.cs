@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using dorbevo.Modelling.Components;
+using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Diagrams;
+using Microsoft.VisualStudio.Modeling.Validation;
+using Xunit;
+using static dorbevo.Modelling.Tests.DiagramGestures;
+
+namespace dorbevo.Modelling.Tests
+{
+	public class ComponentsTests
+	{
+		private readonly Store store = NewStore();
+		private ComponentModel model;
+		private ComponentDiagram diagram;
+
+		/// <summary>A store with the component domain model and its diagram rules on, as the host sets it up.</summary>
+		private static Store NewStore()
+		{
+			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(ComponentsDesignerDomainModel));
+			ComponentsDesignerDomainModel.EnableDiagramRules(s);
+			return s;
+		}
+
+		private void Do(Action action)
+		{
+			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
+		}
+
+		private void OpenDiagram()
+		{
+			Do(() => { model = new ComponentModel(store) { Name = "Shop" }; diagram = new ComponentDiagram(store.DefaultPartition); diagram.ModelElement = model; });
+		}
+
+		private Component AddComponent(string name, Component parent = null)
+		{
+			Component component = null;
+			Do(() => { component = new Component(store) { Name = name }; model.Components.Add(component); if (parent != null) parent.Children.Add(component); });
+			return component;
+		}
+
+		/// <summary>On the diagram a component is a child while its shape lies inside its parent's: the parent is made large and the child placed in it.</summary>
+		private void Nest(Component child, Component parent)
+		{
+			Do(() => ShapeOf<NodeShape>(parent).AbsoluteBounds = new RectangleD(1, 1, 4, 3));
+			Do(() => ShapeOf<NodeShape>(child).AbsoluteBounds = new RectangleD(2, 2, 1, 0.5));
+		}
+
+		private T Port<T>(Component owner, string name) where T : ComponentPort
+		{
+			T port = null;
+			Do(() => { port = (T)Activator.CreateInstance(typeof(T), store, new PropertyAssignment[0]); port.Name = name; owner.Ports.Add(port); });
+			return port;
+		}
+
+		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
+		{
+			return new ComponentsDesignerToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
+		}
+
+		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
+		{
+			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
+		}
+
+		[Fact]
+		public void ComponentsPortsConnectionsGeneralizationsAndCommentsAreMadeAndNavigated()
+		{
+			Do(() => model = new ComponentModel(store) { Name = "Shop" }); // no diagram: nesting is the model's alone
+			Component shop = AddComponent("Shop"), cart = AddComponent("Cart", shop), basket = AddComponent("Basket");
+			InPort order = Port<InPort>(shop, "Order");
+			InPort add = Port<InPort>(cart, "Add");
+			Comment note = null;
+			Do(() =>
+			{
+				((Connection)ConnectionBuilder.Connect(order, add)).TargetRoleName = "item";
+				GeneralizationBuilder.Connect(cart, basket);
+				model.Comments.Add(note = new Comment(store) { Description = "checked" });
+				note.Subjects.Add(order);
+			});
+			Assert.Equal(new[] { shop, cart, basket }, model.Components.ToArray());
+			Assert.Same(shop, cart.Parent);
+			Assert.Same(shop, order.Component);
+			Assert.Equal(new ComponentPort[] { add }, order.Targets.ToArray());
+			Assert.Equal("item", Connection.GetLinksToTargets(order).Single().TargetRoleName);
+			Assert.Equal(new[] { basket }, cart.Subclasses.ToArray());
+			Assert.Equal(new Comment[] { note }, order.Comments.ToArray());
+		}
+
+		[Fact]
+		public void ToolsMergeOntoTheDiagramOrIntoAComponent()
+		{
+			OpenDiagram();
+			Assert.Equal(7, new ComponentsDesignerToolboxHelper(store.ServiceProvider).CreateToolboxItems().Count);
+			Do(() => diagram.MergeElementGroupPrototype(Tool("ComponentToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Component shop = model.Components.Single();
+			ComponentShape shape = ShapeOf<ComponentShape>(shop);
+			Do(() => shape.AbsoluteBounds = new RectangleD(1, 1, 4, 3));
+			Do(() => shape.MergeElementGroupPrototype(Tool("InPortToolboxItem").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("OutPortToolboxItem").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("ComponentToolboxItem").Prototype));
+			Assert.Equal(new[] { typeof(InPort), typeof(OutPort) }, shop.Ports.Select(p => p.GetType()).ToArray());
+			Assert.Equal(2, model.Components.Count);
+			Assert.Equal(new[] { model.Components[1] }, shop.Children.ToArray());
+			Assert.Same(shape, ShapeOf<InPortShape>(shop.Ports[0]).ParentShape);
+			Assert.Single(model.Comments);
+			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("InPortToolboxItem").Prototype));
+		}
+
+		[Fact]
+		public void ConnectorToolsFollowTheBuildersRules()
+		{
+			OpenDiagram();
+			Component shop = AddComponent("Shop"), cart = AddComponent("Cart", shop), till = AddComponent("Till");
+			Nest(cart, shop);
+			InPort shopIn = Port<InPort>(shop, "ShopIn"), cartIn = Port<InPort>(cart, "CartIn"), tillIn = Port<InPort>(till, "TillIn");
+			OutPort shopOut = Port<OutPort>(shop, "ShopOut"), cartOut = Port<OutPort>(cart, "CartOut"), tillOut = Port<OutPort>(till, "TillOut");
+			Assert.True(ConnectWith("ConnectionToolboxItem", shopIn, cartIn));   // down to a child
+			Assert.True(ConnectWith("ConnectionToolboxItem", cartOut, shopOut)); // up to the parent
+			Assert.True(ConnectWith("ConnectionToolboxItem", shopOut, tillIn));  // across
+			Assert.False(ConnectWith("ConnectionToolboxItem", shopOut, tillIn)); // once
+			Assert.False(ConnectWith("ConnectionToolboxItem", tillIn, tillOut)); // a leaf's in-port starts nothing
+			Assert.False(ConnectWith("ConnectionToolboxItem", cartIn, tillIn));
+			Assert.Same(ShapeOf<NodeShape>(shopOut), ShapeOf<AssociationLink>(Connection.GetLinksToTargets(shopOut).Single()).FromShape);
+			Assert.True(ConnectWith("GeneralizationToolboxItem", till, cart)); // drag from the subclass
+			Assert.Same(cart, till.Superclass);
+			Assert.False(ConnectWith("GeneralizationToolboxItem", till, shop));
+			Comment note = null;
+			Do(() => model.Comments.Add(note = new Comment(store)));
+			Assert.True(ConnectWith("CommentConnectorToolboxItem", note, tillOut));
+			Assert.False(ConnectWith("CommentConnectorToolboxItem", note, tillOut));
+			Assert.False(ConnectWith("CommentConnectorToolboxItem", till, note));
+			Assert.Equal(new Commentable[] { tillOut }, note.Subjects.ToArray());
+			Assert.Single(diagram.NestedChildShapes.OfType<GeneralizationLink>());
+			Assert.Single(diagram.NestedChildShapes.OfType<CommentLink>());
+		}
+
+		[Fact]
+		public void ShapesFollowTheModelAndNestedComponentsStayInsideTheirParent()
+		{
+			OpenDiagram();
+			Component shop = AddComponent("Shop");
+			NodeShape outer = ShapeOf<ComponentShape>(shop);
+			Do(() => outer.AbsoluteBounds = new RectangleD(1, 1, 4, 3));
+			Component cart = AddComponent("Cart", shop);
+			NodeShape inner = ShapeOf<ComponentShape>(cart);
+			Do(() => inner.AbsoluteBounds = new RectangleD(2, 2, 1, 0.5));
+			Do(() => outer.AbsoluteBounds = new RectangleD(3, 1.5, 4, 3));
+			Assert.Equal(new RectangleD(4, 2.5, 1, 0.5), inner.AbsoluteBounds); // moved along with its parent
+			Assert.Same(shop, cart.Parent);
+			Do(() => outer.AbsoluteBounds = new RectangleD(3, 1.5, 1, 0.5));
+			Assert.True(outer.AbsoluteBounds.Contains(inner.AbsoluteBounds)); // the parent cannot shrink below its child
+			Do(() => shop.Name = "Store");
+			Assert.Equal("Store", Text(outer, "Name"));
+			OutPort pay = Port<OutPort>(cart, "Pay");
+			InPort take = Port<InPort>(shop, "Take");
+			Do(() => ((Connection)ConnectionBuilder.Connect(take, Port<InPort>(cart, "In"))).SourceRoleName = "from");
+			Assert.Equal("from", Text(ShapeOf<AssociationLink>(Connection.GetLinksToSources(cart.Ports.Last()).Single()), "SourceRoleName"));
+			Do(() => cart.Delete());
+			Assert.True(pay.IsDeleted && inner.IsDeleted);
+			Assert.Empty(take.Targets);
+			Assert.Empty(diagram.NestedChildShapes.OfType<AssociationLink>());
+		}
+
+		[Fact]
+		public void CopyingAComponentTakesItsPortsButNotItsChildrenAndTwoOfOneNameAreReportedOnOpen()
+		{
+			OpenDiagram();
+			Component shop = AddComponent("Shop"), cart = AddComponent("Cart", shop);
+			Port<InPort>(shop, "Take");
+			// The model's copy closure names no role: a copy of Shop takes what it embeds, but not its references.
+			ElementGroup group = new ElementGroup(store.DefaultPartition);
+			group.AddGraph(shop, true);
+			Do(() => Assert.NotNull(model.MergeElementGroupPrototype(group.CreatePrototype())));
+			Component copy = model.Components.Last();
+			Assert.Equal(3, model.Components.Count);
+			Assert.Equal("Shop", copy.Name);
+			Assert.Equal(new[] { "Take" }, copy.Ports.Select(p => p.Name).ToArray()); // embedded, so copied
+			Assert.Empty(copy.Children);
+			ValidationController controller = new ValidationController();
+			controller.Validate(store, ValidationCategories.Open);
+			Assert.Contains(controller.ValidationMessages, m => m.Code == "AmbiguousMoniker" && m.Description.Contains("Shop"));
+			controller.Validate(store, ValidationCategories.Menu);
+			Assert.Empty(controller.ValidationMessages);
+		}
+
+		private static string TempFile(string content = null)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".components");
+			if (content != null) System.IO.File.WriteAllText(file, content);
+			return file;
+		}
+
+		/// <summary>Each element and link with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
+		private static string[] Describe(Store s)
+		{
+			Func<ModelElement, string> name = e => e.GetType().Name + (e is NamedElement ? ":" + ((NamedElement)e).Name : "");
+			return s.ElementDirectory.AllElements.Where(e => !(e is ShapeElement) && e.GetDomainClass().DomainModel.Id == ComponentsDesignerDomainModel.DomainModelId)
+				.Select(e => name(e) + (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(name)) + "]" : "")
+					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
+				.Concat(s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => !(x is Diagram) && x.ModelElement != null)
+					.Select(x => x.GetType().Name + " " + name(x.ModelElement) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape.ModelElement) + " -> " + name(((BinaryLinkShape)x).ToShape.ModelElement))))
+				.OrderBy(x => x).ToArray();
+		}
+
+		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
+		private static ComponentModel Load(string file, SerializationResult result, out Store loaded)
+		{
+			loaded = NewStore();
+			using (Transaction t = loaded.TransactionManager.BeginTransaction("Load", true))
+			{
+				ComponentModel read = ComponentsDesignerSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());
+				if (t.IsActive) t.Commit();
+				return read;
+			}
+		}
+
+		[Fact]
+		public void AModelSavedAndLoadedAgainHasTheSameElementsLinksAndShapes()
+		{
+			OpenDiagram();
+			Component shop = AddComponent("Shop");
+			Do(() => ShapeOf<NodeShape>(shop).AbsoluteBounds = new RectangleD(1, 1, 4, 3));
+			Component cart = AddComponent("Cart", shop), basket = AddComponent("Basket");
+			InPort take = Port<InPort>(shop, "Take"), add = Port<InPort>(cart, "Add");
+			OutPort done = Port<OutPort>(cart, "Done"), pay = Port<OutPort>(shop, "Pay");
+			Do(() =>
+			{
+				ShapeOf<NodeShape>(cart).AbsoluteBounds = new RectangleD(1.5, 1.5, 1.5, 0.5);
+				shop.Kind = "service";
+				Connection c = (Connection)ConnectionBuilder.Connect(take, add);
+				c.SourceRoleName = "in";
+				c.TargetRoleName = "<item> & \"more\"";
+				ConnectionBuilder.Connect(done, pay);
+				GeneralizationBuilder.Connect(cart, basket);
+				Comment note = new Comment(store) { Name = "Note", Description = "Twice\na day" };
+				model.Comments.Add(note);
+				note.Subjects.Add(shop);
+				note.Subjects.Add(pay);
+			});
+			string file = TempFile();
+			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
+			ComponentsDesignerSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, file + ".diagram");
+			Store other;
+			ComponentModel copy = Load(file, loaded, out other);
+			Assert.Empty(saved);
+			Assert.Empty(loaded);
+			Assert.Equal("Shop", copy.Name);
+			Assert.Equal(Describe(store), Describe(other));
+			Assert.Contains("<inPortMoniker name=\"/Shop/Cart/Add\" />", System.IO.File.ReadAllText(file));
+		}
+
+		[Theory]
+		[InlineData("<componentModel xmlns='http://www.componentdesigner.example/dsltools/Components' dslVersion='2.0.0.0' name='M' />", "2.0.0.0")]
+		[InlineData("<componentModel xmlns='http://www.componentdesigner.example/dsltools/Components' dslVersion='1.0.0.0' name='M'><components><componentModelHasComponents><component name='A'><subclasses><componentMoniker name='/M/Gone' /></subclasses></component></componentModelHasComponents></components></componentModel>", "/M/Gone")]
+		public void AFileWithAMistakeGivesItsMessage(string content, string message)
+		{
+			SerializationResult result = new SerializationResult();
+			Store loaded;
+			Load(TempFile(content), result, out loaded);
+			Assert.Contains(result, m => m.ToString().Contains(message));
+		}
+
+		/// <summary>The processor's code-generation members, as the T4 engine calls them once past StartProcessingRun.</summary>
+		private sealed class Processor : TAComponentsDirectiveProcessorBase
+		{
+			public string Generate(string file)
+			{
+				Initialize(new Mono.TextTemplating.TemplateGenerator());
+				var requires = new Dictionary<string, string> { { "FileName", file }, { "Validation", "open" } };
+				var provides = new Dictionary<string, string> { { "ComponentModel", "Model" } };
+				StringBuilder code = new StringBuilder();
+				var csharp = new Microsoft.CSharp.CSharpCodeProvider();
+				PostProcessArguments("TAComponents", requires, provides);
+				GenerateTransformCode("TAComponents", code, csharp, requires, provides);
+				GeneratePreInitializationCode("TAComponents", code, csharp, requires, provides);
+				GeneratePostInitializationCode("TAComponents", code, csharp, requires, provides);
+				return code.ToString();
+			}
+		}
+
+		[Fact]
+		public void TemplateProcessingIsRefusedWithoutTheProEditionAndGeneratesTheLoadingCode()
+		{
+			Processor processor = new Processor();
+			Assert.True(processor.IsDirectiveSupported("tacomponents"));
+			NotSupportedException refused = Assert.Throws<NotSupportedException>(() => processor.StartProcessingRun(new Microsoft.CSharp.CSharpCodeProvider(), "", new System.CodeDom.Compiler.CompilerErrorCollection()));
+			Assert.Contains("PRO EDITION", refused.Message);
+			string file = TempFile();
+			string code = processor.Generate(file);
+			Assert.Contains("private dorbevo.Modelling.Components.ComponentModel modelValue;", code);
+			Assert.Contains("this.AddDomainModel(typeof(dorbevo.Modelling.Components.ComponentsDesignerDomainModel));", code);
+			Assert.Contains("ComponentsDesignerSerializationHelper.Instance.LoadModelAndDiagram(serializationResult, this.Store, \"" + file + "\", TAComponentsdiagramFileName, null, null);", code);
+			Assert.Contains("this.ValidateStore(\"open\", this.Errors);", code);
+		}
+	}
+}
