@@ -102,6 +102,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				return shapeFields;
 			}
 		}
+		private static global::System.Collections.Generic.IList<global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeField> shapeFields;
 		#endregion
 		#region Toolbox filter attributes
 		/// <summary>

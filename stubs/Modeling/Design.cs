@@ -31,6 +31,10 @@ namespace Microsoft.VisualStudio.Modeling.Design
 			Id = id; Position = position; DisplayName = displayName; Bitmap = bitmap; TabNameId = tabNameId; TabName = tabName;
 			F1Keyword = f1Keyword; Tooltip = tooltip; Prototype = prototype; Filters = filters;
 		}
+		/// <summary>The filters given one by one.</summary>
+		public ModelingToolboxItem(string id, int position, string displayName, System.Drawing.Bitmap bitmap, string tabNameId, string tabName,
+			string f1Keyword, string tooltip, ElementGroupPrototype prototype, params ToolboxItemFilterAttribute[] filters)
+			: this(id, position, displayName, bitmap, tabNameId, tabName, f1Keyword, tooltip, prototype, (ICollection<ToolboxItemFilterAttribute>)filters) { }
 		public string Id { get; private set; }
 		public int Position { get; private set; }
 		public string DisplayName { get; private set; }

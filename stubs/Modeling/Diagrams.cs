@@ -494,7 +494,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public System.Drawing.Drawing2D.DashStyle DashStyle { get; set; }
 	}
 
-	public class BrushSettings
+	public partial class BrushSettings
 	{
 		public Color Color { get; set; }
 	}
@@ -606,7 +606,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public Guid PropertyId { get; private set; }
 	}
 
-	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight, InnerTopRight }
+	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight, InnerTopRight, InnerTopLeft }
 
 	public class ShapeDecorator : Decorator
 	{
@@ -615,7 +615,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public PointD Offset { get; private set; }
 	}
 
-	public enum ConnectorDecoratorPosition { SourceTop, SourceBottom, TargetTop, TargetBottom }
+	public enum ConnectorDecoratorPosition { SourceTop, SourceBottom, TargetTop, TargetBottom, CenterTop }
 
 	public class ConnectorDecorator : Decorator
 	{

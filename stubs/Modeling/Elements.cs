@@ -8,7 +8,7 @@ namespace Microsoft.VisualStudio.Modeling
 {
 	public enum DomainRoleOrder { Source, Target }
 	public enum Multiplicity { ZeroMany, One, ZeroOne, OneMany }
-	public enum DomainPropertyKind { Normal, CustomStorage }
+	public enum DomainPropertyKind { Normal, CustomStorage, Calculated }
 
 	[AttributeUsage(AttributeTargets.All)]
 	public sealed class DomainObjectIdAttribute : Attribute
@@ -22,6 +22,8 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		public bool IsEmbedding { get; set; }
 		public bool AllowsDuplicates { get; set; }
+		/// <summary>The relationship's id, for a relationship that carries no DomainObjectId attribute of its own.</summary>
+		public string DomainObjectId { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Property)]
@@ -140,6 +142,7 @@ namespace Microsoft.VisualStudio.Modeling
 		}
 
 		public System.Collections.ObjectModel.ReadOnlyCollection<ModelElement> LinkedElements { get { return Array.AsReadOnly(players); } }
+		public ModelElement GetRolePlayer(Guid domainRoleId) { return DomainRoleInfo.GetRolePlayer(this, domainRoleId); }
 
 		internal override void DeleteCore(Guid[] skip, IElementVisitorFilter filter)
 		{
@@ -241,6 +244,14 @@ namespace Microsoft.VisualStudio.Modeling
 			if (store.quiet) return;
 			DomainPropertyInfo property = store.DomainDataDirectory.GetDomainProperty(DomainPropertyId);
 			if (!property.IsCustomStorage) store.Log(() => SetValue(element, oldValue));
+			OnValueChanged(element, oldValue, newValue);
+		}
+
+		/// <summary>Fires the change rules (inline ones right here); a handler whose change changes other properties tells of those too.</summary>
+		protected virtual void OnValueChanged(TElement element, TValue oldValue, TValue newValue)
+		{
+			Store store = element.Store;
+			DomainPropertyInfo property = store.DomainDataDirectory.GetDomainProperty(DomainPropertyId);
 			store.RuleManager.Fire<ChangeRule>(element, r => r.ElementPropertyChanged(new ElementPropertyChangedEventArgs(element, property, oldValue)));
 		}
 	}

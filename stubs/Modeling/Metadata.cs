@@ -67,7 +67,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public Type ImplementationClass { get { return model.GetType(); } }
 	}
 
-	public class DomainClassInfo : DomainObjectInfo
+	public partial class DomainClassInfo : DomainObjectInfo
 	{
 		internal readonly List<DomainPropertyInfo> localProperties = new List<DomainPropertyInfo>();
 		internal DomainDataDirectory directory;
@@ -125,7 +125,7 @@ namespace Microsoft.VisualStudio.Modeling
 		internal int IndexOf(Guid roleId) { return DomainRoles[0].Is(roleId) ? 0 : DomainRoles[1].Is(roleId) ? 1 : -1; }
 	}
 
-	public sealed class DomainPropertyInfo : DomainObjectInfo
+	public sealed partial class DomainPropertyInfo : DomainObjectInfo
 	{
 		internal DomainPropertyValueHandler handler;
 		public DomainClassInfo DomainClass { get; internal set; }
@@ -190,7 +190,7 @@ namespace Microsoft.VisualStudio.Modeling
 	}
 
 	/// <summary>All metadata of a store, built once from its domain models.</summary>
-	public sealed class DomainDataDirectory
+	public sealed partial class DomainDataDirectory
 	{
 		internal readonly Dictionary<Type, DomainClassInfo> classes = new Dictionary<Type, DomainClassInfo>();
 		private readonly Dictionary<Guid, DomainObjectInfo> byId = new Dictionary<Guid, DomainObjectInfo>();
@@ -264,6 +264,7 @@ namespace Microsoft.VisualStudio.Modeling
 		internal static Guid IdOf(Type t)
 		{
 			DomainObjectIdAttribute a = (DomainObjectIdAttribute)Attribute.GetCustomAttribute(t, typeof(DomainObjectIdAttribute), true); // a class without one of its own has its base's
+			if (a == null) return new Guid(((DomainRelationshipAttribute)Attribute.GetCustomAttribute(t, typeof(DomainRelationshipAttribute), false)).DomainObjectId);
 			return a.Id;
 		}
 

@@ -99,7 +99,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			}
 		}
 
-		public void IterateShapes(IShapeIterator iterator) { foreach (ShapeElement shape in ShapesOnDiagram().ToList()) iterator.OnShape(shape); }
+		public override void IterateShapes(IShapeIterator iterator) { foreach (ShapeElement shape in ShapesOnDiagram().ToList()) iterator.OnShape(shape); }
 
 		/// <summary>A shape is orphaned when it shows no element (or a deleted one).</summary>
 		public bool IsOrphaned(ShapeElement shape) { return shape.ModelElement == null || shape.ModelElement.IsDeleted; }

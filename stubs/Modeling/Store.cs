@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling
 {
-	public class Store : IDisposable
+	public partial class Store : IDisposable
 	{
 		internal readonly List<DomainModel> domainModels = new List<DomainModel>();
 		internal bool quiet; // set while undoing or initializing: no undo entries, no rules
