@@ -58,6 +58,14 @@ static class DslHost
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.Components.ComponentsDesignerSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.Components.ComponentModel)diagram.ModelElement, model, (dorbevo.Modelling.Components.ComponentDiagram)diagram, diagramFile),
 			DirectiveProcessor = typeof(dorbevo.Modelling.Components.TAComponentsDirectiveProcessor),
 		} },
+		{ "states", new Language {
+			DomainModel = typeof(dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel),
+			EnableDiagramRules = dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.EnableDiagramRules,
+			Toolbox = sp => new dorbevo.Modelling.StateDiagrams.StateDiagramsToolboxHelper(sp).CreateToolboxItems(),
+			Load = InTransaction((result, store, file, diagramFile) => dorbevo.Modelling.StateDiagrams.StateDiagramsSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, diagramFile, null, new ValidationController())),
+			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.StateDiagrams.StateDiagramsSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.StateDiagrams.StateGraph)diagram.ModelElement, model, (dorbevo.Modelling.StateDiagrams.StateDiagram)diagram, diagramFile),
+			DirectiveProcessor = typeof(dorbevo.Modelling.StateDiagrams.TAStateDiagramsDirectiveProcessor),
+		} },
 	};
 
 	/// <summary>
