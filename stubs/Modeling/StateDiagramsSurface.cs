@@ -1,6 +1,7 @@
 // Stand-in for more of the modelling SDK, written from the callers in the state-diagram designer (005): calculated properties and the
-// notice of their change, property and class lookup by name and type, the store's event directory (handlers kept), relationship ids
-// given on the relationship attribute, and the view events a shape overrides (cursor, drag, double-click; no mouse here).
+// notice of their change, property and class lookup by name and type, the store's event directory (handlers kept), a shape's own style
+// overrides, its minimum size and the walk over the shapes inside it, and the view events a shape overrides (cursor, drag,
+// double-click; no mouse here).
 using System;
 using System.Collections.Generic;
 using System.Linq;
