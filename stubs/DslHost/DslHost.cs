@@ -149,6 +149,7 @@ static class DslHost
 			{
 				string[] parts = argument.Split('@');
 				ShapeElement target = parts.Length > 1 ? ShapeOf(Find(parts[1])) : diagram;
+				if (Tool(parts[0]).Prototype == null) throw new ArgumentException(parts[0] + " is a connector tool (connect:" + parts[0] + ":Source:Target)");
 				ElementGroup group = target.MergeElementGroupPrototype(Tool(parts[0]).Prototype);
 				Console.WriteLine(group == null ? "add: " + parts[0] + " cannot go on " + NameOf(target.ModelElement) : "Added " + string.Join(", ", group.RootElements.Select(NameOf)));
 				break;
