@@ -6,6 +6,7 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
+using static dorbevo.Modelling.Tests.ModelFiles;
 using Task = dorbevo.Modelling.ActivityDiagram.Task;
 
 namespace dorbevo.Modelling.Tests
@@ -130,25 +131,6 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(note.Subjects);
 		}
 
-		private static string TempFile(string content = null)
-		{
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".activity");
-			if (content != null) System.IO.File.WriteAllText(file, content);
-			return file;
-		}
-
-		/// <summary>Each element and link with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
-		private static string[] Describe(Store s)
-		{
-			Func<ModelElement, string> name = e => e.GetType().Name + (e is ElementLink ? "" : ":" + SerializationUtilities.GetElementName(e));
-			return s.ElementDirectory.AllElements.Where(e => !(e is ShapeElement) && e.GetDomainClass().DomainModel.Id == ActivityDomainModel.DomainModelId)
-				.Select(e => name(e) + (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(name)) + "]" : "")
-					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
-				.Concat(s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => !(x is Diagram))
-					.Select(x => x.GetType().Name + " " + name(x.ModelElement) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape.ModelElement) + " -> " + name(((BinaryLinkShape)x).ToShape.ModelElement))))
-				.OrderBy(x => x).ToArray();
-		}
-
 		/// <summary>Loads model and diagram into a new store in a serializing transaction of the caller's, as the designer's document does.</summary>
 		private static FlowGraph Load(string file, SerializationResult result, out Store loaded)
 		{
@@ -189,7 +171,7 @@ namespace dorbevo.Modelling.Tests
 				CommentReferencesSubjectsBuilder.Connect(note, pack);
 				ShapeOf<NodeShape>(pack).AbsoluteBounds = new RectangleD(1.25, 2.5, 2, 0.75);
 			});
-			string file = TempFile();
+			string file = TempFile(".activity");
 			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
 			ActivitySerializationHelper.Instance.SaveModelAndDiagram(saved, graph, file, diagram, file + ".diagram");
 			Store other;
@@ -197,8 +179,8 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(saved);
 			Assert.Empty(loaded);
 			Assert.Equal("Shop", copy.Name);
-			Assert.Equal(Describe(store), Describe(other));
-			Assert.Contains("ObjectFlowConnector", string.Join("\n", Describe(other)));
+			Assert.Equal(Describe(store, ActivityDomainModel.DomainModelId), Describe(other, ActivityDomainModel.DomainModelId));
+			Assert.Contains("ObjectFlowConnector", string.Join("\n", Describe(other, ActivityDomainModel.DomainModelId)));
 			Assert.Contains("<taskMoniker name=\"/Shop/Store/Pack\" />", System.IO.File.ReadAllText(file));
 		}
 
@@ -208,7 +190,7 @@ namespace dorbevo.Modelling.Tests
 		[InlineData("<flowGraph dslVersion='1.0.0.0' name='G'><actors><actor name='A'><flowElements><task name='T' /><task name='T' /></flowElements></actor></actors></flowGraph>", "AmbiguousMoniker")]
 		public void AFileWithAMistakeGivesItsMessage(string content, string message)
 		{
-			string file = TempFile(content);
+			string file = TempFile(".activity", content);
 			SerializationResult result = new SerializationResult();
 			Store loaded;
 			Load(file, result, out loaded);

@@ -8,6 +8,7 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
+using static dorbevo.Modelling.Tests.ModelFiles;
 using Multiplicity = dorbevo.Modelling.ClassDiagrams.Multiplicity;
 
 namespace dorbevo.Modelling.Tests
@@ -198,25 +199,6 @@ namespace dorbevo.Modelling.Tests
 			Assert.DoesNotContain(Validate(ValidationCategories.Load), m => !m.StartsWith("AmbiguousMoniker"));
 		}
 
-		private static string TempFile(string content = null)
-		{
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".classes");
-			if (content != null) System.IO.File.WriteAllText(file, content);
-			return file;
-		}
-
-		/// <summary>Each element and link with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
-		private static string[] Describe(Store s)
-		{
-			Func<ModelElement, string> name = e => e.GetType().Name + (e is NamedElement ? ":" + ((NamedElement)e).Name : "");
-			return s.ElementDirectory.AllElements.Where(e => !(e is ShapeElement) && e.GetDomainClass().DomainModel.Id == ClassDiagramsDomainModel.DomainModelId)
-				.Select(e => name(e) + (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(name)) + "]" : "")
-					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
-				.Concat(s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => x.ParentShape is Diagram)
-					.Select(x => x.GetType().Name + " " + name(x.ModelElement) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape.ModelElement) + " -> " + name(((BinaryLinkShape)x).ToShape.ModelElement))))
-				.OrderBy(x => x).ToArray();
-		}
-
 		private static ModelRoot Load(string file, SerializationResult result, out Store loaded)
 		{
 			loaded = NewStore();
@@ -250,7 +232,7 @@ namespace dorbevo.Modelling.Tests
 				note.Subjects.Add(order);
 				ShapeOf<NodeShape>(line).AbsoluteBounds = new RectangleD(4.25, 1.5, 2, 1.75);
 			});
-			string file = TempFile();
+			string file = TempFile(".classes");
 			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
 			ClassDiagramsSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, file + ".diagram");
 			Store other;
@@ -258,8 +240,8 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(saved);
 			Assert.Empty(loaded);
 			Assert.Equal("Shop", copy.Name);
-			Assert.Equal(Describe(store), Describe(other));
-			Assert.Equal(14, Describe(other).Count(x => x.Contains("Shape ") || x.Contains("Connector ")));
+			Assert.Equal(Describe(store, ClassDiagramsDomainModel.DomainModelId), Describe(other, ClassDiagramsDomainModel.DomainModelId));
+			Assert.Equal(14, Describe(other, ClassDiagramsDomainModel.DomainModelId).Count(x => x.Contains("Shape ") || x.Contains("Connector ")));
 		}
 
 		[Theory]
@@ -269,7 +251,7 @@ namespace dorbevo.Modelling.Tests
 		{
 			SerializationResult result = new SerializationResult();
 			Store loaded;
-			Load(TempFile(content), result, out loaded);
+			Load(TempFile(".classes", content), result, out loaded);
 			Assert.Contains(result, m => m.ToString().Contains(message));
 		}
 
@@ -298,7 +280,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.True(processor.IsDirectiveSupported("taclassdiagrams"));
 			NotSupportedException refused = Assert.Throws<NotSupportedException>(() => processor.StartProcessingRun(new Microsoft.CSharp.CSharpCodeProvider(), "", new System.CodeDom.Compiler.CompilerErrorCollection()));
 			Assert.Contains("PRO EDITION", refused.Message);
-			string file = TempFile();
+			string file = TempFile(".classes");
 			string code = processor.Generate(file);
 			Assert.Contains("private dorbevo.Modelling.ClassDiagrams.ModelRoot modelValue;", code);
 			Assert.Contains("this.AddDomainModel(typeof(dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel));", code);

@@ -8,6 +8,7 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
+using static dorbevo.Modelling.Tests.ModelFiles;
 
 namespace dorbevo.Modelling.Tests
 {
@@ -188,25 +189,6 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(controller.ValidationMessages);
 		}
 
-		private static string TempFile(string content = null)
-		{
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".components");
-			if (content != null) System.IO.File.WriteAllText(file, content);
-			return file;
-		}
-
-		/// <summary>Each element and link with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
-		private static string[] Describe(Store s)
-		{
-			Func<ModelElement, string> name = e => e.GetType().Name + (e is NamedElement ? ":" + ((NamedElement)e).Name : "");
-			return s.ElementDirectory.AllElements.Where(e => !(e is ShapeElement) && e.GetDomainClass().DomainModel.Id == ComponentsDesignerDomainModel.DomainModelId)
-				.Select(e => name(e) + (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(name)) + "]" : "")
-					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
-				.Concat(s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => !(x is Diagram) && x.ModelElement != null)
-					.Select(x => x.GetType().Name + " " + name(x.ModelElement) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape.ModelElement) + " -> " + name(((BinaryLinkShape)x).ToShape.ModelElement))))
-				.OrderBy(x => x).ToArray();
-		}
-
 		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
 		private static ComponentModel Load(string file, SerializationResult result, out Store loaded)
 		{
@@ -242,7 +224,7 @@ namespace dorbevo.Modelling.Tests
 				note.Subjects.Add(shop);
 				note.Subjects.Add(pay);
 			});
-			string file = TempFile();
+			string file = TempFile(".components");
 			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
 			ComponentsDesignerSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, file + ".diagram");
 			Store other;
@@ -250,7 +232,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.Empty(saved);
 			Assert.Empty(loaded);
 			Assert.Equal("Shop", copy.Name);
-			Assert.Equal(Describe(store), Describe(other));
+			Assert.Equal(Describe(store, ComponentsDesignerDomainModel.DomainModelId), Describe(other, ComponentsDesignerDomainModel.DomainModelId));
 			Assert.Contains("<inPortMoniker name=\"/Shop/Cart/Add\" />", System.IO.File.ReadAllText(file));
 		}
 
@@ -261,7 +243,7 @@ namespace dorbevo.Modelling.Tests
 		{
 			SerializationResult result = new SerializationResult();
 			Store loaded;
-			Load(TempFile(content), result, out loaded);
+			Load(TempFile(".components", content), result, out loaded);
 			Assert.Contains(result, m => m.ToString().Contains(message));
 		}
 
@@ -290,7 +272,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.True(processor.IsDirectiveSupported("tacomponents"));
 			NotSupportedException refused = Assert.Throws<NotSupportedException>(() => processor.StartProcessingRun(new Microsoft.CSharp.CSharpCodeProvider(), "", new System.CodeDom.Compiler.CompilerErrorCollection()));
 			Assert.Contains("PRO EDITION", refused.Message);
-			string file = TempFile();
+			string file = TempFile(".components");
 			string code = processor.Generate(file);
 			Assert.Contains("private dorbevo.Modelling.Components.ComponentModel modelValue;", code);
 			Assert.Contains("this.AddDomainModel(typeof(dorbevo.Modelling.Components.ComponentsDesignerDomainModel));", code);
