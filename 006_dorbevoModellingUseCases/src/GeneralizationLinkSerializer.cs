@@ -174,7 +174,7 @@ namespace dorbevo.Modelling.UseCases
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			// Create lookup tables for use when relationship has derived classes.
-			derivedClasses = new Dictionary<String, DomainClassInfo>(StringComparer.CurrentCulture);
+			this.derivedClasses = new Dictionary<String, DomainClassInfo>(StringComparer.CurrentCulture);
 			
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(GeneralizationLink.DomainClassId);
 			System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;

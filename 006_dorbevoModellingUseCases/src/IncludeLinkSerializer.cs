@@ -179,7 +179,7 @@ namespace dorbevo.Modelling.UseCases
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
 		{
 			// Create lookup tables for use when relationship has derived classes.
-			derivedClasses = new Dictionary<String, DomainClassInfo>(StringComparer.CurrentCulture);
+			this.derivedClasses = new Dictionary<String, DomainClassInfo>(StringComparer.CurrentCulture);
 			
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(IncludeLink.DomainClassId);
 			System.Collections.ObjectModel.ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;

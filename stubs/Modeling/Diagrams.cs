@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams.GraphObject
 {
-	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear, VGRS_Straight = VGRouteStraight, VGRSCenterToCenter }
+	public enum VGRoutingStyle { VGRouteStraight, VGRouteRectilinear, VGRS_Straight = VGRouteStraight, VGRSCenterToCenter, VGRSStraight = VGRouteStraight }
 }
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
@@ -606,7 +606,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public Guid PropertyId { get; private set; }
 	}
 
-	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight, InnerTopRight, InnerTopLeft }
+	public enum ShapeDecoratorPosition { Center, InnerTopCenter, InnerBottomLeft, InnerBottomRight, InnerTopRight, InnerTopLeft, OuterBottomCenter }
 
 	public class ShapeDecorator : Decorator
 	{

@@ -132,6 +132,9 @@ namespace Microsoft.VisualStudio.Modeling
 		protected ElementLink(Partition partition, RoleAssignment[] roleAssignments, PropertyAssignment[] propertyAssignments)
 			: base(partition, roleAssignments, propertyAssignments) { }
 
+		protected ElementLink(Partition partition, params RoleAssignment[] roleAssignments)
+			: this(partition, roleAssignments, null) { }
+
 		internal DomainRelationshipInfo Relationship { get { return (DomainRelationshipInfo)GetDomainClass(); } }
 
 		internal void Attach(RoleAssignment[] roles)

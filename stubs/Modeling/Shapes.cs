@@ -27,6 +27,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	{
 		public static readonly ShapeGeometry Rectangle = new ShapeGeometry("Rectangle");
 		public static readonly ShapeGeometry RoundedRectangle = new ShapeGeometry("RoundedRectangle");
+		public static readonly ShapeGeometry Ellipse = new ShapeGeometry("Ellipse");
 	}
 
 	public abstract partial class ShapeElement
