@@ -66,6 +66,14 @@ static class DslHost
 			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.StateDiagrams.StateDiagramsSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.StateDiagrams.StateGraph)diagram.ModelElement, model, (dorbevo.Modelling.StateDiagrams.StateDiagram)diagram, diagramFile),
 			DirectiveProcessor = typeof(dorbevo.Modelling.StateDiagrams.TAStateDiagramsDirectiveProcessor),
 		} },
+		{ "usecases", new Language {
+			DomainModel = typeof(dorbevo.Modelling.UseCases.UseCasesDomainModel),
+			EnableDiagramRules = dorbevo.Modelling.UseCases.UseCasesDomainModel.EnableDiagramRules,
+			Toolbox = sp => new dorbevo.Modelling.UseCases.UseCasesToolboxHelper(sp).CreateToolboxItems(),
+			Load = InTransaction((result, store, file, diagramFile) => dorbevo.Modelling.UseCases.UseCasesSerializationHelper.Instance.LoadModelAndDiagram(result, store, file, diagramFile, null, new ValidationController())),
+			Save = (result, diagram, model, diagramFile) => dorbevo.Modelling.UseCases.UseCasesSerializationHelper.Instance.SaveModelAndDiagram(result, (dorbevo.Modelling.UseCases.UseCaseModel)diagram.ModelElement, model, (dorbevo.Modelling.UseCases.UseCaseDiagram)diagram, diagramFile),
+			DirectiveProcessor = typeof(dorbevo.Modelling.UseCases.TAUseCasesDirectiveProcessor),
+		} },
 	};
 
 	/// <summary>
