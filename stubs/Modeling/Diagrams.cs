@@ -379,7 +379,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	/// <summary>A connector between two node shapes (FromShape, ToShape).</summary>
 	[DomainObjectId("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c0b")]
-	public abstract class BinaryLinkShape : LinkShape
+	public abstract partial class BinaryLinkShape : LinkShape
 	{
 		protected BinaryLinkShape(Partition partition, PropertyAssignment[] propertyAssignments) : base(partition, propertyAssignments) { }
 		/// <summary>The arrowheads are painting only: nothing here draws or reads them.</summary>
@@ -395,7 +395,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			get { return (NodeShape)DomainRoleInfo.GetLinkedElement(this, LinkConnectsToNode.LinkDomainRoleId); }
 			set { DomainRoleInfo.SetLinkedElement(this, LinkConnectsToNode.LinkDomainRoleId, value); }
 		}
-		public void Connect(NodeShape fromShape, NodeShape toShape) { FromShape = fromShape; ToShape = toShape; }
+		public void Connect(NodeShape fromShape, NodeShape toShape) { FromShape = fromShape; ToShape = toShape; EnsureConnectionPoints(fromShape, toShape); }
 	}
 
 	#region Connect action and the view pieces that pick it

@@ -1,5 +1,6 @@
 // Stand-in for more of the modelling SDK, written from the callers in the use-case designer (006): a node shape's connection points
-// (the points where connectors may meet its outline, kept as plain data: nothing routes lines here) and the centre of a rectangle.
+// (the points where connectors may meet its outline, made when a connector is connected to it, kept as plain data: nothing routes
+// lines here) and the centre of a rectangle.
 // Added for 006 in the files they belong to: the routing style VGRSStraight and the decorator position OuterBottomCenter
 // (Diagrams.cs), the ellipse geometry (Shapes.cs), and a link built from role assignments passed one by one (Elements.cs).
 using System;
@@ -21,6 +22,18 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public IList<PointD> ConnectionPoints { get { return connectionPoints; } }
 
 		public void CreateConnectionPoint(PointD point) { connectionPoints.Add(point); }
+	}
+
+	public abstract partial class BinaryLinkShape
+	{
+		/// <summary>An end shape with connection points of its own makes them before the connector meets it.</summary>
+		private void EnsureConnectionPoints(params NodeShape[] ends)
+		{
+			foreach (NodeShape end in ends)
+			{
+				if (end != null && end.HasConnectionPoints) end.EnsureConnectionPoints(this);
+			}
+		}
 	}
 
 	public partial struct RectangleD
