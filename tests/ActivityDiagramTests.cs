@@ -134,13 +134,8 @@ namespace dorbevo.Modelling.Tests
 		/// <summary>Loads model and diagram into a new store in a serializing transaction of the caller's, as the designer's document does.</summary>
 		private static FlowGraph Load(string file, SerializationResult result, out Store loaded)
 		{
-			loaded = NewStore();
-			using (Transaction t = loaded.TransactionManager.BeginTransaction("Load", true))
-			{
-				FlowGraph read = ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());
-				if (t.IsActive) t.Commit();
-				return read;
-			}
+			Store s = loaded = NewStore();
+			return InLoadTransaction(s, () => ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));
 		}
 
 		[Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using dorbevo.Modelling.ClassDiagrams;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
@@ -9,6 +8,7 @@ using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
 using static dorbevo.Modelling.Tests.ModelFiles;
+using static dorbevo.Modelling.Tests.TextTemplates;
 using Multiplicity = dorbevo.Modelling.ClassDiagrams.Multiplicity;
 
 namespace dorbevo.Modelling.Tests
@@ -255,33 +255,14 @@ namespace dorbevo.Modelling.Tests
 			Assert.Contains(result, m => m.ToString().Contains(message));
 		}
 
-		/// <summary>The processor's code-generation members, as the T4 engine calls them once past StartProcessingRun.</summary>
-		private sealed class Processor : TAClassDiagramsDirectiveProcessorBase
-		{
-			public string Generate(string file)
-			{
-				Initialize(new Mono.TextTemplating.TemplateGenerator());
-				var requires = new Dictionary<string, string> { { "FileName", file }, { "Validation", "open|load" } };
-				var provides = new Dictionary<string, string> { { "ModelRoot", "Model" } };
-				StringBuilder code = new StringBuilder();
-				var csharp = new Microsoft.CSharp.CSharpCodeProvider();
-				PostProcessArguments("TAClassDiagrams", requires, provides);
-				GenerateTransformCode("TAClassDiagrams", code, csharp, requires, provides);
-				GeneratePreInitializationCode("TAClassDiagrams", code, csharp, requires, provides);
-				GeneratePostInitializationCode("TAClassDiagrams", code, csharp, requires, provides);
-				return code.ToString();
-			}
-		}
-
 		[Fact]
 		public void TemplateProcessingIsRefusedWithoutTheProEditionAndGeneratesTheLoadingCode()
 		{
-			Processor processor = new Processor();
+			TAClassDiagramsDirectiveProcessor processor = new TAClassDiagramsDirectiveProcessor();
 			Assert.True(processor.IsDirectiveSupported("taclassdiagrams"));
-			NotSupportedException refused = Assert.Throws<NotSupportedException>(() => processor.StartProcessingRun(new Microsoft.CSharp.CSharpCodeProvider(), "", new System.CodeDom.Compiler.CompilerErrorCollection()));
-			Assert.Contains("PRO EDITION", refused.Message);
+			AssertRefusedWithoutTheProEdition(processor);
 			string file = TempFile(".classes");
-			string code = processor.Generate(file);
+			string code = GeneratedCode(processor, "TAClassDiagrams", "ModelRoot", file, "open|load");
 			Assert.Contains("private dorbevo.Modelling.ClassDiagrams.ModelRoot modelValue;", code);
 			Assert.Contains("this.AddDomainModel(typeof(dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel));", code);
 			Assert.Contains("ClassDiagramsDomainModel.EnableDiagramRules(this.Store);", code);

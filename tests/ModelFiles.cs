@@ -15,6 +15,17 @@ namespace dorbevo.Modelling.Tests
 			return file;
 		}
 
+		/// <summary>Runs a load inside a serializing transaction of the caller's and commits it, as a designer's document does.</summary>
+		public static T InLoadTransaction<T>(Store store, Func<T> load)
+		{
+			using (Transaction t = store.TransactionManager.BeginTransaction("Load", true))
+			{
+				T read = load();
+				if (t.IsActive) t.Commit();
+				return read;
+			}
+		}
+
 		/// <summary>Each element and link of the domain model with its properties and role players, and each shape with its subject and bounds or ends, sorted.</summary>
 		public static string[] Describe(Store s, Guid domainModelId)
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using dorbevo.Modelling.UseCases;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
@@ -9,6 +8,7 @@ using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
 using static dorbevo.Modelling.Tests.ModelFiles;
+using static dorbevo.Modelling.Tests.TextTemplates;
 
 namespace dorbevo.Modelling.Tests
 {
@@ -184,13 +184,8 @@ namespace dorbevo.Modelling.Tests
 		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
 		private static UseCaseModel Load(string file, SerializationResult result, out Store loaded)
 		{
-			loaded = NewStore();
-			using (Transaction t = loaded.TransactionManager.BeginTransaction("Load", true))
-			{
-				UseCaseModel read = UseCasesSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());
-				if (t.IsActive) t.Commit();
-				return read;
-			}
+			Store s = loaded = NewStore();
+			return InLoadTransaction(s, () => UseCasesSerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));
 		}
 
 		[Fact]
@@ -239,33 +234,14 @@ namespace dorbevo.Modelling.Tests
 			Assert.Contains(result, m => m.ToString().Contains(message));
 		}
 
-		/// <summary>The processor's code-generation members, as the T4 engine calls them once past StartProcessingRun.</summary>
-		private sealed class Processor : TAUseCasesDirectiveProcessorBase
-		{
-			public string Generate(string file)
-			{
-				Initialize(new Mono.TextTemplating.TemplateGenerator());
-				var requires = new Dictionary<string, string> { { "FileName", file }, { "Validation", "open" } };
-				var provides = new Dictionary<string, string> { { "UseCaseModel", "Model" } };
-				StringBuilder code = new StringBuilder();
-				var csharp = new Microsoft.CSharp.CSharpCodeProvider();
-				PostProcessArguments("TAUseCases", requires, provides);
-				GenerateTransformCode("TAUseCases", code, csharp, requires, provides);
-				GeneratePreInitializationCode("TAUseCases", code, csharp, requires, provides);
-				GeneratePostInitializationCode("TAUseCases", code, csharp, requires, provides);
-				return code.ToString();
-			}
-		}
-
 		[Fact]
 		public void TemplateProcessingIsRefusedWithoutTheProEditionAndGeneratesTheLoadingCode()
 		{
-			Processor processor = new Processor();
+			TAUseCasesDirectiveProcessor processor = new TAUseCasesDirectiveProcessor();
 			Assert.True(processor.IsDirectiveSupported("tausecases"));
-			NotSupportedException refused = Assert.Throws<NotSupportedException>(() => processor.StartProcessingRun(new Microsoft.CSharp.CSharpCodeProvider(), "", new System.CodeDom.Compiler.CompilerErrorCollection()));
-			Assert.Contains("PRO EDITION", refused.Message);
+			AssertRefusedWithoutTheProEdition(processor);
 			string file = TempFile(".usecases");
-			string code = processor.Generate(file);
+			string code = GeneratedCode(processor, "TAUseCases", "UseCaseModel", file, "open");
 			Assert.Contains("private dorbevo.Modelling.UseCases.UseCaseModel modelValue;", code);
 			Assert.Contains("this.AddDomainModel(typeof(dorbevo.Modelling.UseCases.UseCasesDomainModel));", code);
 			Assert.Contains("UseCasesSerializationHelper.Instance.LoadModelAndDiagram(serializationResult, this.Store, \"" + file + "\", TAUseCasesdiagramFileName, null, null);", code);
