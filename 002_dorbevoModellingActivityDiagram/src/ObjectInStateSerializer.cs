@@ -534,8 +534,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 			if (element == null) { throw new ArgumentNullException("element"); }
 
 			ObjectInState objectInState = element as ObjectInState;
-			// Without an owning activity the qualifier is empty. Otherwise it is the same
-			// qualifier the activity's own serializer reports, matching how the qualified name is
+			// Without an owning actor the qualifier is empty. Otherwise it is the same
+			// qualifier the actor's own serializer reports, matching how the qualified name is
 			// built.
 			Actor actor = objectInState.Actor;
 			if (actor != null)
