@@ -77,7 +77,7 @@ static class DslHost
 	};
 
 	/// <summary>
-	/// The activity and components helpers load (model file, diagram file) inside a transaction of their caller, as the designer's document
+	/// The activity, component, state and use-case helpers load (model file, diagram file) inside a transaction of their caller, as the designer's document
 	/// does; a file that does not exist yet is read as an empty one (a new model), like a new document made from an empty template. The
 	/// Open validation follows the load.
 	/// </summary>
