@@ -55,8 +55,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static readonly Guid SubjectDomainRoleId = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c03");
 		public static readonly Guid PresentationDomainRoleId = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c04");
 
-		public PresentationViewsSubject(ModelElement subject, PresentationElement presentation)
-			: this(subject.Partition, new[] { new RoleAssignment(SubjectDomainRoleId, subject), new RoleAssignment(PresentationDomainRoleId, presentation) }, null) { }
 		public PresentationViewsSubject(Partition partition, RoleAssignment[] roleAssignments, PropertyAssignment[] propertyAssignments) : base(partition, roleAssignments, propertyAssignments) { }
 
 		[DomainRole(DomainRoleOrder.Source, PropertyName = "Presentation", Multiplicity = Multiplicity.ZeroMany)]
@@ -288,9 +286,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The last three arguments are hooks the parts pass as null; they are not used here.</summary>
 		public ElementListCompartmentMapping(string compartmentId, Guid displayPropertyId, Guid domainClassId, ElementListGetter elementListGetter, object hook1, object hook2, object hook3) : base(compartmentId)
 		{
-			this.displayPropertyId = displayPropertyId; getter = elementListGetter; DomainClassId = domainClassId;
+			this.displayPropertyId = displayPropertyId; getter = elementListGetter;
 		}
-		public Guid DomainClassId { get; private set; }
 
 		public override void InitializeCompartmentShape(CompartmentShape parentShape)
 		{

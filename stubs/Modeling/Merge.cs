@@ -67,8 +67,7 @@ namespace Microsoft.VisualStudio.Modeling
 		internal readonly List<ModelElement> elements = new List<ModelElement>();
 		internal readonly List<ModelElement> roots = new List<ModelElement>();
 
-		public ElementGroup(Partition partition) { Partition = partition; }
-		public Partition Partition { get; private set; }
+		public ElementGroup(Partition partition) { }
 		public IList<ModelElement> Elements { get { return elements.AsReadOnly(); } }
 		public IList<ModelElement> RootElements { get { return roots.AsReadOnly(); } }
 

@@ -64,7 +64,6 @@ namespace Microsoft.VisualStudio.Modeling
 	public sealed class DomainModelInfo : DomainObjectInfo
 	{
 		internal DomainModel model;
-		public Type ImplementationClass { get { return model.GetType(); } }
 	}
 
 	public partial class DomainClassInfo : DomainObjectInfo
@@ -120,7 +119,6 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		internal readonly List<DomainRoleInfo> roles = new List<DomainRoleInfo>();
 		public bool IsEmbedding { get; internal set; }
-		public bool AllowsDuplicates { get; internal set; }
 		public IList<DomainRoleInfo> DomainRoles { get { return roles.Count > 0 || BaseDomainClass == null ? roles : ((DomainRelationshipInfo)BaseDomainClass).DomainRoles; } }
 		internal int IndexOf(Guid roleId) { return DomainRoles[0].Is(roleId) ? 0 : DomainRoles[1].Is(roleId) ? 1 : -1; }
 	}
@@ -144,7 +142,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public Multiplicity Multiplicity { get; internal set; }
 		public bool PropagatesDelete { get; internal set; }
 		public bool PropagatesCopy { get; internal set; }
-		public string PropertyName { get; internal set; }
 		public DomainRoleInfo OppositeDomainRole { get { return DomainRelationship.DomainRoles[IsSource ? 1 : 0]; } }
 		internal DomainRoleInfo BaseRole;
 
@@ -206,7 +203,7 @@ namespace Microsoft.VisualStudio.Modeling
 				{
 					DomainRelationshipAttribute ra = (DomainRelationshipAttribute)Attribute.GetCustomAttribute(t, typeof(DomainRelationshipAttribute), false);
 					DomainClassInfo c = typeof(ElementLink).IsAssignableFrom(t)
-						? new DomainRelationshipInfo { IsEmbedding = ra != null && ra.IsEmbedding, AllowsDuplicates = ra != null && ra.AllowsDuplicates }
+						? new DomainRelationshipInfo { IsEmbedding = ra != null && ra.IsEmbedding }
 						: new DomainClassInfo();
 					c.Id = IdOf(t); c.Name = t.Name; c.ImplementationClass = t; c.DomainModel = mi; c.directory = this;
 					classes[t] = c; byId[c.Id] = c;
@@ -242,7 +239,7 @@ namespace Microsoft.VisualStudio.Modeling
 					DomainRoleInfo role = new DomainRoleInfo
 					{
 						Id = r.DomainRoleId, Name = r.PropertyName, DomainRelationship = rel, IsSource = a.Order == DomainRoleOrder.Source,
-						Multiplicity = a.Multiplicity, PropagatesDelete = a.PropagatesDelete, PropagatesCopy = a.PropagatesCopy, PropertyName = a.PropertyName,
+						Multiplicity = a.Multiplicity, PropagatesDelete = a.PropagatesDelete, PropagatesCopy = a.PropagatesCopy,
 					};
 					DomainClassInfo player;
 					classes.TryGetValue(a.RolePlayer ?? pi.PropertyType, out player);

@@ -142,9 +142,8 @@ namespace Microsoft.VisualStudio.Modeling
 	/// <summary>A reference read from a file; DomainRoleInfo.SetRolePlayerMoniker leaves it on a link until the serializing transaction commits.</summary>
 	public sealed class Moniker
 	{
-		public Moniker(MonikerKey key, Store store) { MonikerKey = key; Store = store; }
+		public Moniker(MonikerKey key, Store store) { MonikerKey = key; }
 		public MonikerKey MonikerKey { get; private set; }
-		public Store Store { get; private set; }
 		public string MonikerName { get { return MonikerKey.Key; } }
 		public string Location { get; set; }
 		public int Line { get; set; }

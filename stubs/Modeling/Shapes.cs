@@ -205,8 +205,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>The toolbox of the view: it is told when a tool has been used.</summary>
 	public sealed class DiagramToolbox
 	{
-		public int UsedCount { get; private set; }
-		public void SelectedToolboxItemUsed() { UsedCount++; }
+		public void SelectedToolboxItemUsed() { }
 	}
 
 	public partial class DiagramView

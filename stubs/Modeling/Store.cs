@@ -73,7 +73,6 @@ namespace Microsoft.VisualStudio.Modeling
 		internal Partition(Store store) { Store = store; }
 		public Store Store { get; private set; }
 		public DomainDataDirectory DomainDataDirectory { get { return Store.DomainDataDirectory; } }
-		public ElementDirectory ElementDirectory { get { return Store.ElementDirectory; } }
 	}
 
 	public partial class TransactionManager
@@ -109,7 +108,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public bool IsActive { get; private set; }
 		public bool IsSerializing { get { return serializing || (Parent != null && Parent.IsSerializing); } }
 		public Transaction TopLevelTransaction { get { return Parent == null ? this : Parent.TopLevelTransaction; } }
-		public Store Store { get { return store; } }
 
 		/// <summary>A serializing transaction first resolves the monikers read (SimpleMonikerResolver); LocalCommit rules run at this commit; at the outermost commit the TopLevelCommit rules run until no change adds more.</summary>
 		public void Commit()

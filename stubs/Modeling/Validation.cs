@@ -42,8 +42,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	public class ValidationContext
 	{
 		internal readonly List<ValidationMessage> messages = new List<ValidationMessage>();
-		internal ValidationContext(ValidationCategories categories) { Categories = categories; }
-		public ValidationCategories Categories { get; private set; }
+		internal ValidationContext() { }
 		public void LogError(string description, string code, params ModelElement[] elements) { LogViolation(ViolationType.Error, description, code, elements); }
 		public void LogWarning(string description, string code, params ModelElement[] elements) { LogViolation(ViolationType.Warning, description, code, elements); }
 		public void LogViolation(ViolationType type, string description, string code, params ModelElement[] elements) { messages.Add(new ValidationMessage(type, description, code, elements)); }
@@ -58,13 +57,11 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 		private readonly List<ValidationMessage> messages = new List<ValidationMessage>();
 		public IList<ValidationMessage> ValidationMessages { get { return messages.AsReadOnly(); } }
 
-		public bool Validate(Store store, ValidationCategories categories) { return Validate(store.ElementDirectory.AllElements.ToList(), categories); }
-
-		public bool Validate(IEnumerable<ModelElement> elements, ValidationCategories categories)
+		public bool Validate(Store store, ValidationCategories categories)
 		{
 			messages.Clear();
-			ValidationContext context = new ValidationContext(categories);
-			foreach (ModelElement element in elements)
+			ValidationContext context = new ValidationContext();
+			foreach (ModelElement element in store.ElementDirectory.AllElements.ToList())
 			{
 				if (element.IsDeleted || !element.GetType().GetCustomAttributes(typeof(ValidationStateAttribute), true).Cast<ValidationStateAttribute>().Any(s => s.State == ValidationState.Enabled)) continue;
 				for (Type t = element.GetType(); t != null; t = t.BaseType)
