@@ -74,8 +74,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public SerializationException(SerializationResult serializationResult)
 			: base(string.Join(Environment.NewLine, (serializationResult ?? new SerializationResult()).Select(m => m.ToString())))
 		{
-			SerializationResult = serializationResult;
 		}
-		public SerializationResult SerializationResult { get; private set; }
 	}
 }

@@ -173,7 +173,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public ShapeElement ParentShape
 		{
 			get { return (ShapeElement)DomainRoleInfo.GetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId); }
-			set { DomainRoleInfo.SetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId, value); }
 		}
 		public LinkedElementCollection<ShapeElement> NestedChildShapes { get { return new LinkedElementCollection<ShapeElement>(this, ParentShapeContainsNestedChildShapes.ParentShapeDomainRoleId); } }
 
@@ -441,8 +440,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>The view of a diagram. The host sets SelectedToolboxItem (the toolbox item the user picked), then calls the diagram's OnViewMouseEnter.</summary>
 	public partial class DiagramView
 	{
-		public DiagramView(Diagram diagram) { Diagram = diagram; DiagramClientView = new DiagramClientView(this); diagram.ActiveDiagramView = this; }
-		public Diagram Diagram { get; private set; }
+		public DiagramView(Diagram diagram) { DiagramClientView = new DiagramClientView(this); diagram.ActiveDiagramView = this; }
 		public DiagramClientView DiagramClientView { get; private set; }
 		public Design.ModelingToolboxItem SelectedToolboxItem { get; set; }
 		public bool SelectedToolboxItemSupportsFilterString(string filterString)
@@ -453,8 +451,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public class DiagramClientView
 	{
-		internal DiagramClientView(DiagramView view) { DiagramView = view; }
-		public DiagramView DiagramView { get; private set; }
+		internal DiagramClientView(DiagramView view) { }
 		/// <summary>The action the diagram picked for the selected tool (a ConnectAction for a connector tool), or null.</summary>
 		public MouseAction ActiveMouseAction { get; set; }
 	}

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling.Diagrams
 {
-	public enum BoundsFixupState { ViewFixup, Invalid, NeedsFixup }
+	public enum BoundsFixupState { ViewFixup }
 
 	/// <summary>Makes the bounds a shape is given compliant; NodeShape.AbsoluteBounds passes every new value through its shape's rule.</summary>
 	public class BoundsRules

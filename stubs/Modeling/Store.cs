@@ -83,7 +83,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public Transaction BeginTransaction(string name) { return BeginTransaction(name, false); }
 		public Transaction BeginTransaction(string name, bool isSerializing)
 		{
-			Transaction t = new Transaction(store, name, isSerializing, CurrentTransaction);
+			Transaction t = new Transaction(store, isSerializing, CurrentTransaction);
 			CurrentTransaction = t;
 			return t;
 		}
@@ -97,13 +97,12 @@ namespace Microsoft.VisualStudio.Modeling
 		internal readonly List<Action> localCommit = new List<Action>();
 		internal readonly List<Action> topLevelCommit = new List<Action>();
 
-		internal Transaction(Store store, string name, bool isSerializing, Transaction parent)
+		internal Transaction(Store store, bool isSerializing, Transaction parent)
 		{
-			this.store = store; Name = name; serializing = isSerializing; Parent = parent;
+			this.store = store; serializing = isSerializing; Parent = parent;
 			IsActive = true;
 		}
 
-		public string Name { get; private set; }
 		public Transaction Parent { get; private set; }
 		public bool IsActive { get; private set; }
 		public bool IsSerializing { get { return serializing || (Parent != null && Parent.IsSerializing); } }

@@ -6,8 +6,8 @@ using System.Reflection;
 
 namespace Microsoft.VisualStudio.Modeling.Validation
 {
-	public enum ValidationState { Enabled, Disabled }
-	public enum ViolationType { Error, Warning, Message }
+	public enum ValidationState { Enabled }
+	public enum ViolationType { Error, Warning }
 
 	[Flags]
 	public enum ValidationCategories { Open = 1, Save = 2, Menu = 4, Load = 8 }
