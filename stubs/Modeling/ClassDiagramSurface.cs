@@ -19,12 +19,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	public abstract partial class ShapeElement
 	{
 		/// <summary>The SDK repaints the shape; here the texts it keeps are refreshed: its decorators' and its compartments' rows.</summary>
-		public void Invalidate()
-		{
-			foreach (Decorator d in Decorators) d.UpdateText(this);
-			CompartmentShape compartments = this as CompartmentShape;
-			if (compartments != null) foreach (CompartmentMapping mapping in compartments.GetCompartmentMappings()) mapping.InitializeCompartmentShape(compartments);
-		}
+		public void Invalidate() { Refresh(); }
 	}
 
 	/// <summary>A button field that toggles between two states (painting and clicks are not rebuilt).</summary>

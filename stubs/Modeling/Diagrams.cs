@@ -165,7 +165,10 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected virtual void InitializeDecorators(IList<ShapeField> shapeFields, IList<Decorator> decorators) { }
 
 		/// <summary>Called once the shape is placed and configured (and again after a load): fills the texts of its decorators.</summary>
-		public virtual void OnInitialize() { foreach (Decorator d in Decorators) d.UpdateText(this); }
+		public virtual void OnInitialize() { Refresh(); }
+
+		/// <summary>Fills the texts the shape keeps: its decorators' (and a compartment shape's rows).</summary>
+		internal virtual void Refresh() { foreach (Decorator d in Decorators) d.UpdateText(this); }
 
 		public static Decorator FindDecorator(IList<Decorator> decorators, string name) { return decorators.FirstOrDefault(d => d.Field.Name == name); }
 		public static ShapeField FindShapeField(IList<ShapeField> shapeFields, string name) { return shapeFields.FirstOrDefault(f => f.Name == name); }
@@ -226,9 +229,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public virtual CompartmentDescription[] GetCompartmentDescriptions() { return new CompartmentDescription[0]; }
 		public CompartmentMapping[] GetCompartmentMappings() { return ModelElement == null ? new CompartmentMapping[0] : GetCompartmentMappings(ModelElement.GetType()); }
 		protected virtual CompartmentMapping[] GetCompartmentMappings(Type melType) { return new CompartmentMapping[0]; }
-		public override void OnInitialize()
+		internal override void Refresh()
 		{
-			base.OnInitialize();
+			base.Refresh();
 			foreach (CompartmentMapping mapping in GetCompartmentMappings()) mapping.InitializeCompartmentShape(this);
 		}
 	}

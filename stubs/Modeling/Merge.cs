@@ -157,14 +157,20 @@ namespace Microsoft.VisualStudio.Modeling
 			{
 				group.roots.Add(made[id]);
 				made[id].DroppedOn = this as Diagrams.ShapeElement;
-				target.MergeRelate(made[id], group);
 			}
-			foreach (ModelElement e in group.elements)
+			target.MergeGroup(group);
+			return group;
+		}
+
+		/// <summary>Merges a group of elements already in the store: each root is related to this element, and elements without a name get one.</summary>
+		internal void MergeGroup(ElementGroup group)
+		{
+			foreach (ModelElement root in group.RootElements) MergeRelate(root, group);
+			foreach (ModelElement e in group.Elements)
 			{
 				DomainPropertyInfo name = e.GetDomainClass().NameDomainProperty;
 				if (name != null && string.IsNullOrEmpty(name.GetValue(e) as string)) DomainClassInfo.SetUniqueName(e);
 			}
-			return group;
 		}
 	}
 }

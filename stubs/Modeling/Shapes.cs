@@ -122,10 +122,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		private void FixUpEmbedded(ShapeElement parent, ModelElement subject)
 		{
 			foreach (ElementLink link in subject.links.Where(l => l.Relationship.IsEmbedding && l.players[0] == subject).ToList()) FixUpChild(parent, link.players[1], true);
-			if (parent == this)
-				foreach (SwimlaneShape lane in NestedChildShapes.OfType<SwimlaneShape>().Where(l => l.ModelElement != null).ToList()) FixUpEmbedded(lane, lane.ModelElement);
-			if (parent == this)
-				foreach (NodeShape shape in NestedChildShapes.Where(HoldsPorts).ToList()) FixUpEmbedded(shape, shape.ModelElement);
+			if (parent != this) return;
+			foreach (SwimlaneShape lane in NestedChildShapes.OfType<SwimlaneShape>().Where(l => l.ModelElement != null).ToList()) FixUpEmbedded(lane, lane.ModelElement);
+			foreach (NodeShape shape in NestedChildShapes.Where(HoldsPorts).ToList()) FixUpEmbedded(shape, shape.ModelElement);
 		}
 
 		/// <summary>
@@ -285,21 +284,4 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static readonly LinkDecorator DecoratorEmptyArrow = new LinkDecorator("EmptyArrow");
 	}
 	#endregion
-}
-
-namespace Microsoft.VisualStudio.Modeling
-{
-	public abstract partial class ModelElement
-	{
-		/// <summary>Merges a group of elements already in the store: each root is related to this element, and elements without a name get one.</summary>
-		internal void MergeGroup(ElementGroup group)
-		{
-			foreach (ModelElement root in group.RootElements) MergeRelate(root, group);
-			foreach (ModelElement e in group.Elements)
-			{
-				DomainPropertyInfo name = e.GetDomainClass().NameDomainProperty;
-				if (name != null && string.IsNullOrEmpty(name.GetValue(e) as string)) DomainClassInfo.SetUniqueName(e);
-			}
-		}
-	}
 }

@@ -1,9 +1,8 @@
 // Stand-in for more of the modelling SDK, written from the callers in the state-diagram designer (005): calculated properties and the
-// notice of their change, property and class lookup by name and type, the store's event directory (handlers kept), a shape's own style
-// overrides, its minimum size and the walk over the shapes inside it, and the view events a shape overrides (cursor, drag,
-// double-click; no mouse here).
+// notice of their change, property and class lookup by name and type, the store's event directory (no store events are raised, so
+// handlers are not kept), a shape's own style overrides, its minimum size and the walk over the shapes inside it, and the view events
+// a shape overrides (cursor, drag, double-click; no mouse here).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Microsoft.VisualStudio.Modeling
@@ -51,7 +50,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public EventManagerDirectory EventManagerDirectory { get { return eventManagerDirectory; } }
 	}
 
-	/// <summary>The store's events by kind. Handlers are kept; the stand-in raises no store events (the rules do the work).</summary>
+	/// <summary>The store's events by kind. The stand-in raises no store events (the rules do the work), so a handler added is not kept.</summary>
 	public sealed class EventManagerDirectory
 	{
 		private readonly ElementPropertyChangedEventManager elementPropertyChanged = new ElementPropertyChangedEventManager();
@@ -60,8 +59,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 	public sealed class ElementPropertyChangedEventManager
 	{
-		private readonly List<KeyValuePair<DomainClassInfo, EventHandler<ElementPropertyChangedEventArgs>>> handlers = new List<KeyValuePair<DomainClassInfo, EventHandler<ElementPropertyChangedEventArgs>>>();
-		public void Add(DomainClassInfo domainClass, EventHandler<ElementPropertyChangedEventArgs> handler) { handlers.Add(new KeyValuePair<DomainClassInfo, EventHandler<ElementPropertyChangedEventArgs>>(domainClass, handler)); }
+		public void Add(DomainClassInfo domainClass, EventHandler<ElementPropertyChangedEventArgs> handler) { }
 	}
 }
 
