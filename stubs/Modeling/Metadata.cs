@@ -9,8 +9,7 @@ namespace Microsoft.VisualStudio.Modeling
 {
 	public abstract class DomainModel
 	{
-		protected DomainModel(Store store, Guid id) { Store = store; Id = id; }
-		public Store Store { get; private set; }
+		protected DomainModel(Store store, Guid id) { Id = id; }
 		public Guid Id { get; private set; }
 
 		protected virtual Type[] GetGeneratedDomainModelTypes() { return Type.EmptyTypes; }
