@@ -55,8 +55,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static readonly Guid SubjectDomainRoleId = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c03");
 		public static readonly Guid PresentationDomainRoleId = new Guid("5a1c3f7e-0d2b-4c41-9a55-2f1d0e6b7c04");
 
-		public PresentationViewsSubject(ModelElement subject, PresentationElement presentation)
-			: this(subject.Partition, new[] { new RoleAssignment(SubjectDomainRoleId, subject), new RoleAssignment(PresentationDomainRoleId, presentation) }, null) { }
 		public PresentationViewsSubject(Partition partition, RoleAssignment[] roleAssignments, PropertyAssignment[] propertyAssignments) : base(partition, roleAssignments, propertyAssignments) { }
 
 		[DomainRole(DomainRoleOrder.Source, PropertyName = "Presentation", Multiplicity = Multiplicity.ZeroMany)]
@@ -167,7 +165,10 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		protected virtual void InitializeDecorators(IList<ShapeField> shapeFields, IList<Decorator> decorators) { }
 
 		/// <summary>Called once the shape is placed and configured (and again after a load): fills the texts of its decorators.</summary>
-		public virtual void OnInitialize() { foreach (Decorator d in Decorators) d.UpdateText(this); }
+		public virtual void OnInitialize() { Refresh(); }
+
+		/// <summary>Fills the texts the shape keeps: its decorators' (and a compartment shape's rows).</summary>
+		internal virtual void Refresh() { foreach (Decorator d in Decorators) d.UpdateText(this); }
 
 		public static Decorator FindDecorator(IList<Decorator> decorators, string name) { return decorators.FirstOrDefault(d => d.Field.Name == name); }
 		public static ShapeField FindShapeField(IList<ShapeField> shapeFields, string name) { return shapeFields.FirstOrDefault(f => f.Name == name); }
@@ -175,7 +176,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public ShapeElement ParentShape
 		{
 			get { return (ShapeElement)DomainRoleInfo.GetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId); }
-			set { DomainRoleInfo.SetLinkedElement(this, ParentShapeContainsNestedChildShapes.NestedChildShapesDomainRoleId, value); }
 		}
 		public LinkedElementCollection<ShapeElement> NestedChildShapes { get { return new LinkedElementCollection<ShapeElement>(this, ParentShapeContainsNestedChildShapes.ParentShapeDomainRoleId); } }
 
@@ -229,9 +229,9 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public virtual CompartmentDescription[] GetCompartmentDescriptions() { return new CompartmentDescription[0]; }
 		public CompartmentMapping[] GetCompartmentMappings() { return ModelElement == null ? new CompartmentMapping[0] : GetCompartmentMappings(ModelElement.GetType()); }
 		protected virtual CompartmentMapping[] GetCompartmentMappings(Type melType) { return new CompartmentMapping[0]; }
-		public override void OnInitialize()
+		internal override void Refresh()
 		{
-			base.OnInitialize();
+			base.Refresh();
 			foreach (CompartmentMapping mapping in GetCompartmentMappings()) mapping.InitializeCompartmentShape(this);
 		}
 	}
@@ -288,9 +288,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>The last three arguments are hooks the parts pass as null; they are not used here.</summary>
 		public ElementListCompartmentMapping(string compartmentId, Guid displayPropertyId, Guid domainClassId, ElementListGetter elementListGetter, object hook1, object hook2, object hook3) : base(compartmentId)
 		{
-			this.displayPropertyId = displayPropertyId; getter = elementListGetter; DomainClassId = domainClassId;
+			this.displayPropertyId = displayPropertyId; getter = elementListGetter;
 		}
-		public Guid DomainClassId { get; private set; }
 
 		public override void InitializeCompartmentShape(CompartmentShape parentShape)
 		{
@@ -444,8 +443,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 	/// <summary>The view of a diagram. The host sets SelectedToolboxItem (the toolbox item the user picked), then calls the diagram's OnViewMouseEnter.</summary>
 	public partial class DiagramView
 	{
-		public DiagramView(Diagram diagram) { Diagram = diagram; DiagramClientView = new DiagramClientView(this); diagram.ActiveDiagramView = this; }
-		public Diagram Diagram { get; private set; }
+		public DiagramView(Diagram diagram) { DiagramClientView = new DiagramClientView(this); diagram.ActiveDiagramView = this; }
 		public DiagramClientView DiagramClientView { get; private set; }
 		public Design.ModelingToolboxItem SelectedToolboxItem { get; set; }
 		public bool SelectedToolboxItemSupportsFilterString(string filterString)
@@ -456,8 +454,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public class DiagramClientView
 	{
-		internal DiagramClientView(DiagramView view) { DiagramView = view; }
-		public DiagramView DiagramView { get; private set; }
+		internal DiagramClientView(DiagramView view) { }
 		/// <summary>The action the diagram picked for the selected tool (a ConnectAction for a connector tool), or null.</summary>
 		public MouseAction ActiveMouseAction { get; set; }
 	}
