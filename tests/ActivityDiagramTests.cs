@@ -11,24 +11,12 @@ using Task = dorbevo.Modelling.ActivityDiagram.Task;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class ActivityDiagramTests
+	public class ActivityDiagramTests : DesignerTests
 	{
-		private readonly Store store = NewStore();
+		public ActivityDiagramTests() : base(typeof(ActivityDomainModel), ActivityDomainModel.EnableDiagramRules, sp => new ActivityToolboxHelper(sp).CreateToolboxItems()) { }
+
 		private FlowGraph graph;
 		private ActivityDiagram.ActivityDiagram diagram;
-
-		/// <summary>A store with the activity domain model and its diagram rules on, as the host sets it up.</summary>
-		private static Store NewStore()
-		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(ActivityDomainModel));
-			ActivityDomainModel.EnableDiagramRules(s);
-			return s;
-		}
-
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
 
 		private void OpenDiagram()
 		{
@@ -49,15 +37,7 @@ namespace dorbevo.Modelling.Tests
 			return element;
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new ActivityToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
 		public void FlowGraphActorsTasksAndFlowsAreMadeAndNavigated()
@@ -79,7 +59,7 @@ namespace dorbevo.Modelling.Tests
 		public void ToolsMergeOntoTheDiagramOrAnActorAndGetShapesInItsSwimlane()
 		{
 			OpenDiagram();
-			var items = new ActivityToolboxHelper(store.ServiceProvider).CreateToolboxItems();
+			var items = Tools();
 			Assert.Equal(10, items.Count);
 			Do(() => diagram.MergeElementGroupPrototype(Tool("ActorToolboxItem").Prototype));
 			Actor clerk = graph.Actors.Single();
@@ -132,7 +112,7 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		/// <summary>Loads model and diagram into a new store in a serializing transaction of the caller's, as the designer's document does.</summary>
-		private static FlowGraph Load(string file, SerializationResult result, out Store loaded)
+		private FlowGraph Load(string file, SerializationResult result, out Store loaded)
 		{
 			Store s = loaded = NewStore();
 			return InLoadTransaction(s, () => ActivitySerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));

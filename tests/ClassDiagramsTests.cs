@@ -13,24 +13,12 @@ using Multiplicity = dorbevo.Modelling.ClassDiagrams.Multiplicity;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class ClassDiagramsTests
+	public class ClassDiagramsTests : DesignerTests
 	{
-		private readonly Store store = NewStore();
+		public ClassDiagramsTests() : base(typeof(ClassDiagramsDomainModel), ClassDiagramsDomainModel.EnableDiagramRules, sp => new ClassDiagramsToolboxHelper(sp).CreateToolboxItems()) { }
+
 		private ModelRoot model;
 		private ClassDiagramsDiagram diagram;
-
-		/// <summary>A store with the class-diagram domain model and its diagram rules on, as the host sets it up.</summary>
-		private static Store NewStore()
-		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(ClassDiagramsDomainModel));
-			ClassDiagramsDomainModel.EnableDiagramRules(s);
-			return s;
-		}
-
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
 
 		private void OpenDiagram()
 		{
@@ -51,15 +39,7 @@ namespace dorbevo.Modelling.Tests
 			return attribute;
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new ClassDiagramsToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		private static string[] Rows(ShapeElement shape, string compartment)
 		{
@@ -96,7 +76,7 @@ namespace dorbevo.Modelling.Tests
 		public void ToolsMergeOntoTheDiagramOrIntoAClassOrInterface()
 		{
 			OpenDiagram();
-			Assert.Equal(11, new ClassDiagramsToolboxHelper(store.ServiceProvider).CreateToolboxItems().Count);
+			Assert.Equal(11, Tools().Count);
 			foreach (string tool in new[] { "ModelClassToolboxItem", "ModelInterfaceToolboxItem", "MultipleAssociationToolboxItem", "CommentToolboxItem" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			ModelClass order = model.Types.OfType<ModelClass>().Single();
@@ -199,7 +179,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.DoesNotContain(Validate(ValidationCategories.Load), m => !m.StartsWith("AmbiguousMoniker"));
 		}
 
-		private static ModelRoot Load(string file, SerializationResult result, out Store loaded)
+		private ModelRoot Load(string file, SerializationResult result, out Store loaded)
 		{
 			loaded = NewStore();
 			return ClassDiagramsSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());

@@ -12,24 +12,12 @@ using static dorbevo.Modelling.Tests.TextTemplates;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class ComponentsTests
+	public class ComponentsTests : DesignerTests
 	{
-		private readonly Store store = NewStore();
+		public ComponentsTests() : base(typeof(ComponentsDesignerDomainModel), ComponentsDesignerDomainModel.EnableDiagramRules, sp => new ComponentsDesignerToolboxHelper(sp).CreateToolboxItems()) { }
+
 		private ComponentModel model;
 		private ComponentDiagram diagram;
-
-		/// <summary>A store with the component domain model and its diagram rules on, as the host sets it up.</summary>
-		private static Store NewStore()
-		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(ComponentsDesignerDomainModel));
-			ComponentsDesignerDomainModel.EnableDiagramRules(s);
-			return s;
-		}
-
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
 
 		private void OpenDiagram()
 		{
@@ -57,15 +45,7 @@ namespace dorbevo.Modelling.Tests
 			return port;
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new ComponentsDesignerToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
 		public void ComponentsPortsConnectionsGeneralizationsAndCommentsAreMadeAndNavigated()
@@ -95,7 +75,7 @@ namespace dorbevo.Modelling.Tests
 		public void ToolsMergeOntoTheDiagramOrIntoAComponent()
 		{
 			OpenDiagram();
-			Assert.Equal(7, new ComponentsDesignerToolboxHelper(store.ServiceProvider).CreateToolboxItems().Count);
+			Assert.Equal(7, Tools().Count);
 			Do(() => diagram.MergeElementGroupPrototype(Tool("ComponentToolboxItem").Prototype));
 			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
 			Component shop = model.Components.Single();
@@ -190,7 +170,7 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
-		private static ComponentModel Load(string file, SerializationResult result, out Store loaded)
+		private ComponentModel Load(string file, SerializationResult result, out Store loaded)
 		{
 			Store s = loaded = NewStore();
 			return InLoadTransaction(s, () => ComponentsDesignerSerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));

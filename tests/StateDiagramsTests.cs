@@ -12,24 +12,12 @@ using static dorbevo.Modelling.Tests.TextTemplates;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class StateDiagramsTests
+	public class StateDiagramsTests : DesignerTests
 	{
-		private readonly Store store = NewStore();
+		public StateDiagramsTests() : base(typeof(StateDiagramsDomainModel), StateDiagramsDomainModel.EnableDiagramRules, sp => new StateDiagramsToolboxHelper(sp).CreateToolboxItems()) { }
+
 		private StateGraph graph;
 		private StateDiagram diagram;
-
-		/// <summary>A store with the state-diagram domain model and its diagram rules on, as the host sets it up.</summary>
-		private static Store NewStore()
-		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(StateDiagramsDomainModel));
-			StateDiagramsDomainModel.EnableDiagramRules(s);
-			return s;
-		}
-
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
 
 		private void OpenDiagram()
 		{
@@ -43,15 +31,7 @@ namespace dorbevo.Modelling.Tests
 			return element;
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new StateDiagramsToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
 		public void StatesNestedStatesPointsFlowsAndCommentsAreMadeAndNavigated()
@@ -84,7 +64,7 @@ namespace dorbevo.Modelling.Tests
 		public void ToolsMergeOntoTheDiagramOrIntoAState()
 		{
 			OpenDiagram();
-			Assert.Equal(8, new StateDiagramsToolboxHelper(store.ServiceProvider).CreateToolboxItems().Count);
+			Assert.Equal(8, Tools().Count);
 			foreach (string tool in new[] { "TaskToolboxItem", "StartPointToolboxItem", "EndPointToolboxItem", "SynchronizationToolboxItem", "ConditionStateToolboxItem", "CommentToolboxItem" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			Assert.Equal(new[] { typeof(State), typeof(StartPoint), typeof(EndPoint), typeof(Synchronization), typeof(ConditionState) }, graph.FlowElements.Select(e => e.GetType()).ToArray());
@@ -165,7 +145,7 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
-		private static StateGraph Load(string file, SerializationResult result, out Store loaded)
+		private StateGraph Load(string file, SerializationResult result, out Store loaded)
 		{
 			Store s = loaded = NewStore();
 			return InLoadTransaction(s, () => StateDiagramsSerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));

@@ -12,24 +12,12 @@ using static dorbevo.Modelling.Tests.TextTemplates;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class UseCasesTests
+	public class UseCasesTests : DesignerTests
 	{
-		private readonly Store store = NewStore();
+		public UseCasesTests() : base(typeof(UseCasesDomainModel), UseCasesDomainModel.EnableDiagramRules, sp => new UseCasesToolboxHelper(sp).CreateToolboxItems()) { }
+
 		private UseCaseModel model;
 		private UseCaseDiagram diagram;
-
-		/// <summary>A store with the use-case domain model and its diagram rules on, as the host sets it up.</summary>
-		private static Store NewStore()
-		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(UseCasesDomainModel));
-			UseCasesDomainModel.EnableDiagramRules(s);
-			return s;
-		}
-
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
 
 		private void OpenDiagram()
 		{
@@ -50,15 +38,7 @@ namespace dorbevo.Modelling.Tests
 			return comment;
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new UseCasesToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
 		public void ActorsUseCasesTheirLinksAndCommentsAreMadeAndNavigated()
@@ -88,7 +68,7 @@ namespace dorbevo.Modelling.Tests
 		public void ToolsMergeOntoTheDiagramAndNamesShowOnTheirShapes()
 		{
 			OpenDiagram();
-			Assert.Equal(8, new UseCasesToolboxHelper(store.ServiceProvider).CreateToolboxItems().Count);
+			Assert.Equal(8, Tools().Count);
 			foreach (string tool in new[] { "UseCaseToolboxItem", "ActorToolboxItem", "CommentToolboxItem" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			UseCase order = model.UseCaseElements.OfType<UseCase>().Single();
@@ -182,7 +162,7 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		/// <summary>Loads model and diagram into a new store inside a transaction of the caller's, as the designer's document does.</summary>
-		private static UseCaseModel Load(string file, SerializationResult result, out Store loaded)
+		private UseCaseModel Load(string file, SerializationResult result, out Store loaded)
 		{
 			Store s = loaded = NewStore();
 			return InLoadTransaction(s, () => UseCasesSerializationHelper.Instance.LoadModelAndDiagram(result, s, file, file + ".diagram", null, new ValidationController()));
