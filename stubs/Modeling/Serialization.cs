@@ -161,13 +161,14 @@ namespace Microsoft.VisualStudio.Modeling
 	}
 
 	/// <summary>
-	/// Keeps the elements of the store by their qualified names (which the derived resolver gives through its serializers).
+	/// Keeps the elements of the store by their qualified names (which the derived resolver gives through its serializers); a reference
+	/// names the class of its element too, so elements of one name stay apart where neither's class is the other's or derives from it.
 	/// The store asks the resolver registered for a domain model to resolve the monikers left on links when a serializing
 	/// transaction commits: the role player is set, or the moniker is reported unresolved and the link deleted.
 	/// </summary>
 	public partial class SimpleMonikerResolver : IMonikerResolver, IDisposable
 	{
-		private readonly Dictionary<string, ModelElement> elements = new Dictionary<string, ModelElement>();
+		private readonly Dictionary<string, List<ModelElement>> elements = new Dictionary<string, List<ModelElement>>();
 
 		public SimpleMonikerResolver(Store store) { Store = store; }
 		public Store Store { get; private set; }
@@ -183,21 +184,27 @@ namespace Microsoft.VisualStudio.Modeling
 				SerializationUtilities.AddMessage(serializationResult, moniker.Location, SerializationMessageKind.Error, "Unresolved moniker '" + moniker.MonikerName + "'.", moniker.Line, moniker.Column);
 		}
 
-		/// <summary>Adds the element under its qualified name; throws when another element has that name.</summary>
-		public void ProcessAddedElement(ModelElement element)
+		/// <summary>Adds the element under its qualified name; throws when a reference to it could name another element of that name too.</summary>
+		public void ProcessAddedElement(ModelElement element) { Add(element, true); }
+
+		private void Add(ModelElement element, bool checkClash)
 		{
 			if (element.IsDeleted || !CanBeMonikerized(element.GetDomainClass())) return;
 			string name = CalculateQualifiedName(element);
 			if (string.IsNullOrEmpty(name)) return;
-			ModelElement other;
-			if (elements.TryGetValue(name, out other) && other != element) throw new AmbiguousMonikerException(name, other);
-			elements[name] = element;
+			List<ModelElement> named;
+			if (!elements.TryGetValue(name, out named)) elements[name] = named = new List<ModelElement>();
+			DomainClassInfo type = element.GetDomainClass();
+			ModelElement other = named.FirstOrDefault(e => e != element && (e.GetDomainClass().IsDerivedFrom(type.Id) || type.IsDerivedFrom(e.GetDomainClass().Id)));
+			if (checkClash && other != null) throw new AmbiguousMonikerException(name, other);
+			if (!named.Contains(element)) named.Add(element);
 		}
 
+		/// <summary>The first element of the moniker's name whose class is the key's class or derives from it.</summary>
 		public ModelElement Resolve(Moniker moniker)
 		{
-			ModelElement element;
-			return elements.TryGetValue(moniker.MonikerName, out element) && element.GetDomainClass().IsDerivedFrom(moniker.MonikerKey.ElementDomainClassId) ? element : null;
+			List<ModelElement> named;
+			return elements.TryGetValue(moniker.MonikerName, out named) ? named.FirstOrDefault(e => e.GetDomainClass().IsDerivedFrom(moniker.MonikerKey.ElementDomainClassId)) : null;
 		}
 
 		/// <summary>
@@ -226,11 +233,8 @@ namespace Microsoft.VisualStudio.Modeling
 		private void Fill()
 		{
 			elements.Clear();
-			foreach (ModelElement element in Store.ElementDirectory.AllElements.ToList())
-			{
-				try { ProcessAddedElement(element); }
-				catch (AmbiguousMonikerException) { } // the first element keeps the name; the parts' validation reports the clash
-			}
+			// A clash is not checked here: a reference takes the first element of its name and class, and the parts' validation reports the clash.
+			foreach (ModelElement element in Store.ElementDirectory.AllElements.ToList()) Add(element, false);
 		}
 
 		public void Dispose() { elements.Clear(); IsDisposed = true; }
