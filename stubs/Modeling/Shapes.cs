@@ -145,23 +145,29 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		}
 
 		/// <summary>
-		/// Where a new node shape goes: a swimlane to the right of the last one; a shape in a swimlane below the lane's last child;
-		/// another shape on the diagram on the next free spot of a grid (below the lanes of a diagram with swimlanes).
+		/// Where a new node shape goes: a swimlane to the right of the last one, wherever it was dropped; a shape in a swimlane below the
+		/// lane's last child; another shape on the diagram on the first spot of a grid that no shape covers (below the lanes of a diagram
+		/// with swimlanes).
 		/// </summary>
 		private static RectangleD NextPlace(ShapeElement parent, NodeShape node)
 		{
 			SizeD size = node.Size.Width > 0 ? node.Size : node.DefaultSize;
 			int n = parent.NestedChildShapes.OfType<NodeShape>().Count(s => (s is SwimlaneShape) == (node is SwimlaneShape));
 			if (HoldsPorts(parent)) return PortPlace((NodeShape)parent, size, n);
+			if (node is SwimlaneShape)
+				return new RectangleD(new PointD(parent.NestedChildShapes.OfType<SwimlaneShape>().Select(l => l.AbsoluteBounds.Right).DefaultIfEmpty(0.5).Max(), 0.5), size.Width > 0 ? size : new SizeD(3.0, 8.0));
 			NodeShape drop = node.ModelElement.DroppedOn as NodeShape;
 			if (drop != null && drop != parent && !(drop is Diagram)) return DropPlace(drop, size);
-			if (node is SwimlaneShape)
-				return new RectangleD(new PointD(0.5 + 3.0 * n, 0.5), size.Width > 0 ? size : new SizeD(3.0, 8.0));
 			NodeShape lane = parent as SwimlaneShape;
 			if (lane != null)
 				return new RectangleD(new PointD(lane.AbsoluteBounds.X + 0.5, lane.AbsoluteBounds.Y + 0.5 + 0.75 * n), size);
 			double top = parent is Diagram && ((Diagram)parent).HasSwimlanes ? 9.0 : 0.5; // below the lanes
-			return new RectangleD(new PointD(0.5 + 2.5 * (n % 4), top + 2.5 * (n / 4)), size);
+			List<RectangleD> taken = parent.Diagram.ShapesOnDiagram().OfType<NodeShape>().Where(s => s != node).Select(s => s.AbsoluteBounds).ToList();
+			for (int k = 0; ; k++)
+			{
+				RectangleD spot = new RectangleD(new PointD(0.5 + 2.5 * (k % 4), top + 2.5 * (k / 4)), size);
+				if (!taken.Any(b => b.Left < spot.Right && spot.Left < b.Right && b.Top < spot.Bottom && spot.Top < b.Bottom)) return spot;
+			}
 		}
 	}
 
