@@ -1,6 +1,6 @@
 // Stand-in for more of the modelling SDK, written from the callers in the components designer (004): ports (shapes on the edge of
 // their parent shape, which they follow), the place of a shape dropped on another, z-order and bounding box (kept, not painted),
-// rectangle arithmetic and its text form, text anchoring (kept), the diagram's grid and port support, a transaction's context for
+// rectangle arithmetic and its text form, text anchoring (taken, not kept), the diagram's grid and port support, a transaction's context for
 // rules, moves in a linked collection by element, and the namespace of the SDK's extension points.
 using System;
 using System.Collections.Generic;
@@ -72,16 +72,15 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public bool DefaultMultipleLine { get; set; }
 	}
 
-	/// <summary>Where a text field sits in its shape: anchors to the shape's edges (kept, not laid out).</summary>
+	/// <summary>Where a text field sits in its shape: anchors to the shape's edges (taken, not kept: nothing lays text out).</summary>
 	public partial class AnchoringBehavior
 	{
 		public enum Edge { Left, Top, Right, Bottom }
-		private readonly Dictionary<Edge, double> anchors = new Dictionary<Edge, double>();
-		public void Clear() { anchors.Clear(); }
-		public void SetLeftAnchor(Edge edge, double offset) { anchors[Edge.Left] = offset; }
-		public void SetTopAnchor(Edge edge, double offset) { anchors[Edge.Top] = offset; }
-		public void SetRightAnchor(Edge edge, double offset) { anchors[Edge.Right] = offset; }
-		public void SetBottomAnchor(Edge edge, double offset) { anchors[Edge.Bottom] = offset; }
+		public void Clear() { }
+		public void SetLeftAnchor(Edge edge, double offset) { }
+		public void SetTopAnchor(Edge edge, double offset) { }
+		public void SetRightAnchor(Edge edge, double offset) { }
+		public void SetBottomAnchor(Edge edge, double offset) { }
 	}
 
 	public partial struct PointD
@@ -89,7 +88,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public static PointD Add(PointD point, SizeD size) { return new PointD(point.X + size.Width, point.Y + size.Height); }
 	}
 
-	/// <summary>Reads "X, Y, Width, Height" (invariant culture), as ToString writes it.</summary>
+	/// <summary>Reads "X, Y, Width, Height" (invariant culture), as ToString writes it: DslHost's set of AbsoluteBounds goes through it.</summary>
 	public sealed class RectangleDConverter : System.ComponentModel.TypeConverter
 	{
 		public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(string); }

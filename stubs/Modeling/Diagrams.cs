@@ -1,6 +1,6 @@
 // Stand-in for the modelling SDK's design surface: its domain model, diagrams, shapes, compartments and connectors as elements of the diagram
 // tied to their subject (bounds as numbers), the fix-up that makes them, the connect action and the view pieces a diagram uses to pick it;
-// styles, fields and decorators are kept as plain data (nothing is painted, no mouse, no window). Written from the callers in this code.
+// styles, fields and decorators are plain data, of which what is read is kept (nothing is painted, no mouse, no window). Written from the callers in this code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -468,8 +468,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public sealed partial class StyleSetResourceId
 	{
-		public StyleSetResourceId(string name) { Name = name; }
-		public string Name { get; private set; }
+		public StyleSetResourceId(string name) { }
 	}
 
 	public static class DiagramPens
@@ -498,9 +497,8 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public partial class StyleSet
 	{
-		public IDictionary<StyleSetResourceId, PenSettings> Pens { get; } = new Dictionary<StyleSetResourceId, PenSettings>();
 		public IDictionary<StyleSetResourceId, BrushSettings> Brushes { get; } = new Dictionary<StyleSetResourceId, BrushSettings>();
-		public void OverridePen(StyleSetResourceId id, PenSettings settings) { Pens[id] = settings; }
+		public void OverridePen(StyleSetResourceId id, PenSettings settings) { }
 		public void OverrideBrush(StyleSetResourceId id, BrushSettings settings) { Brushes[id] = settings; }
 	}
 
@@ -607,24 +605,19 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public class ShapeDecorator : Decorator
 	{
-		public ShapeDecorator(ShapeField field, ShapeDecoratorPosition position, PointD offset) : base(field) { Position = position; Offset = offset; }
-		public ShapeDecoratorPosition Position { get; private set; }
-		public PointD Offset { get; private set; }
+		public ShapeDecorator(ShapeField field, ShapeDecoratorPosition position, PointD offset) : base(field) { }
 	}
 
 	public enum ConnectorDecoratorPosition { SourceTop, SourceBottom, TargetTop, TargetBottom, CenterTop }
 
 	public class ConnectorDecorator : Decorator
 	{
-		public ConnectorDecorator(ShapeField field, ConnectorDecoratorPosition position, PointD offset) : base(field) { Position = position; Offset = offset; }
-		public ConnectorDecoratorPosition Position { get; private set; }
-		public PointD Offset { get; private set; }
+		public ConnectorDecorator(ShapeField field, ConnectorDecoratorPosition position, PointD offset) : base(field) { }
 	}
 
 	public sealed partial class LinkDecorator
 	{
-		private LinkDecorator(string name) { Name = name; }
-		public string Name { get; private set; }
+		private LinkDecorator(string name) { }
 		public static readonly LinkDecorator DecoratorFilledDiamond = new LinkDecorator("FilledDiamond");
 		public static readonly LinkDecorator DecoratorHollowArrow = new LinkDecorator("HollowArrow");
 	}

@@ -138,7 +138,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainRelationshipInfo DomainRelationship { get; internal set; }
 		public DomainClassInfo RolePlayer { get; internal set; }
 		public bool IsSource { get; internal set; }
-		public Multiplicity Multiplicity { get; internal set; }
 		public bool PropagatesDelete { get; internal set; }
 		public bool PropagatesCopy { get; internal set; }
 		public DomainRoleInfo OppositeDomainRole { get { return DomainRelationship.DomainRoles[IsSource ? 1 : 0]; } }
@@ -238,7 +237,7 @@ namespace Microsoft.VisualStudio.Modeling
 					DomainRoleInfo role = new DomainRoleInfo
 					{
 						Id = r.DomainRoleId, Name = r.PropertyName, DomainRelationship = rel, IsSource = a.Order == DomainRoleOrder.Source,
-						Multiplicity = a.Multiplicity, PropagatesDelete = a.PropagatesDelete, PropagatesCopy = a.PropagatesCopy,
+						PropagatesDelete = a.PropagatesDelete, PropagatesCopy = a.PropagatesCopy,
 					};
 					DomainClassInfo player;
 					classes.TryGetValue(a.RolePlayer ?? pi.PropertyType, out player);

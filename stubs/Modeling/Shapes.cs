@@ -1,6 +1,6 @@
 // Stand-in for more of the modelling SDK's design surface, written from the callers in the activity designer (002): swimlanes and image
 // shapes, bounds rules and the placing of new shapes, the diagram's merge operations, hit test and shape walk, orphaned shapes, the
-// connect action's cursor and events, and style, field and decorator data (kept, not painted).
+// connect action's cursor and events, and style, field and decorator data (what is read is kept, nothing is painted).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,8 +19,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public sealed class ShapeGeometry
 	{
-		internal ShapeGeometry(string name) { Name = name; }
-		public string Name { get; private set; }
+		internal ShapeGeometry(string name) { }
 	}
 
 	public static class ShapeGeometries
@@ -79,7 +78,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public void MergeElementGroup(ModelElement targetElement, ElementGroup elementGroup) { targetElement.MergeTarget.MergeGroup(elementGroup); }
 	}
 
-	public abstract partial class Diagram : IDisposable
+	public abstract partial class Diagram
 	{
 		private readonly ElementOperations elementOperations = new ElementOperations();
 		public ElementOperations ElementOperations { get { return elementOperations; } }
@@ -87,7 +86,6 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		public virtual bool HasSwimlanes { get { return false; } }
 		public virtual IEnumerable<DomainClassInfo> CreatableSwimLaneSubjects { get { return Enumerable.Empty<DomainClassInfo>(); } }
 
-		public void Dispose() { Dispose(true); }
 		protected virtual void Dispose(bool disposing) { }
 
 		/// <summary>The diagram's shapes and the shapes in its swimlanes.</summary>
@@ -238,8 +236,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 
 	public partial class StyleSet
 	{
-		public IDictionary<StyleSetResourceId, FontSettings> Fonts { get; } = new Dictionary<StyleSetResourceId, FontSettings>();
-		public void AddFont(StyleSetResourceId newId, StyleSetResourceId baseFontId, FontSettings settings) { Fonts[newId] = settings; }
+		public void AddFont(StyleSetResourceId newId, StyleSetResourceId baseFontId, FontSettings settings) { }
 	}
 
 	public partial class TextField

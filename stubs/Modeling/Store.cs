@@ -12,7 +12,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public Store(IServiceProvider serviceProvider, params Type[] domainModelTypes)
 		{
-			ServiceProvider = serviceProvider;
 			DefaultPartition = new Partition(this);
 			TransactionManager = new TransactionManager(this);
 			ElementDirectory = new ElementDirectory();
@@ -29,7 +28,6 @@ namespace Microsoft.VisualStudio.Modeling
 			RuleManager = new RuleManager(this);
 		}
 
-		public IServiceProvider ServiceProvider { get; private set; }
 		public Partition DefaultPartition { get; private set; }
 		public TransactionManager TransactionManager { get; private set; }
 		public ElementDirectory ElementDirectory { get; private set; }
