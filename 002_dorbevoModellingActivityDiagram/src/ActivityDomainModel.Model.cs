@@ -311,7 +311,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		private static IElementVisitorFilter removeClosure;
 		#endregion
 
-		#region Methods for enabling and disabling rules
+		#region Method for enabling rules
 		/// <summary>
 		/// Enables the diagram rules, which start disabled.
 		/// </summary>
@@ -324,20 +324,6 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ruleManager.EnableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.FixUpDiagram));
 			ruleManager.EnableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.DecoratorPropertyChanged));
 			ruleManager.EnableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.ConnectorRolePlayerChanged));
-		}
-
-		/// <summary>
-		/// Disables the diagram rules; while they are off, model changes do not reach the diagram.
-		/// </summary>
-		/// <param name="store">Store containing the diagram.</param>
-		public static void DisableDiagramRules(Store store)
-		{
-			if (store == null)
-				throw new global::System.ArgumentNullException("store");
-			RuleManager ruleManager = store.RuleManager;
-			ruleManager.DisableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.FixUpDiagram));
-			ruleManager.DisableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.DecoratorPropertyChanged));
-			ruleManager.DisableRule(typeof(global::dorbevo.Modelling.ActivityDiagram.ConnectorRolePlayerChanged));
 		}
 		#endregion
 	}

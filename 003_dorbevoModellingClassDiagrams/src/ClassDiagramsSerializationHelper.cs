@@ -166,18 +166,6 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 		#region Save
 		/// <summary>
-		/// Writes the model file; nothing is written when the result has an error.
-		/// </summary>
-		public virtual void SaveModel(SerializationResult serializationResult, ModelRoot modelRoot, string fileName)
-		{
-			byte[] model = this.Serialize(serializationResult, modelRoot, fileName);
-			if (!serializationResult.Failed)
-			{
-				File.WriteAllBytes(fileName, model);
-			}
-		}
-
-		/// <summary>
 		/// Writes the model file and the diagram file (modelFileName + ".diagram" when
 		/// diagramFileName is null); neither is written when the result has an error.
 		/// </summary>

@@ -252,28 +252,6 @@ namespace dorbevo.Modelling.ClassDiagrams
 			}
 			base.MergeRelate(sourceElement, elementGroup);
 		}
-
-		/// <summary>
-		/// Removes the links that make an attribute or operation one of this class's.
-		/// </summary>
-		protected override void MergeDisconnect(ModelElement sourceElement)
-		{
-			if (sourceElement == null)
-			{
-				throw new ArgumentNullException("sourceElement");
-			}
-			ModelAttribute attribute = sourceElement as ModelAttribute;
-			ClassOperation operation = sourceElement as ClassOperation;
-			if (attribute == null && operation == null)
-			{
-				base.MergeDisconnect(sourceElement);
-				return;
-			}
-			foreach (ElementLink link in attribute != null ? (System.Collections.Generic.IEnumerable<ElementLink>)ClassHasAttributes.GetLinks(this, attribute) : ClassHasOperations.GetLinks(this, operation))
-			{
-				link.Delete(ClassHasAttributes.ModelClassDomainRoleId, ClassHasAttributes.AttributeDomainRoleId, ClassHasOperations.ModelClassDomainRoleId, ClassHasOperations.OperationDomainRoleId);
-			}
-		}
 		#endregion
 	}
 }

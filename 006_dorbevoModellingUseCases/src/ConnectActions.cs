@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 
@@ -8,7 +7,7 @@ namespace dorbevo.Modelling.UseCases
 	/// <summary>
 	/// A connect action whose one connection type leaves the rules to a connection builder
 	/// (ConnectExtend, ConnectInclude, ConnectCommentSubjects): what AssociationConnectAction does
-	/// for ConnectAssociation, with the builder's three methods passed in.
+	/// for ConnectAssociation, except the cursor, with the builder's three methods passed in.
 	/// </summary>
 	internal abstract class BuilderConnectAction : ConnectAction
 	{
@@ -18,23 +17,6 @@ namespace dorbevo.Modelling.UseCases
 			: base(diagram, true)
 		{
 			this.connectionTypes = new ConnectionType[] { new BuilderConnectionType(canAcceptSource, canAcceptSourceAndTarget, connect) };
-		}
-
-		public override Cursor GetCursor(Cursor currentCursor, DiagramClientView diagramClientView, PointD mousePosition)
-		{
-			if (MouseDownHitShape == null && currentCursor != Cursors.No)
-			{
-				// Before the mouse goes down, a shape that cannot start the link shows No.
-				DiagramHitTestInfo hitInfo = new DiagramHitTestInfo(diagramClientView);
-				Diagram.DoHitTest(mousePosition, hitInfo);
-				ShapeElement testTargetShape = hitInfo.HitDiagramItem.Shape;
-				string connectionWarning = string.Empty;
-				if (!GetConnectionTypes(testTargetShape, null)[0].CanCreateConnection(testTargetShape, null, ref connectionWarning))
-				{
-					return Cursors.No;
-				}
-			}
-			return base.GetCursor(currentCursor, diagramClientView, mousePosition);
 		}
 
 		protected override ConnectionType[] GetConnectionTypes(ShapeElement sourceShapeElement, ShapeElement targetShapeElement)
@@ -75,11 +57,6 @@ namespace dorbevo.Modelling.UseCases
 				return targetShapeElement == null
 					? this.canAcceptSource(ElementOf(sourceShapeElement))
 					: this.canAcceptSourceAndTarget(ElementOf(sourceShapeElement), ElementOf(targetShapeElement));
-			}
-
-			public override bool IsValidSourceAndTarget(ShapeElement sourceShapeElement, ShapeElement targetShapeElement)
-			{
-				return true;
 			}
 
 			public override void CreateConnection(ShapeElement sourceShapeElement, ShapeElement targetShapeElement, PaintFeedbackArgs paintFeedbackArgs)

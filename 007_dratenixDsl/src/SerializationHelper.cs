@@ -21,11 +21,6 @@ namespace dratenix.Dsl
 		public static dratenixSerializationHelper Instance { get { return instance; } }
 
 		#region Load
-		public virtual PersistentObjectModel LoadModel(SerializationResult serializationResult, Store store, string fileName, ISchemaResolver schemaResolver, ValidationController validationController)
-		{
-			return this.LoadModel(serializationResult, store.DefaultPartition, fileName, schemaResolver, validationController);
-		}
-
 		/// <summary>
 		/// Reads the model in its own transaction (serializing, so the naming rules leave the names
 		/// read alone; its commit resolves the references), then runs the Load and Open validation
