@@ -23,26 +23,6 @@ namespace dorbevo.Modelling.ClassDiagrams
 		public static ClassDiagramsSerializationHelper Instance { get { return instance; } }
 
 		#region Load
-		public virtual ModelRoot LoadModel(SerializationResult serializationResult, Store store, string fileName, ISchemaResolver schemaResolver, ValidationController validationController)
-		{
-			return this.LoadModel(serializationResult, store.DefaultPartition, fileName, schemaResolver, validationController);
-		}
-
-		/// <summary>
-		/// Reads the model in its own serializing transaction (its commit resolves the references),
-		/// then runs the Load and Open validation when a file was read.
-		/// </summary>
-		public virtual ModelRoot LoadModel(SerializationResult serializationResult, Partition partition, string fileName, ISchemaResolver schemaResolver, ValidationController validationController)
-		{
-			bool read;
-			ModelRoot modelRoot = this.ReadModel(serializationResult, partition, fileName, schemaResolver, out read);
-			if (read)
-			{
-				Validate(serializationResult, partition.Store, validationController);
-			}
-			return modelRoot;
-		}
-
 		/// <summary>
 		/// Loads the model, then its diagram (diagramFileName, or modelFileName + ".diagram" when
 		/// null); a missing diagram file gives a new diagram of the model. The diagram is not read

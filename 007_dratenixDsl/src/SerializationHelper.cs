@@ -22,22 +22,6 @@ namespace dratenix.Dsl
 
 		#region Load
 		/// <summary>
-		/// Reads the model in its own transaction (serializing, so the naming rules leave the names
-		/// read alone; its commit resolves the references), then runs the Load and Open validation
-		/// when a file was read.
-		/// </summary>
-		public virtual PersistentObjectModel LoadModel(SerializationResult serializationResult, Partition partition, string fileName, ISchemaResolver schemaResolver, ValidationController validationController)
-		{
-			bool read;
-			PersistentObjectModel modelRoot = this.ReadModel(serializationResult, partition, fileName, schemaResolver, out read);
-			if (read)
-			{
-				Validate(serializationResult, partition.Store, validationController);
-			}
-			return modelRoot;
-		}
-
-		/// <summary>
 		/// Loads the model, then its diagram (diagramFileName, or modelFileName + ".diagram" when
 		/// null); a missing diagram file gives a new diagram of the model. The diagram is not read
 		/// when the model failed to load; a diagram that fails to load is dropped. The diagram is
