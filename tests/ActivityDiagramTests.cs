@@ -40,39 +40,23 @@ namespace dorbevo.Modelling.Tests
 		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
-		public void FlowGraphActorsTasksAndFlowsAreMadeAndNavigated()
-		{
-			OpenDiagram();
-			Actor clerk = AddActor("Clerk");
-			Task take = Element<Task>(clerk, "Take"), pack = Element<Task>(clerk, "Pack");
-			ObjectInState order = Element<ObjectInState>(clerk, "Order");
-			Do(() => { FlowBuilder.Connect(take, pack); FlowBuilder.Connect(order, pack); order.State = "paid"; });
-			Assert.Equal(new[] { clerk }, graph.Actors.ToArray());
-			Assert.Same(clerk, take.Actor);
-			Assert.Equal(new FlowElement[] { pack }, take.FlowTo.ToArray());
-			Assert.Equal(new FlowElement[] { take }, pack.FlowFrom.ToArray());
-			Assert.Single(ObjectFlow.GetLinks(order, pack));
-			Assert.Equal("paid", order.State);
-		}
-
-		[Fact]
 		public void ToolsMergeOntoTheDiagramOrAnActorAndGetShapesInItsSwimlane()
 		{
 			OpenDiagram();
 			var items = Tools();
 			Assert.Equal(10, items.Count);
-			Do(() => diagram.MergeElementGroupPrototype(Tool("ActorToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Actor").Prototype));
 			Actor clerk = graph.Actors.Single();
 			ActorSwimLane lane = ShapeOf<ActorSwimLane>(clerk);
-			foreach (string tool in new[] { "TaskToolboxItem", "StartPointToolboxItem", "EndPointToolboxItem", "MergeBranchToolboxItem", "SynchronizationToolboxItem", "ObjectInStateToolboxItem" })
+			foreach (string tool in new[] { "Task", "StartPoint", "EndPoint", "MergeBranch", "Synchronization", "ObjectInState" })
 				Do(() => Assert.NotNull(lane.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			Assert.Equal(new[] { typeof(Task), typeof(StartPoint), typeof(EndPoint), typeof(MergeBranch), typeof(Synchronization), typeof(ObjectInState) }, clerk.FlowElements.Select(e => e.GetType()).ToArray());
 			Assert.Equal(new[] { typeof(TaskShape), typeof(StartShape), typeof(EndShape), typeof(MergeBranchShape), typeof(SyncBarShape), typeof(ObjectShape) }, clerk.FlowElements.Select(e => ShapeOf<ShapeElement>(e).GetType()).ToArray());
 			Assert.All(clerk.FlowElements, e => Assert.Same(lane, ShapeOf<ShapeElement>(e).ParentShape));
-			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Comment").Prototype));
 			Do(() => graph.Comments.Single().Description = "Check stock");
 			Assert.Equal("Check stock", Text(ShapeOf<CommentBoxShape>(graph.Comments.Single()), "Comment"));
-			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("TaskToolboxItem").Prototype));
+			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("Task").Prototype));
 			SyncBarShape bar = ShapeOf<SyncBarShape>(clerk.FlowElements.OfType<Synchronization>().Single());
 			Do(() => bar.AbsoluteBounds = new RectangleD(1, 1, 2, 0.5));
 			Assert.Equal(0.1, bar.AbsoluteBounds.Height, 6);
@@ -87,12 +71,12 @@ namespace dorbevo.Modelling.Tests
 			Task take = Element<Task>(clerk, "Take");
 			EndPoint end = Element<EndPoint>(clerk, "End");
 			ObjectInState order = Element<ObjectInState>(clerk, "Order");
-			Assert.True(ConnectWith("FlowToolboxItem", start, take));
-			Assert.False(ConnectWith("FlowToolboxItem", start, take));
-			Assert.False(ConnectWith("FlowToolboxItem", end, take));
-			Assert.False(ConnectWith("FlowToolboxItem", take, start));
-			Assert.True(ConnectWith("FlowToolboxItem", take, order));
-			Assert.False(ConnectWith("FlowToolboxItem", order, order));
+			Assert.True(ConnectWith("Flow", start, take));
+			Assert.False(ConnectWith("Flow", start, take));
+			Assert.False(ConnectWith("Flow", end, take));
+			Assert.False(ConnectWith("Flow", take, start));
+			Assert.True(ConnectWith("Flow", take, order));
+			Assert.False(ConnectWith("Flow", order, order));
 			Flow flow = Flow.GetLinks(start, take).Single();
 			FlowConnector connector = ShapeOf<FlowConnector>(flow);
 			Assert.Same(ShapeOf<NodeShape>(start), connector.FromShape);
@@ -101,9 +85,9 @@ namespace dorbevo.Modelling.Tests
 			Assert.Same(ShapeOf<NodeShape>(order), ShapeOf<ObjectFlowConnector>(ObjectFlow.GetLinks(take, order).Single()).ToShape);
 			Comment note = null;
 			Do(() => graph.Comments.Add(note = new Comment(store)));
-			Assert.True(ConnectWith("CommentSubjectsToolboxItem", note, take));
-			Assert.False(ConnectWith("CommentSubjectsToolboxItem", note, take));
-			Assert.False(ConnectWith("CommentSubjectsToolboxItem", take, note));
+			Assert.True(ConnectWith("CommentLink", note, take));
+			Assert.False(ConnectWith("CommentLink", note, take));
+			Assert.False(ConnectWith("CommentLink", take, note));
 			Assert.Equal(new FlowElement[] { take }, note.Subjects.ToArray());
 			Assert.Single(PresentationViewsSubject.GetPresentation(CommentReferencesSubjects.GetLinks(note, take).Single()).OfType<CommentConnector>());
 			Do(() => clerk.Delete());

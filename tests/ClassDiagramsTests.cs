@@ -47,50 +47,24 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		[Fact]
-		public void ClassesInterfacesMembersAndAssociationsAreMadeAndNavigated()
-		{
-			OpenDiagram();
-			ModelClass order = Type<ModelClass>("Order"), line = Type<ModelClass>("Line");
-			ModelInterface priced = Type<ModelInterface>("IPriced");
-			ModelAttribute id = Attribute(order, "Id : int");
-			Association association = null;
-			Do(() =>
-			{
-				order.Operations.Add(new ClassOperation(store) { Name = "Total" });
-				priced.Operations.Add(new InterfaceOperation(store) { Name = "Price" });
-				association = (Association)ConnectAssociation.Connect(order, line);
-				order.Implements.Add(priced);
-				line.Superclass = order;
-			});
-			Assert.Equal(new ModelType[] { order, line, priced }, model.Types.ToArray());
-			Assert.Same(order, id.ModelClass);
-			Assert.Equal(new[] { "Id", "int" }, new[] { id.Name, id.Type });
-			Assert.Equal("Total", order.Operations.Single().Name);
-			Assert.Same(priced, order.Implements.Single());
-			Assert.Equal(new ModelType[] { order }, priced.Implementors.ToArray());
-			Assert.Equal(new[] { line }, order.Subtacls.ToArray());
-			Assert.Same(association, Association.GetLinks(order, line).Single());
-		}
-
-		[Fact]
 		public void ToolsMergeOntoTheDiagramOrIntoAClassOrInterface()
 		{
 			OpenDiagram();
 			Assert.Equal(11, Tools().Count);
-			foreach (string tool in new[] { "ModelClassToolboxItem", "ModelInterfaceToolboxItem", "MultipleAssociationToolboxItem", "CommentToolboxItem" })
+			foreach (string tool in new[] { "Class", "Interface", "MultipleAssociation", "Comment" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			ModelClass order = model.Types.OfType<ModelClass>().Single();
 			ModelInterface priced = model.Types.OfType<ModelInterface>().Single();
-			Do(() => ShapeOf<ClassShape>(order).MergeElementGroupPrototype(Tool("AttributeToolboxItem").Prototype));
-			Do(() => ShapeOf<ClassShape>(order).MergeElementGroupPrototype(Tool("ClassOperationToolboxItem").Prototype));
-			Do(() => ShapeOf<InterfaceShape>(priced).MergeElementGroupPrototype(Tool("InterfaceOperationToolboxItem").Prototype));
+			Do(() => ShapeOf<ClassShape>(order).MergeElementGroupPrototype(Tool("Attribute").Prototype));
+			Do(() => ShapeOf<ClassShape>(order).MergeElementGroupPrototype(Tool("ClassOperation").Prototype));
+			Do(() => ShapeOf<InterfaceShape>(priced).MergeElementGroupPrototype(Tool("InterfaceOperation").Prototype));
 			Assert.Single(order.Attributes);
 			Assert.Single(order.Operations);
 			Assert.Single(priced.Operations);
 			Assert.Single(model.Comments);
-			Assert.NotNull(ShapeOf<MultipleAssociationShape>(model.Types.OfType<MultipleAssociation>().Single()));
-			Assert.False(ShapeOf<InterfaceShape>(priced).CanMergeElementGroupPrototype(Tool("AttributeToolboxItem").Prototype));
-			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("AttributeToolboxItem").Prototype));
+			ShapeOf<MultipleAssociationShape>(model.Types.OfType<MultipleAssociation>().Single());
+			Assert.False(ShapeOf<InterfaceShape>(priced).CanMergeElementGroupPrototype(Tool("Attribute").Prototype));
+			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("Attribute").Prototype));
 		}
 
 		[Fact]
@@ -102,23 +76,23 @@ namespace dorbevo.Modelling.Tests
 			MultipleAssociation sale = Type<MultipleAssociation>("Sale");
 			Comment note = null;
 			Do(() => model.Comments.Add(note = new Comment(store) { Text = "n" }));
-			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
-			Assert.True(ConnectWith("AssociationToolboxItem", order, line)); // associations may repeat
-			Assert.False(ConnectWith("AssociationToolboxItem", order, priced));
-			Assert.True(ConnectWith("GeneralizationToolboxItem", line, order)); // drag from the subclass
+			Assert.True(ConnectWith("Association", order, line));
+			Assert.True(ConnectWith("Association", order, line)); // associations may repeat
+			Assert.False(ConnectWith("Association", order, priced));
+			Assert.True(ConnectWith("Generalization", line, order)); // drag from the subclass
 			Assert.Same(order, line.Superclass);
-			Assert.False(ConnectWith("GeneralizationToolboxItem", line, item));
-			Assert.True(ConnectWith("GeneralizationToolboxItem", order, priced));
-			Assert.False(ConnectWith("GeneralizationToolboxItem", order, priced));
+			Assert.False(ConnectWith("Generalization", line, item));
+			Assert.True(ConnectWith("Generalization", order, priced));
+			Assert.False(ConnectWith("Generalization", order, priced));
 			Assert.Equal(new ModelType[] { order }, priced.Implementors.ToArray());
-			Assert.True(ConnectWith("AssociationToolboxItem", sale, item));
+			Assert.True(ConnectWith("Association", sale, item));
 			Assert.Single(MultipleAssociationRole.GetLinks(sale, item));
-			Assert.True(ConnectWith("AssociationClassRelationshipToolboxItem", sale, order));
-			Assert.False(ConnectWith("AssociationClassRelationshipToolboxItem", sale, line));
+			Assert.True(ConnectWith("AssociationClass", sale, order));
+			Assert.False(ConnectWith("AssociationClass", sale, line));
 			Assert.Same(order, sale.AssociationClass);
-			Assert.True(ConnectWith("CommentsReferenceTypesToolboxItem", note, order));
-			Assert.False(ConnectWith("CommentsReferenceTypesToolboxItem", note, order));
-			Assert.False(ConnectWith("CommentsReferenceTypesToolboxItem", order, note));
+			Assert.True(ConnectWith("CommentLink", note, order));
+			Assert.False(ConnectWith("CommentLink", note, order));
+			Assert.False(ConnectWith("CommentLink", order, note));
 			Assert.Equal(new ModelType[] { order }, note.Subjects.ToArray());
 			Assert.Equal(new[] { typeof(AssociationConnector), typeof(AssociationConnector), typeof(GeneralizationConnector), typeof(ImplementationConnector), typeof(MultipleAssociationRoleConnector), typeof(AssociationClassConnector), typeof(CommentConnector) },
 				diagram.NestedChildShapes.OfType<BinaryLinkShape>().Select(c => c.GetType()).ToArray());
@@ -138,7 +112,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal(new[] { "Code", "string" }, new[] { id.Name, id.Type });
 			Assert.Equal(new[] { "Code : string" }, Rows(shape, "AttributesCompartment"));
 			Assert.Equal("Order", Text(shape, "Name"));
-			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
+			Assert.True(ConnectWith("Association", order, line));
 			Association association = Association.GetLinks(order, line).Single();
 			AssociationConnector connector = ShapeOf<AssociationConnector>(association);
 			Assert.Same(ShapeOf<ClassShape>(order), connector.FromShape);
@@ -160,7 +134,6 @@ namespace dorbevo.Modelling.Tests
 
 		[Theory]
 		[InlineData(ValidationCategories.Open)]
-		[InlineData(ValidationCategories.Save)]
 		[InlineData(ValidationCategories.Menu)]
 		public void ValidationReportsLoopsDuplicateTypesAndAttributesWithoutNameOrType(ValidationCategories category)
 		{

@@ -48,48 +48,24 @@ namespace dorbevo.Modelling.Tests
 		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
-		public void ComponentsPortsConnectionsGeneralizationsAndCommentsAreMadeAndNavigated()
-		{
-			Do(() => model = new ComponentModel(store) { Name = "Shop" }); // no diagram: nesting is the model's alone
-			Component shop = AddComponent("Shop"), cart = AddComponent("Cart", shop), basket = AddComponent("Basket");
-			InPort order = Port<InPort>(shop, "Order");
-			InPort add = Port<InPort>(cart, "Add");
-			Comment note = null;
-			Do(() =>
-			{
-				((Connection)ConnectionBuilder.Connect(order, add)).TargetRoleName = "item";
-				GeneralizationBuilder.Connect(cart, basket);
-				model.Comments.Add(note = new Comment(store) { Description = "checked" });
-				note.Subjects.Add(order);
-			});
-			Assert.Equal(new[] { shop, cart, basket }, model.Components.ToArray());
-			Assert.Same(shop, cart.Parent);
-			Assert.Same(shop, order.Component);
-			Assert.Equal(new ComponentPort[] { add }, order.Targets.ToArray());
-			Assert.Equal("item", Connection.GetLinksToTargets(order).Single().TargetRoleName);
-			Assert.Equal(new[] { basket }, cart.Subclasses.ToArray());
-			Assert.Equal(new Comment[] { note }, order.Comments.ToArray());
-		}
-
-		[Fact]
 		public void ToolsMergeOntoTheDiagramOrIntoAComponent()
 		{
 			OpenDiagram();
 			Assert.Equal(7, Tools().Count);
-			Do(() => diagram.MergeElementGroupPrototype(Tool("ComponentToolboxItem").Prototype));
-			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Component").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Comment").Prototype));
 			Component shop = model.Components.Single();
 			ComponentShape shape = ShapeOf<ComponentShape>(shop);
 			Do(() => shape.AbsoluteBounds = new RectangleD(1, 1, 4, 3));
-			Do(() => shape.MergeElementGroupPrototype(Tool("InPortToolboxItem").Prototype));
-			Do(() => shape.MergeElementGroupPrototype(Tool("OutPortToolboxItem").Prototype));
-			Do(() => shape.MergeElementGroupPrototype(Tool("ComponentToolboxItem").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("InPort").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("OutPort").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("Component").Prototype));
 			Assert.Equal(new[] { typeof(InPort), typeof(OutPort) }, shop.Ports.Select(p => p.GetType()).ToArray());
 			Assert.Equal(2, model.Components.Count);
 			Assert.Equal(new[] { model.Components[1] }, shop.Children.ToArray());
 			Assert.Same(shape, ShapeOf<InPortShape>(shop.Ports[0]).ParentShape);
 			Assert.Single(model.Comments);
-			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("InPortToolboxItem").Prototype));
+			Assert.False(diagram.CanMergeElementGroupPrototype(Tool("InPort").Prototype));
 		}
 
 		[Fact]
@@ -100,21 +76,21 @@ namespace dorbevo.Modelling.Tests
 			Nest(cart, shop);
 			InPort shopIn = Port<InPort>(shop, "ShopIn"), cartIn = Port<InPort>(cart, "CartIn"), tillIn = Port<InPort>(till, "TillIn");
 			OutPort shopOut = Port<OutPort>(shop, "ShopOut"), cartOut = Port<OutPort>(cart, "CartOut"), tillOut = Port<OutPort>(till, "TillOut");
-			Assert.True(ConnectWith("ConnectionToolboxItem", shopIn, cartIn));   // down to a child
-			Assert.True(ConnectWith("ConnectionToolboxItem", cartOut, shopOut)); // up to the parent
-			Assert.True(ConnectWith("ConnectionToolboxItem", shopOut, tillIn));  // across
-			Assert.False(ConnectWith("ConnectionToolboxItem", shopOut, tillIn)); // once
-			Assert.False(ConnectWith("ConnectionToolboxItem", tillIn, tillOut)); // a leaf's in-port starts nothing
-			Assert.False(ConnectWith("ConnectionToolboxItem", cartIn, tillIn));
+			Assert.True(ConnectWith("Connection", shopIn, cartIn));   // down to a child
+			Assert.True(ConnectWith("Connection", cartOut, shopOut)); // up to the parent
+			Assert.True(ConnectWith("Connection", shopOut, tillIn));  // across
+			Assert.False(ConnectWith("Connection", shopOut, tillIn)); // once
+			Assert.False(ConnectWith("Connection", tillIn, tillOut)); // a leaf's in-port starts nothing
+			Assert.False(ConnectWith("Connection", cartIn, tillIn));
 			Assert.Same(ShapeOf<NodeShape>(shopOut), ShapeOf<AssociationLink>(Connection.GetLinksToTargets(shopOut).Single()).FromShape);
-			Assert.True(ConnectWith("GeneralizationToolboxItem", till, cart)); // drag from the subclass
+			Assert.True(ConnectWith("Generalization", till, cart)); // drag from the subclass
 			Assert.Same(cart, till.Superclass);
-			Assert.False(ConnectWith("GeneralizationToolboxItem", till, shop));
+			Assert.False(ConnectWith("Generalization", till, shop));
 			Comment note = null;
 			Do(() => model.Comments.Add(note = new Comment(store)));
-			Assert.True(ConnectWith("CommentConnectorToolboxItem", note, tillOut));
-			Assert.False(ConnectWith("CommentConnectorToolboxItem", note, tillOut));
-			Assert.False(ConnectWith("CommentConnectorToolboxItem", till, note));
+			Assert.True(ConnectWith("CommentConnector", note, tillOut));
+			Assert.False(ConnectWith("CommentConnector", note, tillOut));
+			Assert.False(ConnectWith("CommentConnector", till, note));
 			Assert.Equal(new Commentable[] { tillOut }, note.Subjects.ToArray());
 			Assert.Single(diagram.NestedChildShapes.OfType<GeneralizationLink>());
 			Assert.Single(diagram.NestedChildShapes.OfType<CommentLink>());

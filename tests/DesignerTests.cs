@@ -13,6 +13,7 @@ namespace dorbevo.Modelling.Tests
 		private readonly Type domainModel;
 		private readonly Action<Store> enableDiagramRules;
 		private readonly Func<IServiceProvider, IList<ModelingToolboxItem>> toolbox;
+		private readonly System.ComponentModel.Design.ServiceContainer services = new System.ComponentModel.Design.ServiceContainer();
 		protected readonly Store store;
 
 		protected DesignerTests(Type domainModel, Action<Store> enableDiagramRules, Func<IServiceProvider, IList<ModelingToolboxItem>> toolbox)
@@ -20,12 +21,12 @@ namespace dorbevo.Modelling.Tests
 			this.domainModel = domainModel;
 			this.enableDiagramRules = enableDiagramRules;
 			this.toolbox = toolbox;
-			store = NewStore();
+			store = NewStore(services);
 		}
 
-		protected Store NewStore()
+		protected Store NewStore(IServiceProvider serviceProvider = null)
 		{
-			Store s = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), domainModel);
+			Store s = new Store(serviceProvider ?? new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), domainModel);
 			enableDiagramRules(s);
 			return s;
 		}
@@ -37,12 +38,13 @@ namespace dorbevo.Modelling.Tests
 
 		protected IList<ModelingToolboxItem> Tools()
 		{
-			return toolbox(store.ServiceProvider);
+			return toolbox(services);
 		}
 
-		protected ModelingToolboxItem Tool(string id)
+		/// <summary>The toolbox item a user picks by the name it shows, spaces left out, as the host does.</summary>
+		protected ModelingToolboxItem Tool(string name)
 		{
-			return Tools().Single(i => i.Id == id);
+			return Tools().Single(i => string.Equals(i.DisplayName.Replace(" ", ""), name, StringComparison.OrdinalIgnoreCase));
 		}
 
 		/// <summary>The diagram the connector tools are dragged on.</summary>

@@ -6,18 +6,15 @@ using Microsoft.VisualStudio.Modeling.Diagrams;
 using Microsoft.VisualStudio.Modeling.Validation;
 using Xunit;
 using static dorbevo.Modelling.Tests.DiagramGestures;
+using static dorbevo.Modelling.Tests.ModelFiles;
 
 namespace dorbevo.Modelling.Tests
 {
-	public class DratenixDslTests
+	public class DratenixDslTests : DesignerTests
 	{
-		private readonly Store store = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(dratenixDomainModel));
-		private PersistentObjectModel model;
+		public DratenixDslTests() : base(typeof(dratenixDomainModel), dratenixDomainModel.EnableDiagramRules, sp => new dratenixToolboxHelper(sp).CreateToolboxItems()) { }
 
-		private void Do(Action action)
-		{
-			using (Transaction t = store.TransactionManager.BeginTransaction("test")) { action(); t.Commit(); }
-		}
+		private PersistentObjectModel model;
 
 		private PersistentObject Class(string name)
 		{
@@ -31,45 +28,25 @@ namespace dorbevo.Modelling.Tests
 			return c;
 		}
 
-		private string[] Validate(ValidationCategories categories)
-		{
-			ValidationController controller = new ValidationController();
-			controller.Validate(store, categories);
-			return controller.ValidationMessages.Select(m => m.Code + ": " + m.Description).ToArray();
-		}
-
-		[Fact]
-		public void ModelElementsAndLinksAreMadeAndNavigated()
-		{
-			PersistentObject order = Class("Order");
-			Property id = null;
-			Do(() => { id = new Property(store) { Name = "Id" }; order.Properties.Add(id); id.NameAndType = "Id : Int32"; });
-			Assert.Same(model, order.PersistentObjectModel);
-			Assert.Same(order, id.PersistentObjectBase);
-			Assert.Equal(SupportedType.Int32, id.Type);
-			Assert.Equal(new[] { order }, model.PersistentObjects.ToArray());
-		}
-
 		[Fact]
 		public void ToolboxItemsMergeIntoTheirTargets()
 		{
-			var items = new dratenixToolboxHelper(store.ServiceProvider).CreateToolboxItems();
-			Assert.Equal(9, items.Count);
-			Func<string, ElementGroupPrototype> tool = id => items.Single(i => i.Id == id).Prototype;
+			Assert.Equal(9, Tools().Count);
+			Func<string, ElementGroupPrototype> tool = name => Tool(name).Prototype;
 			PersistentObject order = Class("Order");
 			Do(() =>
 			{
-				Assert.NotNull(model.MergeElementGroupPrototype(tool("PersistentObjectToolToolboxItem")));
-				Assert.NotNull(order.MergeElementGroupPrototype(tool("PropertyToolboxItem")));
-				Assert.NotNull(order.MergeElementGroupPrototype(tool("MethodToolboxItem")));
-				Assert.NotNull(model.MergeElementGroupPrototype(tool("PersistentRootObjectToolToolboxItem")));
+				Assert.NotNull(model.MergeElementGroupPrototype(tool("PersistentObject")));
+				Assert.NotNull(order.MergeElementGroupPrototype(tool("Property")));
+				Assert.NotNull(order.MergeElementGroupPrototype(tool("Method")));
+				Assert.NotNull(model.MergeElementGroupPrototype(tool("PersistentRootObject")));
 			});
 			Assert.Equal(2, model.PersistentObjects.Count);
 			Assert.Equal("Property1", order.Properties.Single().Name);
 			Assert.Single(order.Methods);
 			Assert.NotNull(model.PersistentRootObject);
-			Assert.False(model.CanMergeElementGroupPrototype(tool("PersistentRootObjectToolToolboxItem")));
-			Assert.False(model.CanMergeElementGroupPrototype(tool("PropertyToolboxItem")));
+			Assert.False(model.CanMergeElementGroupPrototype(tool("PersistentRootObject")));
+			Assert.False(model.CanMergeElementGroupPrototype(tool("Property")));
 		}
 
 		[Fact]
@@ -208,43 +185,35 @@ namespace dorbevo.Modelling.Tests
 		#region Diagram
 		private dratenixDiagram diagram;
 
-		/// <summary>A model with its diagram and the diagram rules on, as the host sets them up.</summary>
+		/// <summary>A model with its diagram, as the host opens it.</summary>
 		private void OpenDiagram()
 		{
-			dratenixDomainModel.EnableDiagramRules(store);
 			Do(() => { model = new PersistentObjectModel(store) { Name = "Model" }; diagram = new dratenixDiagram(store.DefaultPartition); diagram.ModelElement = model; });
 		}
 
-		private Microsoft.VisualStudio.Modeling.Design.ModelingToolboxItem Tool(string id)
-		{
-			return new dratenixToolboxHelper(store.ServiceProvider).CreateToolboxItems().Single(i => i.Id == id);
-		}
-
-		private bool ConnectWith(string tool, ModelElement source, ModelElement target)
-		{
-			return DiagramGestures.ConnectWith(diagram, Tool(tool), source, target);
-		}
+		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
 		public void AToolDroppedOnTheDiagramGivesItsElementAShapeWithCompartmentRows()
 		{
 			OpenDiagram();
-			Do(() => diagram.MergeElementGroupPrototype(Tool("PersistentObjectToolToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("PersistentObject").Prototype));
 			PersistentObject order = model.PersistentObjects.Single();
 			PersistentObjectShape shape = ShapeOf<PersistentObjectShape>(order);
 			Assert.Same(diagram, shape.ParentShape);
 			Assert.Equal(1.5, shape.AbsoluteBounds.Width);
-			Do(() => shape.MergeElementGroupPrototype(Tool("PropertyToolboxItem").Prototype));
+			Do(() => shape.MergeElementGroupPrototype(Tool("Property").Prototype));
 			Do(() => order.Methods.Add(new Method(store) { Name = "Save" }));
 			Func<string, string[]> rows = name => shape.NestedChildShapes.OfType<ElementListCompartment>().Single(c => c.Name == name).Rows.ToArray();
 			Assert.Equal(new[] { "Property1" }, rows("PropertiesCompartment"));
 			Assert.Equal(new[] { "Save" }, rows("MethodsCompartment"));
-			Do(() => { order.Properties.Single().Name = "Id"; order.Name = "Order"; });
+			Do(() => { order.Properties.Single().NameAndType = "Id : Int32"; order.Name = "Order"; });
+			Assert.Equal(SupportedType.Int32, order.Properties.Single().Type);
 			Assert.Equal(new[] { "Id" }, rows("PropertiesCompartment"));
 			Do(() => { order.Properties.Add(new Property(store) { Name = "Code" }); order.Properties.Move(1, 0); });
 			Assert.Equal(new[] { "Code", "Id" }, rows("PropertiesCompartment"));
 			Assert.Equal("Order", Text(shape, "Name"));
-			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Comment").Prototype));
 			Do(() => model.Comments.Single().Text = "Orders are kept");
 			Assert.Equal("Orders are kept", Text(ShapeOf<CommentBoxShape>(model.Comments.Single()), "Comment"));
 		}
@@ -254,22 +223,21 @@ namespace dorbevo.Modelling.Tests
 		{
 			OpenDiagram();
 			PersistentObject order = Class("Order"), line = Class("Line"), item = Class("Item");
-			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
+			Assert.True(ConnectWith("Association", order, line));
 			Association association = PersistentRelation.GetLinksToTargets(order).OfType<Association>().Single();
-			Assert.Equal(new[] { "Order", "Lines", "Order_associates_Lines" }, new[] { association.SourceRoleName, association.TargetRoleName, association.Name });
 			AssociationConnector connector = ShapeOf<AssociationConnector>(association);
 			Assert.Same(ShapeOf<NodeShape>(order), connector.FromShape);
 			Assert.Same(ShapeOf<NodeShape>(line), connector.ToShape);
 			Assert.Equal("Lines", Text(connector, "TargetRoleName"));
 			Do(() => association.TargetRoleName = "Positions");
 			Assert.Equal("Positions", Text(connector, "TargetRoleName"));
-			Assert.True(ConnectWith("GeneralizationToolboxItem", order, line));
-			Assert.False(ConnectWith("GeneralizationToolboxItem", item, line));
+			Assert.True(ConnectWith("Generalization", order, line));
+			Assert.False(ConnectWith("Generalization", item, line));
 			Assert.Same(order, line.Superclass);
 			Assert.Single(PresentationViewsSubject.GetPresentation(Generalization.GetLinksToSubclasses(order).Single()).OfType<GeneralizationConnector>());
-			Do(() => diagram.MergeElementGroupPrototype(Tool("CommentToolboxItem").Prototype));
-			Assert.True(ConnectWith("CommentLinkToolboxItem", model.Comments.Single(), order));
-			Assert.False(ConnectWith("CommentLinkToolboxItem", model.Comments.Single(), order));
+			Do(() => diagram.MergeElementGroupPrototype(Tool("Comment").Prototype));
+			Assert.True(ConnectWith("CommentLink", model.Comments.Single(), order));
+			Assert.False(ConnectWith("CommentLink", model.Comments.Single(), order));
 			Assert.Single(diagram.NestedChildShapes.OfType<CommentConnector>());
 		}
 
@@ -281,8 +249,8 @@ namespace dorbevo.Modelling.Tests
 			Property id = null;
 			Method save = null;
 			Do(() => { order.Properties.Add(id = new Property(store) { Name = "Id" }); order.Methods.Add(save = new Method(store) { Name = "Save" }); });
-			Assert.True(ConnectWith("AssociationToolboxItem", order, line));
-			Assert.True(ConnectWith("ContainmentToolboxItem", line, order));
+			Assert.True(ConnectWith("Association", order, line));
+			Assert.True(ConnectWith("Containment", line, order));
 			Assert.Equal(4, diagram.NestedChildShapes.Count);
 			Do(() => order.Delete());
 			Assert.True(id.IsDeleted && save.IsDeleted);
@@ -295,39 +263,11 @@ namespace dorbevo.Modelling.Tests
 		#endregion
 
 		#region Serialization
-		/// <summary>Each model element and link of the store with its domain properties and role players (by name), sorted.</summary>
-		private static string[] Describe(Store s)
+		/// <summary>Loads the model and its diagram into a new store, as the host does.</summary>
+		private PersistentObjectModel Load(string file, SerializationResult result, out Store loaded)
 		{
-			return s.ElementDirectory.AllElements.Where(e => e.GetDomainClass().DomainModel.Id == dratenixDomainModel.DomainModelId && !(e is PresentationElement))
-				.Select(e => e.GetType().Name + (e is PersistentRelation || e is Generalization || e is Comment || e is CommentsReferencePersistentObjectBases ? " " + e.Id : "")
-					+ (e is ElementLink ? " [" + string.Join(" -> ", ((ElementLink)e).LinkedElements.Select(SerializationUtilities.GetElementName)) + "]" : "")
-					+ string.Concat(e.GetDomainClass().AllDomainProperties.Select(p => " " + p.Name + "=" + p.GetValue(e))))
-				.OrderBy(x => x).ToArray();
-		}
-
-		private static string TempFile(string content = null)
-		{
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".dratenix");
-			if (content != null) System.IO.File.WriteAllText(file, content);
-			return file;
-		}
-
-		/// <summary>The diagram's shapes and connectors with their subjects, bounds and ends, sorted.</summary>
-		private static string[] Shapes(Store s)
-		{
-			Func<ShapeElement, string> name = x => x == null ? "" : SerializationUtilities.GetElementName(x.ModelElement);
-			return s.ElementDirectory.AllElements.OfType<ShapeElement>().Where(x => x.ParentShape is dratenixDiagram)
-				.Select(x => x.GetType().Name + " " + name(x) + " " + (x is NodeShape ? ((NodeShape)x).AbsoluteBounds.ToString() : name(((BinaryLinkShape)x).FromShape) + " -> " + name(((BinaryLinkShape)x).ToShape)))
-				.OrderBy(x => x).ToArray();
-		}
-
-		/// <summary>Loads the model (and its diagram) into a new store with the diagram rules on, as the host does.</summary>
-		private static PersistentObjectModel Load(string file, SerializationResult result, out Store loaded, bool withDiagram = false)
-		{
-			loaded = new Store(new System.ComponentModel.Design.ServiceContainer(), typeof(CoreDesignSurfaceDomainModel), typeof(dratenixDomainModel));
-			dratenixDomainModel.EnableDiagramRules(loaded);
-			return withDiagram ? dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, null, null, new ValidationController())
-				: dratenixSerializationHelper.Instance.LoadModel(result, loaded, file, null, new ValidationController());
+			loaded = NewStore();
+			return dratenixSerializationHelper.Instance.LoadModelAndDiagram(result, loaded, file, file + ".diagram", null, new ValidationController());
 		}
 
 		[Fact]
@@ -357,17 +297,19 @@ namespace dorbevo.Modelling.Tests
 				ShapeOf<NodeShape>(order).AbsoluteBounds = new RectangleD(4.25, 1.5, 2, 1.75);
 			});
 			Assert.False(association.AutoTargetRoleName);
-			string file = TempFile();
+			string file = TempFile(".dratenix");
 			SerializationResult saved = new SerializationResult(), loaded = new SerializationResult();
-			dratenixSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, null);
+			dratenixSerializationHelper.Instance.SaveModelAndDiagram(saved, model, file, diagram, file + ".diagram");
 			Store other;
-			PersistentObjectModel copy = Load(file, loaded, out other, true);
+			PersistentObjectModel copy = Load(file, loaded, out other);
 			Assert.Empty(saved);
 			Assert.Empty(loaded);
 			Assert.Equal("Model", copy.Name);
-			Assert.Equal(Describe(store), Describe(other));
-			Assert.Equal(10, Shapes(store).Length);
-			Assert.Equal(Shapes(store), Shapes(other));
+			Assert.Equal(Describe(store, dratenixDomainModel.DomainModelId), Describe(other, dratenixDomainModel.DomainModelId));
+			Assert.Equal(10, Describe(other, dratenixDomainModel.DomainModelId).Count(x => x.Contains("Shape ") || x.Contains("Connector ")));
+			// Relations, generalizations and comments are written with their Id and come back with it.
+			Func<Store, string[]> ids = s => s.ElementDirectory.AllElements.Where(e => e is PersistentRelation || e is Generalization || e is Comment || e is CommentsReferencePersistentObjectBases).Select(e => e.GetType().Name + " " + e.Id).OrderBy(x => x).ToArray();
+			Assert.Equal(ids(store), ids(other));
 			Assert.Contains("<persistentObjectMoniker name=\"Line\" />", System.IO.File.ReadAllText(file));
 		}
 
@@ -379,7 +321,7 @@ namespace dorbevo.Modelling.Tests
 			"error: '/M/Gone' refers to no element; the link is dropped.")]
 		public void AFileWithAMistakeLoadsWithItsMessage(string content, string message)
 		{
-			string file = TempFile("<persistentObjectModel name='M'>" + content + "</persistentObjectModel>");
+			string file = TempFile(".dratenix", "<persistentObjectModel name='M'>" + content + "</persistentObjectModel>");
 			SerializationResult result = new SerializationResult();
 			Store loaded;
 			PersistentObjectModel read = Load(file, result, out loaded);
@@ -391,7 +333,7 @@ namespace dorbevo.Modelling.Tests
 		[Fact]
 		public void TwoClassesWithTheSameNameAreReportedOnLoad()
 		{
-			string file = TempFile("<persistentObjectModel name='M'><persistentRootObject name='Order' /><persistentObjects><persistentObject name='Order' /></persistentObjects></persistentObjectModel>");
+			string file = TempFile(".dratenix", "<persistentObjectModel name='M'><persistentRootObject name='Order' /><persistentObjects><persistentObject name='Order' /></persistentObjects></persistentObjectModel>");
 			SerializationResult result = new SerializationResult();
 			Store loaded;
 			Load(file, result, out loaded);

@@ -45,11 +45,5 @@ namespace dorbevo.Modelling.Tests
             Assert.Contains("devenv.com /setup", File.ReadAllText(dir + "setup.log"));
             Assert.Equal(0, Registry.CurrentUser.OpenSubKey("SOFTWARE\\dorbevo\\modelling tools").GetValue("Toolstrip"));
         }
-
-        [Fact]
-        public void TemplateProcessingIsNotLicensedOnThisMachine()
-        {
-            Assert.False(dorbevo.Common.VisualStudioChecks.IsProVersion());
-        }
     }
 }

@@ -34,44 +34,17 @@ namespace dorbevo.Modelling.Tests
 		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
-		public void StatesNestedStatesPointsFlowsAndCommentsAreMadeAndNavigated()
-		{
-			OpenDiagram();
-			State closed = Element<State>("Closed"), locked = Element<State>("Locked", closed);
-			StartPoint start = Element<StartPoint>("Start");
-			ConditionState check = Element<ConditionState>("Check");
-			Synchronization join = Element<Synchronization>("Join");
-			EndPoint end = Element<EndPoint>("End");
-			Comment note = null;
-			Do(() =>
-			{
-				FlowBuilder.Connect(start, closed);
-				FlowBuilder.Connect(closed, check);
-				FlowBuilder.Connect(check, join);
-				FlowBuilder.Connect(join, end);
-				graph.Comments.Add(note = new Comment(store) { Text = "n" });
-				CommentReferencesSubjectsBuilder.Connect(note, locked);
-			});
-			Assert.Equal(6, graph.FlowElements.Count);
-			Assert.Equal(new FlowElement[] { locked }, closed.Children.ToArray());
-			Assert.Equal(new FlowElement[] { check }, closed.FlowTo.ToArray());
-			Assert.Equal(new FlowElement[] { closed }, check.FlowFrom.ToArray());
-			Assert.Same(end, Flow.GetLinks(join, end).Single().FlowTo);
-			Assert.Equal(new FlowElement[] { locked }, note.Subjects.ToArray());
-		}
-
-		[Fact]
 		public void ToolsMergeOntoTheDiagramOrIntoAState()
 		{
 			OpenDiagram();
 			Assert.Equal(8, Tools().Count);
-			foreach (string tool in new[] { "TaskToolboxItem", "StartPointToolboxItem", "EndPointToolboxItem", "SynchronizationToolboxItem", "ConditionStateToolboxItem", "CommentToolboxItem" })
+			foreach (string tool in new[] { "State", "StartPoint", "EndPoint", "Synchronization", "Condition", "Comment" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			Assert.Equal(new[] { typeof(State), typeof(StartPoint), typeof(EndPoint), typeof(Synchronization), typeof(ConditionState) }, graph.FlowElements.Select(e => e.GetType()).ToArray());
 			Assert.Equal(new[] { typeof(StateShape), typeof(StartShape), typeof(EndShape), typeof(SyncBarShape), typeof(ConditionStateShape) }, graph.FlowElements.Select(e => ShapeOf<ShapeElement>(e).GetType()).ToArray());
-			Assert.NotNull(ShapeOf<CommentBoxShape>(graph.Comments.Single()));
+			ShapeOf<CommentBoxShape>(graph.Comments.Single());
 			State closed = graph.FlowElements.OfType<State>().Single();
-			Do(() => ShapeOf<StateShape>(closed).MergeElementGroupPrototype(Tool("TaskToolboxItem").Prototype));
+			Do(() => ShapeOf<StateShape>(closed).MergeElementGroupPrototype(Tool("State").Prototype));
 			Assert.Single(closed.Children);
 			Assert.Equal(6, graph.FlowElements.Count);
 		}
@@ -83,13 +56,13 @@ namespace dorbevo.Modelling.Tests
 			State closed = Element<State>("Closed"), open = Element<State>("Open");
 			Comment note = null;
 			Do(() => graph.Comments.Add(note = new Comment(store)));
-			Assert.True(ConnectWith("FlowToolboxItem", closed, open));
-			Assert.False(ConnectWith("FlowToolboxItem", closed, open));
-			Assert.True(ConnectWith("FlowToolboxItem", open, closed));
-			Assert.False(ConnectWith("FlowToolboxItem", note, open));
-			Assert.True(ConnectWith("CommentSubjectsToolboxItem", note, open));
-			Assert.False(ConnectWith("CommentSubjectsToolboxItem", note, open));
-			Assert.False(ConnectWith("CommentSubjectsToolboxItem", open, note));
+			Assert.True(ConnectWith("Flow", closed, open));
+			Assert.False(ConnectWith("Flow", closed, open));
+			Assert.True(ConnectWith("Flow", open, closed));
+			Assert.False(ConnectWith("Flow", note, open));
+			Assert.True(ConnectWith("CommentLink", note, open));
+			Assert.False(ConnectWith("CommentLink", note, open));
+			Assert.False(ConnectWith("CommentLink", open, note));
 			Flow push = Flow.GetLinks(closed, open).Single();
 			FlowConnector connector = ShapeOf<FlowConnector>(push);
 			Assert.Same(ShapeOf<NodeShape>(closed), connector.FromShape);

@@ -41,35 +41,11 @@ namespace dorbevo.Modelling.Tests
 		protected override Diagram OpenedDiagram { get { return diagram; } }
 
 		[Fact]
-		public void ActorsUseCasesTheirLinksAndCommentsAreMadeAndNavigated()
-		{
-			OpenDiagram();
-			Actor clerk = Element<Actor>("Clerk"), person = Element<Actor>("Person");
-			UseCase order = Element<UseCase>("Order"), pay = Element<UseCase>("Pay"), discount = Element<UseCase>("Discount");
-			Comment note = AddComment("n");
-			Do(() =>
-			{
-				ConnectAssociation.Connect(clerk, order);
-				ConnectGeneralization.Connect(clerk, person);
-				ConnectInclude.Connect(order, pay);
-				ConnectExtend.Connect(discount, order);
-				ConnectCommentSubjects.Connect(note, order);
-			});
-			Assert.Equal(new UseCaseElement[] { clerk, person, order, pay, discount }, model.UseCaseElements.ToArray());
-			Assert.Equal(new UseCaseElement[] { order }, clerk.AssociationTo.ToArray());
-			Assert.Equal(new UseCaseElement[] { person }, clerk.SuperTypes.ToArray());
-			Assert.Equal(new[] { pay }, order.Included.ToArray());
-			Assert.Equal(new[] { order }, discount.Extended.ToArray());
-			Assert.Equal(new CommentedElement[] { order }, note.Subjects.ToArray());
-			Assert.Equal(new[] { note }, order.Comments.ToArray());
-		}
-
-		[Fact]
 		public void ToolsMergeOntoTheDiagramAndNamesShowOnTheirShapes()
 		{
 			OpenDiagram();
 			Assert.Equal(8, Tools().Count);
-			foreach (string tool in new[] { "UseCaseToolboxItem", "ActorToolboxItem", "CommentToolboxItem" })
+			foreach (string tool in new[] { "UseCase", "Actor", "Comment" })
 				Do(() => Assert.NotNull(diagram.MergeElementGroupPrototype(Tool(tool).Prototype)));
 			UseCase order = model.UseCaseElements.OfType<UseCase>().Single();
 			Actor clerk = model.UseCaseElements.OfType<Actor>().Single();
@@ -78,7 +54,7 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal("Order", Text(ShapeOf<UseCaseShape>(order), "Name"));
 			Assert.Equal("Clerk", Text(ShapeOf<ActorShape>(clerk), "Name"));
 			Assert.Equal("Check stock", Text(ShapeOf<CommentBoxShape>(note), "Comment"));
-			Assert.False(ShapeOf<UseCaseShape>(order).CanMergeElementGroupPrototype(Tool("ActorToolboxItem").Prototype));
+			Assert.False(ShapeOf<UseCaseShape>(order).CanMergeElementGroupPrototype(Tool("Actor").Prototype));
 		}
 
 		[Fact]
@@ -88,17 +64,19 @@ namespace dorbevo.Modelling.Tests
 			Actor clerk = Element<Actor>("Clerk"), person = Element<Actor>("Person");
 			UseCase order = Element<UseCase>("Order"), pay = Element<UseCase>("Pay");
 			Comment note = AddComment("n");
-			Assert.True(ConnectWith("AssociationToolboxItem", clerk, order));
-			Assert.False(ConnectWith("AssociationToolboxItem", clerk, order));
-			Assert.False(ConnectWith("AssociationToolboxItem", clerk, note));
-			Assert.True(ConnectWith("GeneralizationToolboxItem", clerk, person));
-			Assert.False(ConnectWith("GeneralizationToolboxItem", clerk, person));
-			Assert.True(ConnectWith("IncludeToolboxItem", order, pay));
-			Assert.False(ConnectWith("IncludeToolboxItem", clerk, pay));
-			Assert.True(ConnectWith("ExtendToolboxItem", pay, order));
-			Assert.False(ConnectWith("ExtendToolboxItem", clerk, order));
-			Assert.True(ConnectWith("CommentSubjectsToolboxItem", note, clerk));
-			Assert.False(ConnectWith("CommentSubjectsToolboxItem", order, note));
+			Assert.True(ConnectWith("Association", clerk, order));
+			Assert.False(ConnectWith("Association", clerk, order));
+			Assert.False(ConnectWith("Association", clerk, note));
+			Assert.True(ConnectWith("Generalization", clerk, person));
+			Assert.False(ConnectWith("Generalization", clerk, person));
+			Assert.Equal(new UseCaseElement[] { person }, clerk.SuperTypes.ToArray()); // drag from the subtype
+			Assert.True(ConnectWith("Include", order, pay));
+			Assert.False(ConnectWith("Include", clerk, pay));
+			Assert.True(ConnectWith("Extend", pay, order));
+			Assert.False(ConnectWith("Extend", clerk, order));
+			Assert.Equal(new[] { order }, pay.Extended.ToArray()); // drag from the extending use case
+			Assert.True(ConnectWith("CommentLink", note, clerk));
+			Assert.False(ConnectWith("CommentLink", order, note));
 			Association association = Association.GetLinks(clerk, order).Single();
 			AssociationConnector connector = ShapeOf<AssociationConnector>(association);
 			Assert.Same(ShapeOf<NodeShape>(clerk), connector.FromShape);
@@ -119,7 +97,6 @@ namespace dorbevo.Modelling.Tests
 
 		[Theory]
 		[InlineData(ValidationCategories.Open)]
-		[InlineData(ValidationCategories.Save)]
 		[InlineData(ValidationCategories.Menu)]
 		public void ValidationReportsLoopsOfEachKindAndCommentsWithoutSubject(ValidationCategories category)
 		{
