@@ -60,6 +60,9 @@ namespace dorbevo.Modelling.Tests
 			SyncBarShape bar = ShapeOf<SyncBarShape>(clerk.FlowElements.OfType<Synchronization>().Single());
 			Do(() => bar.AbsoluteBounds = new RectangleD(1, 1, 2, 0.5));
 			Assert.Equal(0.1, bar.AbsoluteBounds.Height, 6);
+			// An actor dropped on a lane goes to the graph, and its lane to the right of the last one.
+			Do(() => Assert.NotNull(lane.MergeElementGroupPrototype(Tool("Actor").Prototype)));
+			Assert.Equal(new RectangleD(lane.AbsoluteBounds.Right, 0.5, 3, 8).ToString(), ShapeOf<ActorSwimLane>(graph.Actors.Last()).AbsoluteBounds.ToString());
 		}
 
 		[Fact]

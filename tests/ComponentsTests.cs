@@ -121,6 +121,11 @@ namespace dorbevo.Modelling.Tests
 			Assert.True(pay.IsDeleted && inner.IsDeleted);
 			Assert.Empty(take.Targets);
 			Assert.Empty(diagram.NestedChildShapes.OfType<AssociationLink>());
+			// A component added onto the diagram goes to a grid spot that no shape covers, so it is no child of a large one.
+			Do(() => outer.AbsoluteBounds = new RectangleD(0.5, 0.5, 9, 6));
+			Component depot = AddComponent("Depot");
+			Assert.Null(depot.Parent);
+			Assert.Empty(shop.Children);
 		}
 
 		[Fact]
@@ -160,7 +165,7 @@ namespace dorbevo.Modelling.Tests
 			Do(() => ShapeOf<NodeShape>(shop).AbsoluteBounds = new RectangleD(1, 1, 4, 3));
 			Component cart = AddComponent("Cart", shop), basket = AddComponent("Basket");
 			InPort take = Port<InPort>(shop, "Take"), add = Port<InPort>(cart, "Add");
-			OutPort done = Port<OutPort>(cart, "Done"), pay = Port<OutPort>(shop, "Pay");
+			OutPort done = Port<OutPort>(cart, "Done"), pay = Port<OutPort>(shop, "Take"); // references tell an in and an out port of one name apart
 			Do(() =>
 			{
 				ShapeOf<NodeShape>(cart).AbsoluteBounds = new RectangleD(1.5, 1.5, 1.5, 0.5);

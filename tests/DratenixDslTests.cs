@@ -330,15 +330,19 @@ namespace dorbevo.Modelling.Tests
 			Assert.DoesNotContain(loaded.ElementDirectory.AllElements.OfType<ElementLink>(), l => l.LinkedElements.Contains(null));
 		}
 
-		[Fact]
-		public void TwoClassesWithTheSameNameAreReportedOnLoad()
+		/// <summary>Both are reported; references clash only between classes of one kind, which a reference cannot tell apart.</summary>
+		[Theory]
+		[InlineData("<persistentObjects><persistentObject name='Order' /><persistentObject name='Order' /></persistentObjects>", true)]
+		[InlineData("<persistentRootObject name='Order' /><persistentObjects><persistentObject name='Order' /></persistentObjects>", false)]
+		public void TwoClassesWithTheSameNameAreReportedOnLoad(string classes, bool ambiguous)
 		{
-			string file = TempFile(".dratenix", "<persistentObjectModel name='M'><persistentRootObject name='Order' /><persistentObjects><persistentObject name='Order' /></persistentObjects></persistentObjectModel>");
+			string file = TempFile(".dratenix", "<persistentObjectModel name='M'>" + classes + "</persistentObjectModel>");
 			SerializationResult result = new SerializationResult();
 			Store loaded;
 			Load(file, result, out loaded);
 			Assert.True(result.Failed);
-			Assert.Contains(result, m => m.Kind == SerializationMessageKind.Error && m.Message.StartsWith("AmbiguousMoniker: ") && m.Message.Contains("/M/Order"));
+			Assert.Contains(result, m => m.Kind == SerializationMessageKind.Error && m.Message.Contains("More than one class is named 'Order'"));
+			Assert.Equal(ambiguous, result.Any(m => m.Kind == SerializationMessageKind.Error && m.Message.StartsWith("AmbiguousMoniker: ") && m.Message.Contains("/M/Order")));
 		}
 		#endregion
 	}
