@@ -89,7 +89,7 @@ namespace InstallHelper
 
             // Starts a separate IDE instance driven over COM. GetTypeFromProgID returns null when
             // the ProgID is not registered, and CreateInstance then throws.
-            objClassType = System.Type.GetTypeFromProgID("VisualStudio.DTE.8.0");
+            objClassType = System.Type.GetTypeFromProgID("VisualStudio.DTE.9.0");
             DesignTimeEnvironment = (DTE)System.Activator.CreateInstance(objClassType, true);
         }
 
