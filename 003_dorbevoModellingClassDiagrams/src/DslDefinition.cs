@@ -693,6 +693,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 		public void SetNameAndTypeValue(string newValue)
 		{
+			// Name and Type are restored by the store itself during undo, redo and rollback.
+			if (this.Store.InUndoRedoOrRollback)
+			{
+				return;
+			}
 			// Splits on every colon, so "a : b : c" yields three parts and the text after the
 			// second colon is silently dropped. Split always returns at least one element, even
 			// for an empty string, so the first branch below always runs.

@@ -634,6 +634,9 @@ namespace dratenix.Dsl
 		/// </summary>
 		public void SetNameAndTypeValue(string newValue)
 		{
+		    // Name and Type are restored by the store itself during undo, redo and rollback.
+		    if (this.Store.InUndoRedoOrRollback)
+		        return;
 		    // Split(':') breaks the text at every colon, so "Id : Int32" gives the name "Id" and
 		    // the type text "Int32". Anything after a second colon is dropped. Because Split
 		    // always returns at least one element, this check always passes, and an input with no

@@ -35,6 +35,8 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainDataDirectory DomainDataDirectory { get; private set; }
 		public RuleManager RuleManager { get; private set; }
 		public bool TransactionActive { get { return TransactionManager.CurrentTransaction != null; } }
+		/// <summary>True while a rollback replays its undo log (the stand-in has no undo or redo of its own).</summary>
+		public bool InUndoRedoOrRollback { get; internal set; }
 		public void Dispose() { }
 
 		private readonly Dictionary<Guid, IMonikerResolver> monikerResolvers = new Dictionary<Guid, IMonikerResolver>();
@@ -128,7 +130,9 @@ namespace Microsoft.VisualStudio.Modeling
 
 		public void Rollback()
 		{
-			store.Quietly(() => { for (int i = undo.Count - 1; i >= 0; i--) undo[i](); });
+			store.InUndoRedoOrRollback = true;
+			try { store.Quietly(() => { for (int i = undo.Count - 1; i >= 0; i--) undo[i](); }); }
+			finally { store.InUndoRedoOrRollback = false; }
 			undo.Clear();
 			End();
 		}
