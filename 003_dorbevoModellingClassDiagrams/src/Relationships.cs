@@ -132,7 +132,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		public static void SetSuperclass(global::dorbevo.Modelling.ClassDiagrams.ModelClass element, global::dorbevo.Modelling.ClassDiagrams.ModelClass newSuperclass)
 		{
 			// The element passed in is the subclass, so the link is found or made from the
-			// Subclass end. The Subclass role has multiplicity One, so a class has at most one
+			// Subclass end. The Subclass role has multiplicity ZeroOne, so a class has at most one
 			// superclass and this call points it at newSuperclass.
 			Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetLinkedElement(element, global::dorbevo.Modelling.ClassDiagrams.Generalization.SubclassDomainRoleId, newSuperclass);
 		}
@@ -142,7 +142,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// </summary>
 		/// <value>ModelClass.</value>
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Subclass.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)1, PropertyName="Superclass", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.One)]
+		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)1, PropertyName="Superclass", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("9f46797c-55a9-45c1-a805-58bf2932a7d7")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Subclass.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 		public virtual global::dorbevo.Modelling.ClassDiagrams.ModelClass Subclass
@@ -316,7 +316,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		[global::System.Diagnostics.DebuggerStepThrough]
 		public static global::dorbevo.Modelling.ClassDiagrams.Generalization GetLinkToSuperclass(global::dorbevo.Modelling.ClassDiagrams.ModelClass subclassInstance)
 		{
-			// This is keyed on the Subclass role. Its multiplicity of One means a class has at
+			// This is keyed on the Subclass role. Its multiplicity of ZeroOne means a class has at
 			// most one superclass, so the list holds at most one link.
 			System.Collections.Generic.IList<global::dorbevo.Modelling.ClassDiagrams.Generalization> targetElements = Microsoft.VisualStudio.Modeling.DomainRoleInfo.GetElementLinks<global::dorbevo.Modelling.ClassDiagrams.Generalization>(subclassInstance, global::dorbevo.Modelling.ClassDiagrams.Generalization.SubclassDomainRoleId);
 			// A class with no superclass has no link, so the method returns null rather than
