@@ -117,6 +117,9 @@ namespace dorbevo.Modelling.Tests
 			InPort take = Port<InPort>(shop, "Take");
 			Do(() => ((Connection)ConnectionBuilder.Connect(take, Port<InPort>(cart, "In"))).SourceRoleName = "from");
 			Assert.Equal("from", Text(ShapeOf<AssociationLink>(Connection.GetLinksToSources(cart.Ports.Last()).Single()), "SourceRoleName"));
+			AddComponent("Bank");
+			Do(() => outer.Location = new PointD(3.5, 1.5));
+			Assert.True(ShapeOf<AssociationLink>(Connection.GetLinksToSources(cart.Ports.Last()).Single()).ZOrder > inner.ZOrder); // links stay on top of the moved shapes
 			Do(() => cart.Delete());
 			Assert.True(pay.IsDeleted && inner.IsDeleted);
 			Assert.Empty(take.Targets);

@@ -126,6 +126,12 @@ namespace dorbevo.Modelling.Components
                     z++;
                     s.ZOrder = z;
                 }
+
+                for (int i = limit + 1; i < shapes.Count; i++)
+                {
+                    z++;
+                    shapes[i].ZOrder = z;
+                }
             }
         }
 
