@@ -81,6 +81,10 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal("push/swing", Text(ShapeOf<FlowConnector>(push), "EventGuardEffectLabel"));
 			Do(() => push.Effect = "");
 			Assert.Equal(new object[] { "push/", true, false }, new object[] { push.EventGuardEffectLabel, push.HasEventOrGuard, push.HasEffect });
+			Do(() => push.EventAndGuardLabel = "pull/");
+			Assert.Equal("pull", push.Guard); // the separator shown is not stored in the guard
+			Do(() => { push.Effect = "swing"; push.EventGuardEffectLabel = ""; });
+			Assert.Equal(new[] { "", "", "" }, new[] { push.Guard, push.Effect, push.EventAndGuardLabel }); // clearing the label clears both
 			StateShape shape = ShapeOf<StateShape>(closed);
 			Assert.False(ShapeElement.FindDecorator(shape.Decorators, "EntryAction").IsVisible(shape));
 			Do(() => closed.EntryAction = "lock");

@@ -841,18 +841,19 @@ namespace dorbevo.Modelling.StateDiagrams
 
         public string GetEventAndGuardLabelValue()
         {
-            // The slash is always appended, even when Guard is empty, so this label is never
-            // empty. Example: Guard "ready" gives "ready/".
-            return this.Guard + "/";
+            // The slash is appended only when Guard is not empty, so an empty guard gives an
+            // empty label. Example: Guard "ready" gives "ready/".
+            return this.Guard == "" ? "" : this.Guard + "/";
         }
 
         public void SetEventAndGuardLabelValue(string newValue)
         {
-            // The whole label text becomes the guard, with no splitting on slash. Reading the
-            // label back appends one slash, so a text of "a" reads back as "a/". Because of that,
+            // One trailing slash is dropped and the rest of the label text becomes the guard,
+            // with no other splitting on slash. Reading the label back appends one slash to a
+            // non-empty guard, so a text of "a" reads back as "a/". Because of that,
             // the EventAndGuardLabel handler reports a changed value even when the text typed in
             // is the same as the text shown.
-            this.Guard = newValue;
+            this.Guard = (newValue != null && newValue.EndsWith("/")) ? newValue.Substring(0, newValue.Length - 1) : newValue;
 
             // Update code-generated properties...
             this.GetDomainClass().FindDomainProperty("HasEventOrGuard", true).NotifyValueChange(this);
@@ -873,12 +874,12 @@ namespace dorbevo.Modelling.StateDiagrams
 
         public void SetEventGuardEffectLabelValue(string newValue)
         {
-            // An empty edit clears the guard only. The effect keeps its old value, so the label
-            // shown afterwards is "/" followed by the effect, or "" if the effect was already
-            // empty.
+            // An empty edit clears both the guard and the effect, so the label shown afterwards
+            // is "".
             if (newValue == "")
             {
                 this.Guard = "";
+                this.Effect = "";
             }
             else if (newValue.Split('/').Length > 1)
             {
