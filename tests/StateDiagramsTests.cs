@@ -100,6 +100,9 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal(new RectangleD(4, 2.5, 1, 0.5), inner.AbsoluteBounds); // moved along with its parent
 			Do(() => shape.AbsoluteBounds = new RectangleD(3, 1.5, 1, 0.5));
 			Assert.True(shape.AbsoluteBounds.Contains(inner.AbsoluteBounds)); // the parent cannot shrink below its child
+			Do(() => inner.AbsoluteBounds = new RectangleD(8, 2, 1, 0.5));
+			Do(() => inner.AbsoluteBounds = new RectangleD(8, 2, 2, 1));
+			Assert.Equal(new RectangleD(8, 2, 2, 1), inner.AbsoluteBounds); // a child wholly outside its parent grows, not collapses
 		}
 
 		[Fact]

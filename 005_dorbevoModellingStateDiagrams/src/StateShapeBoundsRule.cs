@@ -233,9 +233,13 @@ namespace dorbevo.Modelling.StateDiagrams
 					NodeShape parentShape = ShapeOf(state.Parent, stateShape.Diagram);
 					if (parentShape != null)
 					{
-						// Clipping can cut the result below the minimum size, or to empty, when it
-						// lies partly outside the parent.
-						result = RectangleD.Intersect(result, parentShape.AbsoluteBoundingBox);
+						// Clipping can cut the result below the minimum size when it lies partly
+						// outside the parent; a result wholly outside the parent is left unclipped.
+						RectangleD clipped = RectangleD.Intersect(result, parentShape.AbsoluteBoundingBox);
+						if (clipped.Height > 0 && clipped.Width > 0)
+						{
+							result = clipped;
+						}
 					}
 				}
 			}
