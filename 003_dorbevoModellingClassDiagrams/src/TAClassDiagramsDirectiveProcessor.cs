@@ -175,7 +175,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				modelPathProperty.HasSet = false;
 				modelPathProperty.HasGet = true;
 				modelPathProperty.GetStatements.Add(new CodeMethodReturnStatement(new CodeSnippetExpression(
-					"\"" + Host.ResolvePath(requiresArguments[requiresFileParameter].Replace(@"\", @"\\")) + "\"")));
+					"\"" + Host.ResolvePath(requiresArguments[requiresFileParameter]).Replace(@"\", @"\\") + "\"")));
 
 				
 				// If the transform code was not yet generated.

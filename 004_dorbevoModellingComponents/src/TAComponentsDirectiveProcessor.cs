@@ -162,7 +162,7 @@ namespace dorbevo.Modelling.Components {
 					fileNameProperty.GetStatements.Add(
 						new CodeMethodReturnStatement(
 						new CodeSnippetExpression("\"" +
-						this.Host.ResolvePath(requiresArguments[requiresFileParameter].Replace("\\", "\\\\")) +
+						this.Host.ResolvePath(requiresArguments[requiresFileParameter]).Replace("\\", "\\\\") +
 						"\"")));
 					// only once
 					CodeMemberMethod convertModelPath = null;

@@ -126,7 +126,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				// Backslashes are doubled so the resolved path survives as a C# string literal
 				// inside the generated getter, e.g. C:\a\b.StateGraph becomes
 				// "C:\\a\\b.StateGraph".
-				pathProperty.GetStatements.Add(new CodeMethodReturnStatement(new CodeSnippetExpression("\"" + (string)Host.ResolvePath(requiresArguments[requiresFileParameter].Replace("\\", "\\\\")) + "\"")));
+				pathProperty.GetStatements.Add(new CodeMethodReturnStatement(new CodeSnippetExpression("\"" + Host.ResolvePath(requiresArguments[requiresFileParameter]).Replace("\\", "\\\\") + "\"")));
 
 				CodeMemberMethod modelPathToTemplatePath = null;
 				// The helper is emitted only on the first directive of a run, and only when the

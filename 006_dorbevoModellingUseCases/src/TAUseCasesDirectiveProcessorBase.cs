@@ -244,7 +244,7 @@ namespace dorbevo.Modelling.UseCases
                 // is emitted as "C:\\m\\a.uc".
                 TAUseCasesModelFullPathProperty.GetStatements.Add(
                     new CodeMethodReturnStatement(
-                        new CodeSnippetExpression("\"" + this.Host.ResolvePath(requiresArguments[requiresFileParameter].Replace("\\", "\\\\")) + "\"")));
+                        new CodeSnippetExpression("\"" + this.Host.ResolvePath(requiresArguments[requiresFileParameter]).Replace("\\", "\\\\") + "\"")));
 
                 CodeMemberMethod convertMethod = null;
                 // Emitted only once per run, and only when the host's template file exists on
