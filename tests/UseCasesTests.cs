@@ -181,14 +181,16 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		[Theory]
-		[InlineData("<useCaseModel dslVersion='2.0.0.0' Name='M' />", "2.0.0.0")]
-		[InlineData("<useCaseModel dslVersion='1.0.0.0' Name='M'><Comments><comment Name='N'><Subjects><useCaseMoniker Name='/M/Gone' /></Subjects></comment></Comments></useCaseModel>", "/M/Gone")]
-		public void AFileWithAMistakeGivesItsMessage(string content, string message)
+		[InlineData("<useCaseModel dslVersion='2.0.0.0' Name='M' />", "2.0.0.0", false)]
+		[InlineData("<useCaseModel dslVersion='1.0.0.0' Name='M'><Comments><comment Name='N'><Subjects><useCaseMoniker Name='/M/Gone' /></Subjects></comment></Comments></useCaseModel>", "/M/Gone", true)]
+		[InlineData("<useCaseModel dslVersion='1.0.0.0' Name='M'><Comments><comment Name='N'>", "not closed", false)]
+		public void AFileWithAMistakeGivesItsMessage(string content, string message, bool modelKept)
 		{
 			SerializationResult result = new SerializationResult();
 			Store loaded;
 			Load(TempFile(".usecases", content), result, out loaded);
 			Assert.Contains(result, m => m.ToString().Contains(message));
+			Assert.Equal(modelKept, loaded.ElementDirectory.AllElements.OfType<UseCaseModel>().Any()); // a file that cannot be read leaves no part of its model
 		}
 
 		[Fact]

@@ -164,9 +164,14 @@ namespace dorbevo.Modelling.ActivityDiagram
 								// Any other exception propagates out of the load.
 								SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Error, ex, new KeyValuePair<string, Object>[0]);
 							}
+							if(serializationResult.Failed)
+							{
+								modelRoot = null;
+								loadTransaction.Rollback();
+							}
 						}
 						// A new model is created only when nothing was read and no error was
-						// reported. After a failed read the caller can get null back.
+						// reported. After a failed read the caller gets null back.
 						if(modelRoot == null && !serializationResult.Failed)
 						{
 							// Set modelRoot using CreateModelHelper

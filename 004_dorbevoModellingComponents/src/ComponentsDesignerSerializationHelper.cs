@@ -155,6 +155,11 @@ namespace dorbevo.Modelling.Components
 								// caller.
 								SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Error, ex);
 							}
+							if (serializationResult.Failed)
+							{
+								modelRoot = null;
+								tx.Rollback();
+							}
 						}
 						// If there was no load errors but we don't have a valid model, create an
 						// empty model. This will happen when we are creating a new file or when
@@ -162,11 +167,11 @@ namespace dorbevo.Modelling.Components
 						if (modelRoot == null && !serializationResult.Failed)
 						{
 							// Runs only when nothing failed. After errors the method returns null
-							// or the partly read model instead of an empty one.
+							// instead of an empty model.
 							modelRoot = CreateModelHelper(partition);
 						}
-						// Commits whenever the transaction is still active, including when errors
-						// were recorded, so a partly read model is kept and returned.
+						// Commits only while the transaction is still active: after errors the
+						// rollback above has discarded what was read.
 						if (tx.IsActive)
 						{
 							tx.Commit();

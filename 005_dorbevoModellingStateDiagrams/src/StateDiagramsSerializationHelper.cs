@@ -134,11 +134,15 @@ namespace dorbevo.Modelling.StateDiagrams
 								//this exception should be treated as any other exception
 								SerializationUtilities.AddMessage(serializationContext, SerializationMessageKind.Error, ex);
 							}
+							if (serializationResult.Failed)
+							{
+								modelRoot = null;
+								transaction.Rollback();
+							}
 						}
 					
-						// An empty model is created only when nothing failed. With errors,
-						// modelRoot is returned as it stands, possibly null or partly read. The
-						// transaction still commits below in either case.
+						// An empty model is created only when nothing failed. With errors, what
+						// was read is rolled back and null is returned.
 						if (modelRoot == null && !serializationResult.Failed)
 						{
 							modelRoot = CreateModelHelper(partition);

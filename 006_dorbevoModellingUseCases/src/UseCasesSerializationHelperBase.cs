@@ -159,6 +159,11 @@ namespace dorbevo.Modelling.UseCases
 								// exception, so callers must check serializationResult.Failed.
 								SerializationUtilities.AddMessage(context, SerializationMessageKind.Error, ex);
 							}
+							if (serializationResult.Failed)
+							{
+								modelRoot = null;
+								loadTransaction.Rollback();
+							}
 						}
 						// This is reached for short files and for unrecognized roots. The new
 						// model is created inside the load transaction, so it commits with it.
