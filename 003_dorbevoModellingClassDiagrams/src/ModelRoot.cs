@@ -6,7 +6,6 @@ using Microsoft.VisualStudio.Modeling.Validation;
 
 namespace dorbevo.Modelling.ClassDiagrams
 {
-	[ValidationState(ValidationState.Enabled)]
 	partial class ModelRoot
 	{
 		#region ValidateNoGeneralizationLoops - NamedElement

@@ -25,7 +25,6 @@ namespace dratenix.Dsl
 	[DomainObjectId("c10b90be-d762-4db4-9f71-88364fd57743")]
 	#endregion
 	[ValidationState(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
-	[ValidationState(global::Microsoft.VisualStudio.Modeling.Validation.ValidationState.Enabled)]
 	public abstract class PersistentObjectBase : NamedElement
 	{
 		#region Constructor, domain class Id

@@ -12,7 +12,7 @@ namespace Microsoft.VisualStudio.Modeling.Validation
 	[Flags]
 	public enum ValidationCategories { Open = 1, Save = 2, Menu = 4, Load = 8 }
 
-	[AttributeUsage(AttributeTargets.Class, Inherited = true, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Class, Inherited = true)]
 	public sealed class ValidationStateAttribute : Attribute
 	{
 		public ValidationStateAttribute(ValidationState state) { State = state; }
