@@ -81,6 +81,10 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal("push/swing", Text(ShapeOf<FlowConnector>(push), "EventGuardEffectLabel"));
 			Do(() => push.Effect = "");
 			Assert.Equal(new object[] { "push/", true, false }, new object[] { push.EventGuardEffectLabel, push.HasEventOrGuard, push.HasEffect });
+			Do(() => push.EventAndGuardLabel = "pull/");
+			Assert.Equal("pull", push.Guard); // the separator shown is not stored in the guard
+			Do(() => { push.Effect = "swing"; push.EventGuardEffectLabel = ""; });
+			Assert.Equal(new[] { "", "", "" }, new[] { push.Guard, push.Effect, push.EventAndGuardLabel }); // clearing the label clears both
 			StateShape shape = ShapeOf<StateShape>(closed);
 			Assert.False(ShapeElement.FindDecorator(shape.Decorators, "EntryAction").IsVisible(shape));
 			Do(() => closed.EntryAction = "lock");
@@ -96,6 +100,9 @@ namespace dorbevo.Modelling.Tests
 			Assert.Equal(new RectangleD(4, 2.5, 1, 0.5), inner.AbsoluteBounds); // moved along with its parent
 			Do(() => shape.AbsoluteBounds = new RectangleD(3, 1.5, 1, 0.5));
 			Assert.True(shape.AbsoluteBounds.Contains(inner.AbsoluteBounds)); // the parent cannot shrink below its child
+			Do(() => inner.AbsoluteBounds = new RectangleD(8, 2, 1, 0.5));
+			Do(() => inner.AbsoluteBounds = new RectangleD(8, 2, 2, 1));
+			Assert.Equal(new RectangleD(8, 2, 2, 1), inner.AbsoluteBounds); // a child wholly outside its parent grows, not collapses
 		}
 
 		[Fact]
