@@ -81,7 +81,7 @@ namespace dorbevo.Modelling.Tests
 		}
 
 		#region Validation
-		// Not tested: Property.ValidateAttributeTypeDefined can never log (an enum's ToString is never blank, gaps/007.md §E3);
+		// Not tested: Property.ValidateAttributeTypeDefined can never log (an enum's ToString is never blank);
 		// ValidateMonikerAmbiguity (Open | Load) belongs with the serialization helper's tests.
 
 		/// <summary>The elements of the errors with this code and text; a check that logs one fault twice must point at the same elements both times.</summary>
