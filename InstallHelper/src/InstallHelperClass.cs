@@ -142,14 +142,14 @@ namespace InstallHelper
             // caller without the error dialogs.
             Microsoft.Win32.RegistryKey objRegistryKey = Microsoft.Win32.Registry.LocalMachine;
             objRegistryKey = objRegistryKey.OpenSubKey("SOFTWARE\\Microsoft\\VisualStudio\\9.0");
-            string p = Conversions.ToString(objRegistryKey.GetValue("InstallDir"));
+            string installDir = Conversions.ToString(objRegistryKey.GetValue("InstallDir"));
 
             try
             {
-                string test;
+                string output;
                 Process process;
-                ProcessStartInfo shInfo = new ProcessStartInfo(p + "devenv.com" , "/setup") ;
-                shInfo.WorkingDirectory = p;
+                ProcessStartInfo shInfo = new ProcessStartInfo(installDir + "devenv.com" , "/setup") ;
+                shInfo.WorkingDirectory = installDir;
                 shInfo.CreateNoWindow = true;
                 shInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 // Redirecting standard output requires UseShellExecute to be false.
@@ -163,13 +163,13 @@ namespace InstallHelper
 
                 // Lets the wait window paint before devenv starts.
                 System.Windows.Forms.Application.DoEvents();
-                shInfo.WorkingDirectory = p;
+                shInfo.WorkingDirectory = installDir;
                 process = Process.Start(shInfo);
 
 
                 // Reading all output keeps devenv.com from blocking on a full pipe; this returns
                 // only when the child closes its output.
-                test = process.StandardOutput.ReadToEnd();
+                output = process.StandardOutput.ReadToEnd();
 
                 // Polls every 100 ms and pumps messages so the wait window stays responsive until
                 // the process exits.
@@ -182,7 +182,7 @@ namespace InstallHelper
             }
             catch (Exception x)
             {
-                System.Windows.Forms.MessageBox.Show("Error configuring Visual Studio - please run '" + p + "devenv.com /setup' from the commandline manually.");
+                System.Windows.Forms.MessageBox.Show("Error configuring Visual Studio - please run '" + installDir + "devenv.com /setup' from the commandline manually.");
                 System.Windows.Forms.MessageBox.Show("Details on previous error:- " + x.ToString());
             }
         }
@@ -197,10 +197,10 @@ namespace InstallHelper
 
             try
             {
-                Microsoft.Win32.RegistryKey RK1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\Microsoft\\\\VisualStudio\\\\9.0");
-                if (RK1 != null)
+                Microsoft.Win32.RegistryKey visualStudioKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\Microsoft\\\\VisualStudio\\\\9.0");
+                if (visualStudioKey != null)
                 {
-                    path = Conversions.ToString(RK1.GetValue("InstallDir"));
+                    path = Conversions.ToString(visualStudioKey.GetValue("InstallDir"));
                 }
                 if (path != null)
                 {
@@ -210,9 +210,9 @@ namespace InstallHelper
                         // Files go first because the non-recursive Directory.Delete throws while
                         // the folder still holds files. A missing folder makes GetFiles throw, and
                         // the outer catch then ends the whole method.
-                        foreach (string test in System.IO.Directory.GetFiles(path + "ItemTemplates\\dorbevo T4 Editor", "*" , System.IO.SearchOption.AllDirectories))
+                        foreach (string file in System.IO.Directory.GetFiles(path + "ItemTemplates\\dorbevo T4 Editor", "*" , System.IO.SearchOption.AllDirectories))
                         {
-                            System.IO.File.Delete(test);
+                            System.IO.File.Delete(file);
                         }
                         
                         System.IO.Directory.Delete(path + "ItemTemplates\\dorbevo T4 Editor");
@@ -232,22 +232,22 @@ namespace InstallHelper
                         string languageNames = "CSharp|VisualBasic|Web\\CSharp|Web\\VisualBasic";
                         foreach (string language in languageNames.Split('|'))
                         {
-                            string inDir;
-                            string outDir;
+                            string languageDir;
+                            string sourceDir;
 
-                            inDir = path + "ItemTemplates\\" + language;
-                            outDir = path + "ItemTemplates\\" + language + "\\1033";
+                            languageDir = path + "ItemTemplates\\" + language;
+                            sourceDir = path + "ItemTemplates\\" + language + "\\1033";
 
                             try
                             {
                                 
-                                string[] typeNames = 
-                                System.Convert.ToString(outDir + "\\Activity.zip|" + outDir + "\\ClassDiagrams.zip|" + outDir + "\\ComponentsDesigner.zip|" + outDir + "\\StateDiagrams.zip|" + outDir + "\\dratenix.zip|" + outDir + "\\UseCases.zip").Split('|');
+                                string[] templatePaths = 
+                                System.Convert.ToString(sourceDir + "\\Activity.zip|" + sourceDir + "\\ClassDiagrams.zip|" + sourceDir + "\\ComponentsDesigner.zip|" + sourceDir + "\\StateDiagrams.zip|" + sourceDir + "\\dratenix.zip|" + sourceDir + "\\UseCases.zip").Split('|');
 
-                                foreach (string builtInType in typeNames)
+                                foreach (string templatePath in templatePaths)
                                 {
                                     //for each folder within the current language folder
-                                    foreach (string folder in System.IO.Directory.GetDirectories(inDir))
+                                    foreach (string folder in System.IO.Directory.GetDirectories(languageDir))
                                     {
                                         //for all but the 1033 folder
                                         if (System.IO.Path.GetFileName(folder) != "1033")
@@ -257,7 +257,7 @@ namespace InstallHelper
                                             // the same way.
                                             try
                                             {
-                                                System.IO.File.Copy(builtInType, path + "ItemTemplates\\" + language + "\\" + System.IO.Path.GetFileName(folder) + "\\" + System.IO.Path.GetFileName(builtInType));
+                                                System.IO.File.Copy(templatePath, path + "ItemTemplates\\" + language + "\\" + System.IO.Path.GetFileName(folder) + "\\" + System.IO.Path.GetFileName(templatePath));
                                             }
                                             catch (Exception ex)
                                             {
@@ -288,15 +288,15 @@ namespace InstallHelper
             string sku = "FMT";
             if (showSurvey)
             {
-                ProcessStartInfo p = new ProcessStartInfo("http://t4editor.vendor.example/survey.aspx?SKU=" + sku);
-                p.UseShellExecute = true;
-                Process.Start(p);
+                ProcessStartInfo startInfo = new ProcessStartInfo("http://t4editor.vendor.example/survey.aspx?SKU=" + sku);
+                startInfo.UseShellExecute = true;
+                Process.Start(startInfo);
             }
             else
             {
-                ProcessStartInfo p = new ProcessStartInfo("http://t4editor.vendor.example/readme.aspx?SKU=" + sku);
-                p.UseShellExecute = true;
-                Process.Start(p);
+                ProcessStartInfo startInfo = new ProcessStartInfo("http://t4editor.vendor.example/readme.aspx?SKU=" + sku);
+                startInfo.UseShellExecute = true;
+                Process.Start(startInfo);
             }
         }
     }
