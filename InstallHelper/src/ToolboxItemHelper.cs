@@ -188,8 +188,8 @@ namespace InstallHelper
 
             // Put the control on the toolbox
             EnvDTE.ToolBox TheToolBox;
-            EnvDTE.Window toolBox = DesignTimeEnvironment.Windows.Item(EnvDTE.Constants.vsWindowKindToolbox);
-            TheToolBox = ((EnvDTE.ToolBox)toolBox.Object);
+            EnvDTE.Window toolboxWindow = DesignTimeEnvironment.Windows.Item(EnvDTE.Constants.vsWindowKindToolbox);
+            TheToolBox = ((EnvDTE.ToolBox)toolboxWindow.Object);
             selectedToolBoxPage = null;
             // The loop does not stop at a match, so with duplicate names the last tab wins. A new
             // tab is added only when no tab matches.
@@ -231,8 +231,8 @@ namespace InstallHelper
             ToolBoxTab selectedToolBoxPage;
 
             EnvDTE.ToolBox TheToolBox;
-            EnvDTE.Window tbox = DesignTimeEnvironment.Windows.Item(EnvDTE.Constants.vsWindowKindToolbox);
-            TheToolBox = ((EnvDTE.ToolBox)tbox.Object);
+            EnvDTE.Window toolboxWindow = DesignTimeEnvironment.Windows.Item(EnvDTE.Constants.vsWindowKindToolbox);
+            TheToolBox = ((EnvDTE.ToolBox)toolboxWindow.Object);
             selectedToolBoxPage = null;
             foreach (ToolBoxTab toolPage in TheToolBox.ToolBoxTabs)
             {
