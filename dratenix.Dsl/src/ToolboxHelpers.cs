@@ -202,7 +202,7 @@ namespace dratenix.Dsl
 				// Elements are created inside this transaction because the store allows changes
 				// only within one. The connector tools pass a null prototype and are told apart by
 				// their second filter string instead.
-				using (Transaction txToolTabCta = store.TransactionManager.BeginTransaction("CreateToolboxItems"))
+				using (Transaction transaction = store.TransactionManager.BeginTransaction("CreateToolboxItems"))
 				{
 					// Add tool for Persistent Root Object domain class.
 					toolboxItems.Add(new ModelingToolboxItem("PersistentRootObjectToolToolboxItem",
@@ -330,7 +330,7 @@ namespace dratenix.Dsl
 							new ToolboxItemFilterAttribute(CommentLinkFilterString) }));
 					// Rolling back discards the elements that were created only to build
 					// prototypes, so nothing from them is committed to the store.
-					txToolTabCta.Rollback();
+					transaction.Rollback();
 				}
 				// Returned after the transaction has ended. The finally block then disposes the
 				// store.
