@@ -8,18 +8,18 @@ namespace dratenix.Dsl
         {
             // This assumes the relation's Target is a PersistentObject. A relation whose target is
             // the root object, or any other PersistentObjectBase, fails this cast.
-            PersistentObjectModel som = ((PersistentObject)pr.Target).PersistentObjectModel;
+            PersistentObjectModel model = ((PersistentObject)pr.Target).PersistentObjectModel;
             Dictionary<string, PersistentRelation> relNames = new Dictionary<string, PersistentRelation>();
-            foreach (PersistentObjectBase pob in som.PersistentObjects)
+            foreach (PersistentObjectBase pob in model.PersistentObjects)
             {
                 // Null is passed as the validation context, so the helper only collects names into
                 // relNames and reports no errors. Because the dictionary is keyed by name, a
                 // duplicate already in the model counts once.
                 PersistentObjectModel.doValidateRelationNamesUnique(null, pob, relNames);
             }
-            if (som.PersistentRootObject != null)
+            if (model.PersistentRootObject != null)
             {
-                PersistentObjectModel.doValidateRelationNamesUnique(null, som.PersistentRootObject, relNames);
+                PersistentObjectModel.doValidateRelationNamesUnique(null, model.PersistentRootObject, relNames);
             }
             // The relation's own current name is also collected, so passing its existing name
             // returns false.
