@@ -553,25 +553,25 @@ namespace dratenix.Dsl
 		{
 			seen = seen ?? new System.Collections.Generic.HashSet<global::dratenix.Dsl.PersistentObjectBase>();
 			if (!seen.Add(eachType)) return; // a class met again on its superclass chain closes a generalization loop, which ValidateNoGeneralizationLoops reports
-			System.Collections.Generic.List<global::dratenix.Dsl.PersistentObjectBase> redecllSuperclasses
+			System.Collections.Generic.List<global::dratenix.Dsl.PersistentObjectBase> directSuperclasses
 					= new System.Collections.Generic.List<global::dratenix.Dsl.PersistentObjectBase>();
 			// The direct superclass is collected whether or not the class is a persistent object;
 			// a root object has none.
-			EnumerateDirectSuperClasses(eachType as global::dratenix.Dsl.PersistentObject,redecllSuperclasses);
+			EnumerateDirectSuperClasses(eachType as global::dratenix.Dsl.PersistentObject,directSuperclasses);
 
 			if (eachType is global::dratenix.Dsl.PersistentObject)
 			{ 
-				foreach (global::dratenix.Dsl.PersistentObject redecllSuperclass in redecllSuperclasses)
+				foreach (global::dratenix.Dsl.PersistentObject superclass in directSuperclasses)
 				{
 					// A class listed as its own superclass is not walked again; longer loops stop
 					// at the seen set.
-					if (redecllSuperclass != eachType)
+					if (superclass != eachType)
 					{
 						// Inherited names are registered first with logging off. A clash inside a
 						// superclass is therefore reported only when that superclass is checked
 						// itself, while a subclass that reuses an inherited name is reported on
 						// the subclass.
-						doValidateRelEndNamesUnique(null,redecllSuperclass,inoutMaps,seen);
+						doValidateRelEndNamesUnique(null,superclass,inoutMaps,seen);
 					}
 				}
 			}
