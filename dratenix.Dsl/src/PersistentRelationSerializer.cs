@@ -511,10 +511,10 @@ namespace dratenix.Dsl
 					var serializer = serializationContext.Directory.GetSerializer(derivedDomainClassInfo.Id);
 					if (serializer != null)
 					{
-						var xmlTagName = serializer.MonikerTagName;
-						if (!System.String.IsNullOrEmpty(xmlTagName))
+						var monikerTagName = serializer.MonikerTagName;
+						if (!System.String.IsNullOrEmpty(monikerTagName))
 						{
-							this.derivedClassMonikers.Add(xmlTagName, derivedDomainClassInfo);
+							this.derivedClassMonikers.Add(monikerTagName, derivedDomainClassInfo);
 						}
 					}
 				}
