@@ -159,11 +159,11 @@ namespace dratenix.Dsl
 		public virtual void SaveModelAndDiagram(SerializationResult serializationResult, PersistentObjectModel modelRoot, string modelFileName, dratenixDiagram diagram, string diagramFileName)
 		{
 			diagramFileName = diagramFileName ?? modelFileName + ".diagram";
-			byte[] model = this.Serialize(serializationResult, modelRoot, modelFileName);
+			byte[] modelBytes = this.Serialize(serializationResult, modelRoot, modelFileName);
 			byte[] diagramBytes = this.Serialize(serializationResult, diagram, diagramFileName);
 			if (!serializationResult.Failed)
 			{
-				File.WriteAllBytes(modelFileName, model);
+				File.WriteAllBytes(modelFileName, modelBytes);
 				File.WriteAllBytes(diagramFileName, diagramBytes);
 			}
 		}
