@@ -363,8 +363,8 @@ namespace dratenix.Dsl
 						{
 							// Both elements are attached, so the error points at each of the pair.
 							context.LogError(string.Format(System.Globalization.CultureInfo.CurrentCulture, global::dratenix.Dsl.dratenixDomainModel.SingletonResourceManager.GetString("AmbiguousMoniker"), 
-								ambiguousMonikerException.Moniker, global::Microsoft.VisualStudio.Modeling.SerializationUtilities.GetElementName((global::Microsoft.VisualStudio.Modeling.ModelElement)element),
-								global::Microsoft.VisualStudio.Modeling.SerializationUtilities.GetElementName((global::Microsoft.VisualStudio.Modeling.ModelElement)ambiguousMonikerException.Element)),
+								ambiguousMonikerException.Moniker, global::Microsoft.VisualStudio.Modeling.SerializationUtilities.GetElementName(element),
+								global::Microsoft.VisualStudio.Modeling.SerializationUtilities.GetElementName(ambiguousMonikerException.Element)),
 								"AmbiguousMoniker", this, ambiguousMonikerException.Element);
 						}
 					}
