@@ -242,7 +242,7 @@ namespace InstallHelper
                             {
                                 
                                 string[] templatePaths = 
-                                System.Convert.ToString(sourceDir + "\\Activity.zip|" + sourceDir + "\\ClassDiagrams.zip|" + sourceDir + "\\ComponentsDesigner.zip|" + sourceDir + "\\StateDiagrams.zip|" + sourceDir + "\\dratenix.zip|" + sourceDir + "\\UseCases.zip").Split('|');
+                                (sourceDir + "\\Activity.zip|" + sourceDir + "\\ClassDiagrams.zip|" + sourceDir + "\\ComponentsDesigner.zip|" + sourceDir + "\\StateDiagrams.zip|" + sourceDir + "\\dratenix.zip|" + sourceDir + "\\UseCases.zip").Split('|');
 
                                 foreach (string templatePath in templatePaths)
                                 {
