@@ -256,8 +256,7 @@ namespace dratenix.Dsl
 			// too. A null Name would throw on Trim before IsNullOrEmpty runs.
 			if (String.IsNullOrEmpty(this.Name.Trim()))
 			{
-				string msg = Resource.EmptyTypeNameError;
-				context.LogError(msg, "ClassDiagramError 10", this);
+				context.LogError(Resource.EmptyTypeNameError, "ClassDiagramError 10", this);
 			}
 
 		}
