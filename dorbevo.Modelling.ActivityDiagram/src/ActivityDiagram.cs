@@ -173,7 +173,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			{
 				// Swimlanes may only be created for Actor elements. Sealed so subclasses cannot
 				// widen this set.
-				yield return ((Store)this.Store).DomainDataDirectory.GetDomainClass(typeof(Actor));
+				yield return this.Store.DomainDataDirectory.GetDomainClass(typeof(Actor));
 			}
 		}
 

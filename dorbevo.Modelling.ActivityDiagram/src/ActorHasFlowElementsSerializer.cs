@@ -178,7 +178,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					// The serializer is looked up by the created instance's actual domain class,
 					// not FlowElement, so subtype properties and children are read by the
 					// subtype's serializer.
-					DomainClassXmlSerializer serializer = (DomainClassXmlSerializer) serializationContext.Directory.GetSerializer(roleTarget.GetDomainClass().Id);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(roleTarget.GetDomainClass().Id);
 					serializer.Read(serializationContext, roleTarget, reader);
 					// Only one target is accepted; any further child elements are left for the
 					// Read loop, where they go to ReadElements or are reported as unexpected.

@@ -23,7 +23,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public EndPoint(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -62,7 +62,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public MergeBranch(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -101,7 +101,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Synchronization(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -140,7 +140,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public ObjectInState(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -294,7 +294,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Comment(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -373,7 +373,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Actor(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>

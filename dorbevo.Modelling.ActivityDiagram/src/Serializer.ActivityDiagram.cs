@@ -398,7 +398,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			string monikerQualifier = null;
 			// The owning actor acts as the logical parent; its own serializer supplies its
 			// qualified name, so qualification recurses up the ownership chain.
-			ModelElement logicalParent = ((MergeBranch)semanticModelElement).Actor;
+			ModelElement logicalParent = semanticModelElement.Actor;
 			if (logicalParent != null)
 			{
 				DomainClassXmlSerializer logicalParentSerializer = directory.GetSerializer(logicalParent.GetDomainClass().Id);
@@ -429,7 +429,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			MergeBranch semanticModelElement = element as MergeBranch;
 			
 			// name of logical parent element, if any
-			ModelElement logicalParent = ((MergeBranch)semanticModelElement).Actor;
+			ModelElement logicalParent = semanticModelElement.Actor;
 			// The qualifier is taken from the owning actor; a node with no actor has an empty
 			// qualifier.
 			if (logicalParent != null)
@@ -814,7 +814,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			string monikerQualifier = null;
 			// The owning actor is the logical parent, so qualification recurses through its
 			// serializer.
-			ModelElement logicalParent = ((Synchronization)semanticModelElement).Actor;
+			ModelElement logicalParent = semanticModelElement.Actor;
 			if (logicalParent != null)
 			{
 				DomainClassXmlSerializer logicalParentSerializer = directory.GetSerializer(logicalParent.GetDomainClass().Id);
@@ -844,7 +844,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			Synchronization semanticModelElement = element as Synchronization;
 			
 			// name of logical parent element, if any
-			ModelElement logicalParent = ((Synchronization)semanticModelElement).Actor;
+			ModelElement logicalParent = semanticModelElement.Actor;
 			// A Synchronization with no actor has an empty qualifier.
 			if (logicalParent != null)
 			{

@@ -323,8 +323,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 				{
 					// IXmlLineInfo reports lines and positions starting at 1, or 0 when no line
 					// information is available.
-					moniker.Line = (int)lineInfo.LineNumber;
-					moniker.Column = (int)lineInfo.LinePosition;
+					moniker.Line = lineInfo.LineNumber;
+					moniker.Column = lineInfo.LinePosition;
 				}
 				return moniker;	
 			}
