@@ -371,18 +371,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			{
 				// Flow, ObjectFlow and CommentReferencesSubjects are links. Their shapes are
 				// connected to the end shapes later, in OnChildConfiguring.
-				FlowConnector connector = new FlowConnector(Partition);
-				return connector;
+				return new FlowConnector(Partition);
 			}
 			else if (element is global::dorbevo.Modelling.ActivityDiagram.ObjectFlow)
 			{
-				ObjectFlowConnector connector = new ObjectFlowConnector(Partition);
-				return connector;
+				return new ObjectFlowConnector(Partition);
 			}
 			else if (element is global::dorbevo.Modelling.ActivityDiagram.CommentReferencesSubjects)
 			{
-				CommentConnector connector = new CommentConnector(Partition);
-				return connector;
+				return new CommentConnector(Partition);
 			}
 			
 			// Any element type not listed above falls back to the default shape creation.

@@ -330,8 +330,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="modelPartition">The partition in which to create the new model.</param>
 		protected internal virtual FlowGraph CreateModelHelper(Partition modelPartition)
 		{
-			FlowGraph modelRoot = new FlowGraph(modelPartition);
-			return modelRoot;
+			return new FlowGraph(modelPartition);
 		}
 		#endregion // Load model methods that return the loaded model in raw form
 		#region Load and Layout Diagram methods

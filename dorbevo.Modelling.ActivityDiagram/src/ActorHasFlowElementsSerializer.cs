@@ -364,7 +364,6 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <returns>A newly instantiated relationship class.</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition )
 		{
-			ModelElement result;
 			Partition tempPartition = partition;
 			
 			// Both roles start as placeholders; the Actor side is filled in by the enclosing
@@ -376,8 +375,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// Role assignment 2: This is a placeholder for the FlowElement role.
 			TempRoleAssignments[1] = RoleAssignment.CreatePlaceholderRoleAssignment(ActorHasFlowElements.FlowElementDomainRoleId);
 			
-			result = new ActorHasFlowElements( tempPartition , TempRoleAssignments );
-			return result;
+			return new ActorHasFlowElements( tempPartition , TempRoleAssignments );
 		}
 
 		/// <summary>

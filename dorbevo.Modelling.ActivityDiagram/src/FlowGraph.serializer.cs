@@ -63,9 +63,7 @@ namespace dorbevo.Modelling.ActivityDiagram
             // the element is only skipped.
             if (!serializationContext.Result.Failed)
             {
-                bool isEmptyElement = reader.IsEmptyElement;
-                
-                if (!isEmptyElement)
+                if (!reader.IsEmptyElement)
                 {
                     // Only a non-empty element has children to step into; an empty one would leave
                     // the reader on the next sibling.
