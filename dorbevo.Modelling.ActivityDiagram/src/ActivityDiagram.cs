@@ -128,7 +128,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// </summary>
 		private static ToolboxItemFilterAttribute[] toolboxFilters = 
 		{
-			new ToolboxItemFilterAttribute("Activity.1.0", ToolboxItemFilterType.Require),
+			new ToolboxItemFilterAttribute(ActivityToolboxHelperBase.ToolboxFilterString, ToolboxItemFilterType.Require),
 		};
 
 		/// <summary>
@@ -491,7 +491,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// The toolbox item's filter string decides which connect action is active.
 				// "Flow.1.0" takes precedence over "CommentSubjects.1.0" when an item supports
 				// both.
-				if (view.SelectedToolboxItemSupportsFilterString("Flow.1.0"))
+				if (view.SelectedToolboxItemSupportsFilterString(ActivityToolboxHelperBase.FlowFilterString))
 				{
 					if (this.flowConnectAction == null)
 					{
@@ -500,7 +500,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					}
 					actionToActivate = this.flowConnectAction;
 				}
-				else if (view.SelectedToolboxItemSupportsFilterString("CommentSubjects.1.0"))
+				else if (view.SelectedToolboxItemSupportsFilterString(ActivityToolboxHelperBase.CommentSubjectsFilterString))
 				{
 					if (this.commentSubjectsConnectAction == null)
 					{
