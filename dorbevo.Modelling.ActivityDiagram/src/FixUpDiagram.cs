@@ -102,12 +102,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			// Flow elements are placed inside their Actor's swimlane. When the Actor is null, the
 			// caller adds no shape.
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -117,12 +117,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of Comment to be laid out.</param>
 		public static FlowGraph GetParentForComment(Comment root)
 		{
-			FlowGraph edge1 = root.FlowGraph;
-			if (edge1 == null)
+			FlowGraph parent = root.FlowGraph;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -132,12 +132,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of MergeBranch to be laid out.</param>
 		public static Actor GetParentForMergeBranch(FlowElement root)
 		{
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -147,12 +147,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of EndPoint to be laid out.</param>
 		public static Actor GetParentForEndPoint(FlowElement root)
 		{
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -162,12 +162,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of StartPoint to be laid out.</param>
 		public static Actor GetParentForStartPoint(FlowElement root)
 		{
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -177,12 +177,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of Synchronization to be laid out.</param>
 		public static Actor GetParentForSynchronization(FlowElement root)
 		{
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -192,12 +192,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of Actor to be laid out.</param>
 		public static FlowGraph GetParentForActor(Actor root)
 		{
-			FlowGraph edge1 = root.FlowGraph;
-			if (edge1 == null)
+			FlowGraph parent = root.FlowGraph;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
@@ -207,12 +207,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="root">The model instance of ObjectInState to be laid out.</param>
 		public static Actor GetParentForObjectInState(FlowElement root)
 		{
-			Actor edge1 = root.Actor;
-			if (edge1 == null)
+			Actor parent = root.Actor;
+			if (parent == null)
 			{
 				return null;
 			}
-			return edge1;
+			return parent;
 		}
 
 		/// <summary>
