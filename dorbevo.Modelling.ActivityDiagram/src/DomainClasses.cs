@@ -533,8 +533,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 				}
 				return;
 			}
-			global::dorbevo.Modelling.ActivityDiagram.Actor associationDomainClass_ActorDomainClass = sourceElement as global::dorbevo.Modelling.ActivityDiagram.Actor;
-			if (associationDomainClass_ActorDomainClass != null)
+			global::dorbevo.Modelling.ActivityDiagram.Actor actor = sourceElement as global::dorbevo.Modelling.ActivityDiagram.Actor;
+			if (actor != null)
 			{
 				// The actor is detached from the FlowGraph that owns this actor, not from this
 				// actor. This matches how MergeRelate attached it.
@@ -543,7 +543,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// that is no longer in a graph makes this throw.
 				if (flowGraphFlowGraphHasActorsFlowGraph == null)
 					throw new global::System.InvalidOperationException(@"Null encountered while traversing path 'FlowGraphHasActors.FlowGraph/!FlowGraph/.Actors'.");
-				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink elementLink in global::dorbevo.Modelling.ActivityDiagram.FlowGraphHasActors.GetLinks(flowGraphFlowGraphHasActorsFlowGraph, associationDomainClass_ActorDomainClass))
+				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink elementLink in global::dorbevo.Modelling.ActivityDiagram.FlowGraphHasActors.GetLinks(flowGraphFlowGraphHasActorsFlowGraph, actor))
 				{
 					// Naming both roles deletes only the link, so the detached actor survives and
 					// can be placed somewhere else.
