@@ -250,19 +250,19 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			// Scans the actor's links rather than the target's, so the cost grows with the number
 			// of flow elements the actor owns.
-			global::System.Collections.Generic.List<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> links = new global::System.Collections.Generic.List<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>();
-			global::System.Collections.Generic.IList<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> elements = DslModeling::DomainRoleInfo.GetElementLinks<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>(source, global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements.ActorDomainRoleId);
-			foreach(global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements links2 in elements)
+			global::System.Collections.Generic.List<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> allLinks = new global::System.Collections.Generic.List<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>();
+			global::System.Collections.Generic.IList<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> links = DslModeling::DomainRoleInfo.GetElementLinks<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>(source, global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements.ActorDomainRoleId);
+			foreach(global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements link in links)
 			{
 				// Equals is called on target, so target must be non-null whenever the actor has at
 				// least one link. Matching uses the flow element's own equality.
-				if (target.Equals(links2.FlowElement))
+				if (target.Equals(link.FlowElement))
 				{
-					links.Add(links2);
+					allLinks.Add(link);
 				}
 			}
 			// The result is read-only and empty when no link joins the two elements.
-			return links.AsReadOnly();
+			return allLinks.AsReadOnly();
 		}
 		/// <summary>
 		/// Returns a link of type <see cref="dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements" /> for given role instances.
@@ -273,8 +273,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 		[global::System.Diagnostics.DebuggerStepThrough]
 		public static global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements GetLink(global::dorbevo.Modelling.ActivityDiagram.Actor source, global::dorbevo.Modelling.ActivityDiagram.FlowElement target)
 		{
-			global::System.Collections.Generic.IList<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> elements = DslModeling::DomainRoleInfo.GetElementLinks<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>(source, global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements.ActorDomainRoleId);
-			foreach(global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements link in elements)
+			global::System.Collections.Generic.IList<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements> links = DslModeling::DomainRoleInfo.GetElementLinks<global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements>(source, global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements.ActorDomainRoleId);
+			foreach(global::dorbevo.Modelling.ActivityDiagram.ActorHasFlowElements link in links)
 			{
 				// Same precondition as GetLinks: a null target fails here if the actor has any
 				// links.
