@@ -109,11 +109,11 @@ namespace dorbevo.Modelling.ActivityDiagram
             base.ReadElements(serializationContext, element, reader);
             // The cast yields null for a non-Actor element; ReadChildElements then relies on it
             // only if a flowElements wrapper is present.
-            Actor loc_element = element as Actor;
+            Actor actor = element as Actor;
             // Try to deserialize child elements nested within this XML fragment
             if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
             {
-                ReadChildElements(serializationContext, loc_element, reader);
+                ReadChildElements(serializationContext, actor, reader);
             }
         }
         private static void ReadChildElements(SerializationContext serializationContext, Actor element, XmlReader reader)
@@ -286,14 +286,14 @@ namespace dorbevo.Modelling.ActivityDiagram
 
                         if (xmlSerializer != null)
                         {
-                            string serializerName = xmlSerializer.XmlTagName;
+                            string tagName = xmlSerializer.XmlTagName;
                             // Descendants with no tag name cannot be matched against XML, so they
                             // are not added.
-                            if (!string.IsNullOrEmpty(serializerName))
+                            if (!string.IsNullOrEmpty(tagName))
                             {
                                 // Dictionary.Add throws if two descendants share a tag name, so
                                 // tag names must be unique across the Actor hierarchy.
-                                this.derivedClasses.Add(serializerName, classInfo);
+                                this.derivedClasses.Add(tagName, classInfo);
                             }
 
                         }
@@ -396,17 +396,17 @@ namespace dorbevo.Modelling.ActivityDiagram
             DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
             // The relationship's serializer builds the moniker from the raw name; resolving it to
             // an element happens later, once all elements have been read.
-            Moniker m = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, Actor.DomainClassId, monikerName, partition.Store);
-            m.Location = serializationContext.Location;
+            Moniker moniker = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, Actor.DomainClassId, monikerName, partition.Store);
+            moniker.Location = serializationContext.Location;
             // Line and column are recorded only when the reader tracks positions, so that
             // unresolved references can be reported where they occur.
             IXmlLineInfo lineInfo = reader as IXmlLineInfo;
             if (lineInfo != null)
             {
-                m.Line = lineInfo.LineNumber;
-                m.Column = lineInfo.LinePosition;
+                moniker.Line = lineInfo.LineNumber;
+                moniker.Column = lineInfo.LinePosition;
             }
-            return m;
+            return moniker;
         }
 
         /// <summary>
@@ -426,11 +426,11 @@ namespace dorbevo.Modelling.ActivityDiagram
                     DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(classInfo.Id);
                     if (xmlSerializer != null)
                     {
-                        string monikerName = xmlSerializer.MonikerTagName;
-                        if (!string.IsNullOrEmpty(monikerName))
+                        string monikerTagName = xmlSerializer.MonikerTagName;
+                        if (!string.IsNullOrEmpty(monikerTagName))
                         {
                             // Add throws on a duplicate moniker tag name among descendants.
-                            this.derivedClassMonikers.Add(monikerName, classInfo);
+                            this.derivedClassMonikers.Add(monikerTagName, classInfo);
                         }
                     }
                 }
@@ -535,26 +535,26 @@ namespace dorbevo.Modelling.ActivityDiagram
         protected override void WriteElements(SerializationContext serializationContext, ModelElement element, XmlWriter writer)
         {
             base.WriteElements(serializationContext, element, writer);
-            Actor context = element as Actor;
+            Actor actor = element as Actor;
             // Write child elements that are embedded relationship instances.
             if (!serializationContext.Result.Failed)
             {
-                WriteChildElements(serializationContext, context, writer);
+                WriteChildElements(serializationContext, actor, writer);
             }
         }
         private static void WriteChildElements(SerializationContext serializationContext, Actor element, XmlWriter writer)
         {
             // For each ActorHasFlowElements instance where this element is the source.
-            System.Collections.ObjectModel.ReadOnlyCollection<ActorHasFlowElements> instances0 = ActorHasFlowElements.GetLinksToFlowElements(element);
+            System.Collections.ObjectModel.ReadOnlyCollection<ActorHasFlowElements> links = ActorHasFlowElements.GetLinksToFlowElements(element);
             // No flowElements wrapper is written when the actor has no links, which matches the
             // reader's handling of an absent wrapper.
             if (!serializationContext.Result.Failed
-                    && instances0.Count > 0
+                    && links.Count > 0
             )
             {
                 writer.WriteStartElement("flowElements");
-                Type objectsCreated = typeof(ActorHasFlowElements);
-                foreach (ActorHasFlowElements childElement in instances0)
+                Type shortFormType = typeof(ActorHasFlowElements);
+                foreach (ActorHasFlowElements childElement in links)
                 {
                     // Writing stops at the first failure; the wrapper's end tag is still written
                     // below.
@@ -566,7 +566,7 @@ namespace dorbevo.Modelling.ActivityDiagram
                     // Link subclasses are written in full through their own serializer; plain
                     // links are written in short form as just the flow element, which is the form
                     // the reader expects.
-                    if (childElement.GetType() != objectsCreated)
+                    if (childElement.GetType() != shortFormType)
                     {
                         DomainClassXmlSerializer childSerializer = serializationContext.Directory.GetSerializer(childElement.GetDomainClass().Id);
                         childSerializer.Write(serializationContext, childElement, writer);
@@ -601,14 +601,14 @@ namespace dorbevo.Modelling.ActivityDiagram
                 throw new ArgumentNullException("element");
             }
 
-            Actor context = element as Actor;
-            string name = context.Name;
+            Actor actor = element as Actor;
+            string name = actor.Name;
 
             #region Get moniker qualifier
             string monikerQualifier = null;
             // The qualifier comes from the parent flow graph's own qualified name, so names nest
             // along the ownership chain.
-            ModelElement parentElement = context.FlowGraph;
+            ModelElement parentElement = actor.FlowGraph;
             if ( parentElement != null)
             {
                 DomainClassXmlSerializer parentElementSerializer = directory.GetSerializer(parentElement.GetDomainClass().Id);
@@ -656,11 +656,11 @@ namespace dorbevo.Modelling.ActivityDiagram
                 throw new ArgumentNullException("element");
             }
 
-            Actor context = element as Actor;
+            Actor actor = element as Actor;
 
             // The locator is taken from the flow graph without adding anything at the actor level,
             // so every actor in one graph shares its graph's qualifier.
-            ModelElement parentElement = context.FlowGraph;
+            ModelElement parentElement = actor.FlowGraph;
             if ( parentElement != null)
             {
                 DomainClassXmlSerializer parentElementSerializer = directory.GetSerializer(parentElement.GetDomainClass().Id);
