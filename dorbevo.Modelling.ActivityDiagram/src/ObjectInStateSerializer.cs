@@ -107,7 +107,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			base.ReadPropertiesFromAttributes(serializationContext, element, reader);
 			// The cast is unchecked, so an element that is not an ObjectInState makes the State
 			// assignment throw.
-			ObjectInState obj = element as ObjectInState;
+			ObjectInState objectInState = element as ObjectInState;
 
 		
 			if(!serializationContext.Result.Failed)
@@ -121,7 +121,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					// raises no message.
 					if (SerializationUtilities.TryGetValue<String>(SerializationUtilities.UnescapeXmlString( attribState ), out tmpState))
 					{
-						obj.State = tmpState;
+						objectInState.State = tmpState;
 					}
 					else 
 					{
@@ -224,10 +224,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// be unique across the hierarchy.
 			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			var domainClassInfoRoot = domainDataDirectory.GetDomainClass(ObjectInState.DomainClassId);
-			var roCol = domainClassInfoRoot.AllDescendants;
-			if (null != roCol)
+			var descendants = domainClassInfoRoot.AllDescendants;
+			if (null != descendants)
 			{
-				foreach (DomainClassInfo domainClassInfo in roCol)
+				foreach (DomainClassInfo domainClassInfo in descendants)
 				{
 					var implType = domainClassInfo.ImplementationClass;
 					// Abstract classes cannot be instantiated, so they are never offered as
@@ -364,13 +364,13 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			var domainClassInfoRoot = domainDataDirectory.GetDomainClass(ObjectInState.DomainClassId);
-			var roCol = domainClassInfoRoot.AllDescendants;
-			if (null != roCol)
+			var descendants = domainClassInfoRoot.AllDescendants;
+			if (null != descendants)
 			{
 				// Unlike the element table, abstract descendants are not filtered out here. Only a
 				// serializer and a non-empty moniker tag are needed, because monikers are resolved
 				// by name and never instantiated.
-				foreach (DomainClassInfo domainClassInfo in roCol)
+				foreach (DomainClassInfo domainClassInfo in descendants)
 				{
 					var serializer = serializationContext.Directory.GetSerializer(domainClassInfo.Id);
 					if (null != serializer)
@@ -459,12 +459,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 		protected override void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, XmlWriter writer)
 		{
 			base.WritePropertiesAsAttributes(serializationContext, element, writer);
-			ObjectInState obj = element as ObjectInState;
+			ObjectInState objectInState = element as ObjectInState;
 			String tempState;
 
 			if(!serializationContext.Result.Failed )
 			{
-				tempState = obj.State;
+				tempState = objectInState.State;
 			
 				// A null state writes nothing. An empty state is written only when optional
 				// default values are requested, which keeps the files small.
