@@ -271,23 +271,23 @@ namespace dorbevo.Modelling.ActivityDiagram {/// <summary>
 		protected override global::Microsoft.VisualStudio.Modeling.Moniker CreateMonikerInstance(global::Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, global::System.Xml.XmlReader reader, global::Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, global::System.Guid relDomainClassId, global::Microsoft.VisualStudio.Modeling.Partition partition) {
 			// The Id attribute is unescaped before it is parsed, because WriteMoniker writes the
 			// qualified name as an attribute value.
-			string monikersString = global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(reader.GetAttribute(this.MonikerAttributeName));
+			string monikerString = global::Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(reader.GetAttribute(this.MonikerAttributeName));
 			// Without an Id there is nothing to resolve, so the error is logged and no moniker is
 			// created.
-			if (string.IsNullOrEmpty(monikersString)) {
+			if (string.IsNullOrEmpty(monikerString)) {
 				ActivitySerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, this.MonikerAttributeName);
 				return null;
 			}
 			try {
-				global::System.Guid monikerId = new global::System.Guid(monikersString);
+				global::System.Guid monikerId = new global::System.Guid(monikerString);
 				// The Guid is written back in "D" form, for example 8-4-4-4-12 lowercase hex
 				// digits with hyphens, so a reference written with braces or in upper case gives
 				// the same key as CalculateQualifiedName and matches the target element.
-				monikersString = monikerId.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
+				monikerString = monikerId.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
 				// The key ties the Id to both the relationship and the CommentBoxShape domain
 				// class. The moniker is resolved after loading, when the element it names may have
 				// been read later in the file.
-				global::Microsoft.VisualStudio.Modeling.Moniker moniker = new global::Microsoft.VisualStudio.Modeling.Moniker(new global::Microsoft.VisualStudio.Modeling.MonikerKey(monikersString, relDomainClassId, global::dorbevo.Modelling.ActivityDiagram.CommentBoxShape.DomainClassId, partition.Store), partition.Store);
+				global::Microsoft.VisualStudio.Modeling.Moniker moniker = new global::Microsoft.VisualStudio.Modeling.Moniker(new global::Microsoft.VisualStudio.Modeling.MonikerKey(monikerString, relDomainClassId, global::dorbevo.Modelling.ActivityDiagram.CommentBoxShape.DomainClassId, partition.Store), partition.Store);
 				moniker.Location = serializationContext.Location;
 				// The file location and, when the reader tracks lines, the line and column are
 				// recorded so that a reference that cannot be resolved can be reported at its
@@ -304,7 +304,7 @@ namespace dorbevo.Modelling.ActivityDiagram {/// <summary>
 						reader,
 						this.MonikerAttributeName,
 						typeof(global::System.Guid),
-						monikersString);
+						monikerString);
 			}
 			catch (global::System.OverflowException) {
 				ActivitySerializationBehaviorSerializationMessages.InvalidPropertyValue(
@@ -312,7 +312,7 @@ namespace dorbevo.Modelling.ActivityDiagram {/// <summary>
 						reader,
 						this.MonikerAttributeName,
 						typeof(global::System.Guid),
-						monikersString);
+						monikerString);
 			}
 			return null;
 		}

@@ -324,12 +324,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 			}
 			try
 			{
-				Guid sharedId2 = new Guid(sharedId);
+				Guid sharedGuid = new Guid(sharedId);
 				// Rewrites the parsed Guid in the "D" form so the moniker key matches the text
 				// that Write and CalculateQualifiedName emit. For example, "{0A1B...}" and
 				// "0a1b..." both become the same 36-character hyphenated lowercase string, so
 				// references resolve whichever form the file used.
-				sharedId = sharedId2.ToString("D", CultureInfo.CurrentCulture);
+				sharedId = sharedGuid.ToString("D", CultureInfo.CurrentCulture);
 				Moniker moniker = new Moniker(new MonikerKey(sharedId, relDomainClassId, EndShape.DomainClassId, partition.Store), partition.Store);
 				// The file location, line and column are kept on the moniker so that a later
 				// failure to resolve it can point at the referencing tag.

@@ -405,10 +405,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// Parsing and re-formatting as "D" normalises the key, so braced, upper-case or
 				// other Guid spellings resolve to the same form that CalculateQualifiedName
 				// writes.
-				Guid p1 = new Guid(monikerValue);
+				Guid monikerGuid = new Guid(monikerValue);
 				// "D" gives 32 hex digits in 8-4-4-4-12 groups separated by hyphens, without
 				// braces.
-				monikerValue = p1.ToString("D", CultureInfo.CurrentCulture);
+				monikerValue = monikerGuid.ToString("D", CultureInfo.CurrentCulture);
 				
 				// The key combines the Id text with the relationship and StartShape class ids. The
 				// moniker is resolved against the store later, not here.
