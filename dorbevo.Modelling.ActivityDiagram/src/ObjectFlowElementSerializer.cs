@@ -234,13 +234,13 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// The culture comparer matches the culture-sensitive tag comparison used when reading.
 			// Add throws if two descendants share the same XML tag.
 			derivedClasses = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
-			Microsoft.VisualStudio.Modeling.DomainClassInfo baseClassType = domainDataDirectory.GetDomainClass(ObjectFlowElement.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> domainDerivedClasses = baseClassType.AllDescendants;
+			Microsoft.VisualStudio.Modeling.DomainClassInfo baseClassInfo = domainDataDirectory.GetDomainClass(ObjectFlowElement.DomainClassId);
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> domainDerivedClasses = baseClassInfo.AllDescendants;
 			if (domainDerivedClasses != null)
 			{
-				foreach(var classType in domainDerivedClasses)
+				foreach(var derivedClassInfo in domainDerivedClasses)
 				{
-					var derivedType = classType.ImplementationClass;
+					var derivedType = derivedClassInfo.ImplementationClass;
 					// Abstract classes cannot be created from XML, so they never get an entry in
 					// this table.
 					if (derivedType.IsAbstract)
@@ -248,7 +248,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 						continue;
 					}
 
-					var serializer = serializationContext.Directory.GetSerializer(classType.Id);
+					var serializer = serializationContext.Directory.GetSerializer(derivedClassInfo.Id);
 					// A descendant with no registered serializer cannot be read here and is left
 					// out.
 					if (serializer == null)
@@ -259,7 +259,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					var xmlTagName = serializer.XmlTagName;
 					if (!string.IsNullOrEmpty(xmlTagName))
 					{
-						derivedClasses.Add(xmlTagName, classType);
+						derivedClasses.Add(xmlTagName, derivedClassInfo);
 					}
 				}
 			}
@@ -332,8 +332,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 		protected override Microsoft.VisualStudio.Modeling.Moniker CreateMonikerInstance(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, System.Xml.XmlReader reader, Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, System.Guid relDomainClassId, Microsoft.VisualStudio.Modeling.Partition partition)
 		{
 			// A missing or empty attribute is reported as a missing moniker and yields null.
-			string escapedMonikerString = Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(reader.GetAttribute(MonikerAttributeName));
-			if (string.IsNullOrEmpty(escapedMonikerString))
+			string monikerString = Microsoft.VisualStudio.Modeling.SerializationUtilities.UnescapeXmlString(reader.GetAttribute(MonikerAttributeName));
+			if (string.IsNullOrEmpty(monikerString))
 			{
 				ActivitySerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
@@ -342,7 +342,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			var relationSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer;
 			// The reference is only recorded here. Resolving it to an actual element happens
 			// later.
-			Microsoft.VisualStudio.Modeling.Moniker moniker = relationSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ObjectFlowElement.DomainClassId, escapedMonikerString, partition.Store);
+			Microsoft.VisualStudio.Modeling.Moniker moniker = relationSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ObjectFlowElement.DomainClassId, monikerString, partition.Store);
 
 			// The file, line and column let an unresolved moniker be reported at its place in the
 			// source XML.
@@ -363,13 +363,13 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			// Add throws if two descendants share the same moniker tag.
 			derivedClassMonikers = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
-			Microsoft.VisualStudio.Modeling.DomainClassInfo baseClassType = domainDataDirectory.GetDomainClass(ObjectFlowElement.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> domainDerivedClasses = baseClassType.AllDescendants;
+			Microsoft.VisualStudio.Modeling.DomainClassInfo baseClassInfo = domainDataDirectory.GetDomainClass(ObjectFlowElement.DomainClassId);
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> domainDerivedClasses = baseClassInfo.AllDescendants;
 			if (domainDerivedClasses != null)
 			{
-				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo classType in domainDerivedClasses)
+				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo derivedClassInfo in domainDerivedClasses)
 				{
-					var domainClassSerializer = serializationContext.Directory.GetSerializer(classType.Id);
+					var domainClassSerializer = serializationContext.Directory.GetSerializer(derivedClassInfo.Id);
 					if (domainClassSerializer == null)
 					{
 						continue;
@@ -378,7 +378,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					var tagName = domainClassSerializer.MonikerTagName;
 					if (!string.IsNullOrEmpty(tagName))
 					{
-						derivedClassMonikers.Add(tagName, classType);
+						derivedClassMonikers.Add(tagName, derivedClassInfo);
 					}
 				}
 			}
@@ -454,8 +454,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 
 					// Each link is written by the serializer of its own concrete class, so derived
 					// link types keep their own tags.
-					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer linksSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
-					linksSerializer.Write(serializationContext, link, writer);
+					Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer linkSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+					linkSerializer.Write(serializationContext, link, writer);
 				}
 
 				writer.WriteEndElement();
