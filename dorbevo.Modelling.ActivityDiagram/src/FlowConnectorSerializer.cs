@@ -286,7 +286,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				throw new ArgumentNullException("partition");
 			}
 			
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && 
 				!reader.EOF && 
 				(reader.NodeType == XmlNodeType.Element))
@@ -296,7 +296,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// name, so lookups normally fall through to the derived-class table.
 				if (String.Compare(elementName, this.MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
-					element = CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else
 				{
@@ -310,12 +310,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 						derivedClass != null)
 					{
 						FlowConnectorSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as FlowConnectorSerializer;
-						element = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 			}
 
-			return element;
+			return moniker;
 		}
 		
 		/// <summary>
