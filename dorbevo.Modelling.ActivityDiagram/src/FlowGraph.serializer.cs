@@ -402,11 +402,11 @@ namespace dorbevo.Modelling.ActivityDiagram
             // throws a NullReferenceException.
             FlowGraphHasComments relElement = element as FlowGraphHasComments;
 
-            ModelElement targetRolePlayer = relElement.FlowGraph;
-            if (targetRolePlayer != null)
+            ModelElement sourceRolePlayer = relElement.FlowGraph;
+            if (sourceRolePlayer != null)
             {
-                DomainClassXmlSerializer targetRolePlayerSerializer = directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-                return targetRolePlayerSerializer.CalculateQualifiedName(directory, targetRolePlayer);
+                DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+                return sourceRolePlayerSerializer.CalculateQualifiedName(directory, sourceRolePlayer);
             }
             return string.Empty;
         }
@@ -428,11 +428,11 @@ namespace dorbevo.Modelling.ActivityDiagram
 
             FlowGraphHasComments relElement = element as FlowGraphHasComments;
 
-            ModelElement targetRolePlayer = relElement.FlowGraph;
-            if (targetRolePlayer != null)
+            ModelElement sourceRolePlayer = relElement.FlowGraph;
+            if (sourceRolePlayer != null)
             {
-                DomainClassXmlSerializer targetRolePlayerSerializer = directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-                return targetRolePlayerSerializer.GetMonikerQualifier(directory, targetRolePlayer);
+                DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+                return sourceRolePlayerSerializer.GetMonikerQualifier(directory, sourceRolePlayer);
             }
             return string.Empty;
         }
