@@ -393,15 +393,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ReadOnlyCollection<DomainClassInfo> derived = baseRelationshipClass.AllDescendants;
 			if (derived != null)
 			{
-				Type t;
+				Type implementationType;
 				DomainClassXmlSerializer serializer;
 				string xmlTagName;
 				foreach (DomainClassInfo descendant in derived)
 				{
-					t = descendant.ImplementationClass;
+					implementationType = descendant.ImplementationClass;
 					// Abstract descendants are left out because no instance of them can be created
 					// from a tag.
-					if (!t.IsAbstract)
+					if (!implementationType.IsAbstract)
 					{
 						serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 						if (serializer != null)
@@ -519,16 +519,16 @@ namespace dorbevo.Modelling.ActivityDiagram
 			if (derived != null)
 			{
 				DomainClassXmlSerializer serializer;
-				string MonikerTagName;
+				string monikerTagName;
 				foreach (DomainClassInfo descendant in derived)
 				{
 					serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 					if (serializer != null)
 					{
-						MonikerTagName = serializer.MonikerTagName;
-						if (!String.IsNullOrEmpty(MonikerTagName))
+						monikerTagName = serializer.MonikerTagName;
+						if (!String.IsNullOrEmpty(monikerTagName))
 						{
-							derivedClassMonikers.Add(MonikerTagName, descendant);
+							derivedClassMonikers.Add(monikerTagName, descendant);
 						}
 					}
 				}
@@ -616,15 +616,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ActorHasFlowElements relationship = element as ActorHasFlowElements;
 			// Uses "as", so an element that is not an ActorHasFlowElements gives a null
 			// relationship and this line throws NullReferenceException.
-			ModelElement target = relationship.Actor;
+			ModelElement actor = relationship.Actor;
 			// With no Actor yet, such as a link still holding its placeholder role, an empty name
 			// is returned rather than throwing.
-			if (target != null)
+			if (actor != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(target.GetDomainClass().Id);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(actor.GetDomainClass().Id);
 				// The relationship has no name of its own; it takes the qualified name of its
 				// Actor, computed by the Actor's own serializer.
-				return serializer.CalculateQualifiedName(directory, target);
+				return serializer.CalculateQualifiedName(directory, actor);
 			}
 			else
 			{
@@ -650,13 +650,13 @@ namespace dorbevo.Modelling.ActivityDiagram
 			}
 
 			ActorHasFlowElements relationship = element as ActorHasFlowElements;
-			ModelElement target = relationship.Actor;
-			if (target != null)
+			ModelElement actor = relationship.Actor;
+			if (actor != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(target.GetDomainClass().Id);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(actor.GetDomainClass().Id);
 				// As with the qualified name, the qualifier comes from the Actor, computed by the
 				// Actor's serializer, and is empty when no Actor is set.
-				return serializer.GetMonikerQualifier(directory, target);
+				return serializer.GetMonikerQualifier(directory, actor);
 			}
 			else
 			{
