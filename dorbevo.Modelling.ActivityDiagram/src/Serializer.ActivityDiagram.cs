@@ -181,10 +181,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// Both tables are built on first use from every descendant of the node's domain class,
 			// so a derived class registered after the first lookup is never found by this
 			// serializer instance.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo childClassInfo in derivedClasses)
+				foreach (DomainClassInfo childClassInfo in descendants)
 				{
 					// abstract types dont have a serializer
 					Type type = childClassInfo.ImplementationClass;
@@ -196,12 +196,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 						DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(childClassInfo.Id);
 						if (derivedSerializer != null)
 						{
-							string element = derivedSerializer.XmlTagName;
-							if (!string.IsNullOrEmpty(element))
+							string xmlTagName = derivedSerializer.XmlTagName;
+							if (!string.IsNullOrEmpty(xmlTagName))
 							{
 								// Dictionary.Add throws if two derived serializers return the same
 								// tag, so every descendant needs a distinct XmlTagName.
-								this.derivedClasses.Add(element, childClassInfo);
+								this.derivedClasses.Add(xmlTagName, childClassInfo);
 							}
 						}
 					}
@@ -297,10 +297,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(MergeBranch.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo childClassInfo in derivedClasses)
+				foreach (DomainClassInfo childClassInfo in descendants)
 				{
 					// Unlike the element table, this loop does not skip abstract descendants,
 					// because a reference may point at an abstract type whose concrete instance is
@@ -308,12 +308,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(childClassInfo.Id);
 					if (derivedSerializer != null)
 					{
-						string element = derivedSerializer.MonikerTagName;
-						if (!string.IsNullOrEmpty(element))
+						string monikerTagName = derivedSerializer.MonikerTagName;
+						if (!string.IsNullOrEmpty(monikerTagName))
 						{
 							// Dictionary.Add throws if two descendants share a moniker tag, so
 							// moniker tag names must be unique across the hierarchy.
-							this.derivedClassMonikers.Add(element, childClassInfo);
+							this.derivedClassMonikers.Add(monikerTagName, childClassInfo);
 						}
 					}
 				}
@@ -610,10 +610,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// Both tables are built on first use from every descendant of Synchronization, so a
 			// derived class registered after the first lookup is never found by this serializer
 			// instance.
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo childClassInfo in derivedClasses)
+				foreach (DomainClassInfo childClassInfo in descendants)
 				{
 					// abstract types dont have a serializer
 					Type type = childClassInfo.ImplementationClass;
@@ -622,12 +622,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 						DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(childClassInfo.Id);
 						if (derivedSerializer != null)
 						{
-							string element = derivedSerializer.XmlTagName;
-							if (!string.IsNullOrEmpty(element))
+							string xmlTagName = derivedSerializer.XmlTagName;
+							if (!string.IsNullOrEmpty(xmlTagName))
 							{
 								// Dictionary.Add throws if two derived serializers return the same
 								// tag, so every descendant needs a distinct XmlTagName.
-								this.derivedClasses.Add(element, childClassInfo);
+								this.derivedClasses.Add(xmlTagName, childClassInfo);
 							}
 						}
 					}
@@ -720,20 +720,20 @@ namespace dorbevo.Modelling.ActivityDiagram
 		{
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 			DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(Synchronization.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants;
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> descendants = domainClass.AllDescendants;
+			if (descendants != null)
 			{
-				foreach (DomainClassInfo childClassInfo in derivedClasses)
+				foreach (DomainClassInfo childClassInfo in descendants)
 				{
 					// Abstract descendants are not skipped here, because a reference may name an
 					// abstract type.
 					DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(childClassInfo.Id);
 					if (derivedSerializer != null)
 					{
-						string element = derivedSerializer.MonikerTagName;
-						if (!string.IsNullOrEmpty(element))
+						string monikerTagName = derivedSerializer.MonikerTagName;
+						if (!string.IsNullOrEmpty(monikerTagName))
 						{
-							this.derivedClassMonikers.Add(element, childClassInfo);
+							this.derivedClassMonikers.Add(monikerTagName, childClassInfo);
 						}
 					}
 				}
