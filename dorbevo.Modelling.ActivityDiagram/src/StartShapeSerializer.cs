@@ -445,12 +445,12 @@ namespace dorbevo.Modelling.ActivityDiagram
 			derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 
 			DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(StartShape.DomainClassId);
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClassInfo.AllDescendants;
+			ReadOnlyCollection<DomainClassInfo> descendants = domainClassInfo.AllDescendants;
 
-			if (derivedClasses != null)
+			if (descendants != null)
 			{
 				// Build up a look-up table containing all InProject derived classes.
-				foreach(DomainClassInfo derivedClass in derivedClasses)
+				foreach(DomainClassInfo derivedClass in descendants)
 				{
 					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (serializer != null)
