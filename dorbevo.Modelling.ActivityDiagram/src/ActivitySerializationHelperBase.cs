@@ -831,10 +831,10 @@ namespace dorbevo.Modelling.ActivityDiagram
 			}
 			// Dictionary.Add throws on a duplicate key, so an override must not add a second
 			// resolver for either of these domain model ids.
-			Dictionary<Guid, IMonikerResolver> monikers = new Dictionary<Guid, IMonikerResolver>();
-			monikers.Add(CoreDesignSurfaceDomainModel.DomainModelId, new CoreDesignSurfaceSerializationBehaviorMonikerResolver(store, this.Directory));
-			monikers.Add(ActivityDomainModel.DomainModelId, new ActivitySerializationBehaviorMonikerResolver(store, this.Directory));
-			return monikers;
+			Dictionary<Guid, IMonikerResolver> monikerResolvers = new Dictionary<Guid, IMonikerResolver>();
+			monikerResolvers.Add(CoreDesignSurfaceDomainModel.DomainModelId, new CoreDesignSurfaceSerializationBehaviorMonikerResolver(store, this.Directory));
+			monikerResolvers.Add(ActivityDomainModel.DomainModelId, new ActivitySerializationBehaviorMonikerResolver(store, this.Directory));
+			return monikerResolvers;
 		}
 		/// <summary>
 		/// Helper method to establish the path for cross model element references to be serialized.
@@ -854,8 +854,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 			{
 				throw new ArgumentNullException("store");
 			}
-			IDictionary<Guid, IMonikerResolver> monikers = GetMonikerResolvers(store);
-			foreach(KeyValuePair<Guid, IMonikerResolver> resolver in monikers)
+			IDictionary<Guid, IMonikerResolver> monikerResolvers = GetMonikerResolvers(store);
+			foreach(KeyValuePair<Guid, IMonikerResolver> resolver in monikerResolvers)
 			{
 				// A resolver already registered on the store for a domain model is kept. Only
 				// missing ids get the resolvers from GetMonikerResolvers.
