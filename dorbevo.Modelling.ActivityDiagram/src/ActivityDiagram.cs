@@ -128,7 +128,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// </summary>
 		private static ToolboxItemFilterAttribute[] toolboxFilters = 
 		{
-			new ToolboxItemFilterAttribute("Activity.1.0", ToolboxItemFilterType.Require),
+			new ToolboxItemFilterAttribute(ActivityToolboxHelperBase.ToolboxFilterString, ToolboxItemFilterType.Require),
 		};
 
 		/// <summary>
@@ -173,7 +173,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			{
 				// Swimlanes may only be created for Actor elements. Sealed so subclasses cannot
 				// widen this set.
-				yield return ((Store)this.Store).DomainDataDirectory.GetDomainClass(typeof(Actor));
+				yield return this.Store.DomainDataDirectory.GetDomainClass(typeof(Actor));
 			}
 		}
 
@@ -371,18 +371,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			{
 				// Flow, ObjectFlow and CommentReferencesSubjects are links. Their shapes are
 				// connected to the end shapes later, in OnChildConfiguring.
-				FlowConnector connector = new FlowConnector(Partition);
-				return connector;
+				return new FlowConnector(Partition);
 			}
 			else if (element is global::dorbevo.Modelling.ActivityDiagram.ObjectFlow)
 			{
-				ObjectFlowConnector connector = new ObjectFlowConnector(Partition);
-				return connector;
+				return new ObjectFlowConnector(Partition);
 			}
 			else if (element is global::dorbevo.Modelling.ActivityDiagram.CommentReferencesSubjects)
 			{
-				CommentConnector connector = new CommentConnector(Partition);
-				return connector;
+				return new CommentConnector(Partition);
 			}
 			
 			// Any element type not listed above falls back to the default shape creation.
@@ -494,7 +491,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// The toolbox item's filter string decides which connect action is active.
 				// "Flow.1.0" takes precedence over "CommentSubjects.1.0" when an item supports
 				// both.
-				if (view.SelectedToolboxItemSupportsFilterString("Flow.1.0"))
+				if (view.SelectedToolboxItemSupportsFilterString(ActivityToolboxHelperBase.FlowFilterString))
 				{
 					if (this.flowConnectAction == null)
 					{
@@ -503,7 +500,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					}
 					actionToActivate = this.flowConnectAction;
 				}
-				else if (view.SelectedToolboxItemSupportsFilterString("CommentSubjects.1.0"))
+				else if (view.SelectedToolboxItemSupportsFilterString(ActivityToolboxHelperBase.CommentSubjectsFilterString))
 				{
 					if (this.commentSubjectsConnectAction == null)
 					{

@@ -178,7 +178,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 					// The serializer is looked up by the created instance's actual domain class,
 					// not FlowElement, so subtype properties and children are read by the
 					// subtype's serializer.
-					DomainClassXmlSerializer serializer = (DomainClassXmlSerializer) serializationContext.Directory.GetSerializer(roleTarget.GetDomainClass().Id);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(roleTarget.GetDomainClass().Id);
 					serializer.Read(serializationContext, roleTarget, reader);
 					// Only one target is accepted; any further child elements are left for the
 					// Read loop, where they go to ReadElements or are reported as unexpected.
@@ -364,7 +364,6 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <returns>A newly instantiated relationship class.</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition )
 		{
-			ModelElement result;
 			Partition tempPartition = partition;
 			
 			// Both roles start as placeholders; the Actor side is filled in by the enclosing
@@ -376,8 +375,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 			// Role assignment 2: This is a placeholder for the FlowElement role.
 			TempRoleAssignments[1] = RoleAssignment.CreatePlaceholderRoleAssignment(ActorHasFlowElements.FlowElementDomainRoleId);
 			
-			result = new ActorHasFlowElements( tempPartition , TempRoleAssignments );
-			return result;
+			return new ActorHasFlowElements( tempPartition , TempRoleAssignments );
 		}
 
 		/// <summary>
@@ -395,15 +393,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ReadOnlyCollection<DomainClassInfo> derived = baseRelationshipClass.AllDescendants;
 			if (derived != null)
 			{
-				Type t;
+				Type implementationType;
 				DomainClassXmlSerializer serializer;
 				string xmlTagName;
 				foreach (DomainClassInfo descendant in derived)
 				{
-					t = descendant.ImplementationClass;
+					implementationType = descendant.ImplementationClass;
 					// Abstract descendants are left out because no instance of them can be created
 					// from a tag.
-					if (!t.IsAbstract)
+					if (!implementationType.IsAbstract)
 					{
 						serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 						if (serializer != null)
@@ -521,16 +519,16 @@ namespace dorbevo.Modelling.ActivityDiagram
 			if (derived != null)
 			{
 				DomainClassXmlSerializer serializer;
-				string MonikerTagName;
+				string monikerTagName;
 				foreach (DomainClassInfo descendant in derived)
 				{
 					serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 					if (serializer != null)
 					{
-						MonikerTagName = serializer.MonikerTagName;
-						if (!String.IsNullOrEmpty(MonikerTagName))
+						monikerTagName = serializer.MonikerTagName;
+						if (!String.IsNullOrEmpty(monikerTagName))
 						{
-							derivedClassMonikers.Add(MonikerTagName, descendant);
+							derivedClassMonikers.Add(monikerTagName, descendant);
 						}
 					}
 				}
@@ -618,15 +616,15 @@ namespace dorbevo.Modelling.ActivityDiagram
 			ActorHasFlowElements relationship = element as ActorHasFlowElements;
 			// Uses "as", so an element that is not an ActorHasFlowElements gives a null
 			// relationship and this line throws NullReferenceException.
-			ModelElement target = relationship.Actor;
+			ModelElement actor = relationship.Actor;
 			// With no Actor yet, such as a link still holding its placeholder role, an empty name
 			// is returned rather than throwing.
-			if (target != null)
+			if (actor != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(target.GetDomainClass().Id);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(actor.GetDomainClass().Id);
 				// The relationship has no name of its own; it takes the qualified name of its
 				// Actor, computed by the Actor's own serializer.
-				return serializer.CalculateQualifiedName(directory, target);
+				return serializer.CalculateQualifiedName(directory, actor);
 			}
 			else
 			{
@@ -652,13 +650,13 @@ namespace dorbevo.Modelling.ActivityDiagram
 			}
 
 			ActorHasFlowElements relationship = element as ActorHasFlowElements;
-			ModelElement target = relationship.Actor;
-			if (target != null)
+			ModelElement actor = relationship.Actor;
+			if (actor != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(target.GetDomainClass().Id);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(actor.GetDomainClass().Id);
 				// As with the qualified name, the qualifier comes from the Actor, computed by the
 				// Actor's serializer, and is empty when no Actor is set.
-				return serializer.GetMonikerQualifier(directory, target);
+				return serializer.GetMonikerQualifier(directory, actor);
 			}
 			else
 			{

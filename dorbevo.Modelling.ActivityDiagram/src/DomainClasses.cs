@@ -23,7 +23,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public EndPoint(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -62,7 +62,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public MergeBranch(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -101,7 +101,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Synchronization(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -140,7 +140,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public ObjectInState(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -294,7 +294,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Comment(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -373,7 +373,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 		/// <param name="store">Store where instance is to be created.</param>
 		/// <param name="propertyAssignments">Optional list of property assignments for the new instance.</param>
 		public Actor(global::Microsoft.VisualStudio.Modeling.Store store, params global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] propertyAssignments)
-			: this(((global::Microsoft.VisualStudio.Modeling.Partition)(((store != null) ? store.DefaultPartition : null))), propertyAssignments)
+			: this((store != null) ? store.DefaultPartition : null, propertyAssignments)
 		{
 		}
 		/// <summary>
@@ -533,8 +533,8 @@ namespace dorbevo.Modelling.ActivityDiagram
 				}
 				return;
 			}
-			global::dorbevo.Modelling.ActivityDiagram.Actor associationDomainClass_ActorDomainClass = sourceElement as global::dorbevo.Modelling.ActivityDiagram.Actor;
-			if (associationDomainClass_ActorDomainClass != null)
+			global::dorbevo.Modelling.ActivityDiagram.Actor actor = sourceElement as global::dorbevo.Modelling.ActivityDiagram.Actor;
+			if (actor != null)
 			{
 				// The actor is detached from the FlowGraph that owns this actor, not from this
 				// actor. This matches how MergeRelate attached it.
@@ -543,7 +543,7 @@ namespace dorbevo.Modelling.ActivityDiagram
 				// that is no longer in a graph makes this throw.
 				if (flowGraphFlowGraphHasActorsFlowGraph == null)
 					throw new global::System.InvalidOperationException(@"Null encountered while traversing path 'FlowGraphHasActors.FlowGraph/!FlowGraph/.Actors'.");
-				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink elementLink in global::dorbevo.Modelling.ActivityDiagram.FlowGraphHasActors.GetLinks(flowGraphFlowGraphHasActorsFlowGraph, associationDomainClass_ActorDomainClass))
+				foreach (global::Microsoft.VisualStudio.Modeling.ElementLink elementLink in global::dorbevo.Modelling.ActivityDiagram.FlowGraphHasActors.GetLinks(flowGraphFlowGraphHasActorsFlowGraph, actor))
 				{
 					// Naming both roles deletes only the link, so the detached actor survives and
 					// can be placed somewhere else.

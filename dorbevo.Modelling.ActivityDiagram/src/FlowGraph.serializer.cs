@@ -63,9 +63,7 @@ namespace dorbevo.Modelling.ActivityDiagram
             // the element is only skipped.
             if (!serializationContext.Result.Failed)
             {
-                bool isEmptyElement = reader.IsEmptyElement;
-                
-                if (!isEmptyElement)
+                if (!reader.IsEmptyElement)
                 {
                     // Only a non-empty element has children to step into; an empty one would leave
                     // the reader on the next sibling.
@@ -404,11 +402,11 @@ namespace dorbevo.Modelling.ActivityDiagram
             // throws a NullReferenceException.
             FlowGraphHasComments relElement = element as FlowGraphHasComments;
 
-            ModelElement targetRolePlayer = relElement.FlowGraph;
-            if (targetRolePlayer != null)
+            ModelElement sourceRolePlayer = relElement.FlowGraph;
+            if (sourceRolePlayer != null)
             {
-                DomainClassXmlSerializer targetRolePlayerSerializer = directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-                return targetRolePlayerSerializer.CalculateQualifiedName(directory, targetRolePlayer);
+                DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+                return sourceRolePlayerSerializer.CalculateQualifiedName(directory, sourceRolePlayer);
             }
             return string.Empty;
         }
@@ -430,11 +428,11 @@ namespace dorbevo.Modelling.ActivityDiagram
 
             FlowGraphHasComments relElement = element as FlowGraphHasComments;
 
-            ModelElement targetRolePlayer = relElement.FlowGraph;
-            if (targetRolePlayer != null)
+            ModelElement sourceRolePlayer = relElement.FlowGraph;
+            if (sourceRolePlayer != null)
             {
-                DomainClassXmlSerializer targetRolePlayerSerializer = directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
-                return targetRolePlayerSerializer.GetMonikerQualifier(directory, targetRolePlayer);
+                DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+                return sourceRolePlayerSerializer.GetMonikerQualifier(directory, sourceRolePlayer);
             }
             return string.Empty;
         }
