@@ -88,7 +88,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// </summary>
 		/// <value>ModelClass.</value>
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Superclass.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)0, PropertyName="Subtacls", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="Subtacls", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("225e5ca5-6ccb-4b8c-a507-e4f117522292")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Superclass.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 		public virtual global::dorbevo.Modelling.ClassDiagrams.ModelClass Superclass
@@ -142,7 +142,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// </summary>
 		/// <value>ModelClass.</value>
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Subclass.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)1, PropertyName="Superclass", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
+		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="Superclass", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroOne)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("9f46797c-55a9-45c1-a805-58bf2932a7d7")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("dorbevo.Modelling.ClassDiagrams.Generalization/Subclass.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 		public virtual global::dorbevo.Modelling.ClassDiagrams.ModelClass Subclass
@@ -468,7 +468,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// </summary>
 		/// <value>ModelInterface.</value>
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("dorbevo.Modelling.ClassDiagrams.InterfaceHasOperation/Interface.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)0, PropertyName="Operations", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
+		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Source, PropertyName="Operations", Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.ZeroMany)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("8885ec51-0737-4956-a7e7-7b3c14f1f941")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("dorbevo.Modelling.ClassDiagrams.InterfaceHasOperation/Interface.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 		public virtual global::dorbevo.Modelling.ClassDiagrams.ModelInterface Interface
@@ -520,7 +520,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// </summary>
 		/// <value>InterfaceOperation.</value>
 		[Microsoft.VisualStudio.Modeling.Design.DescriptionResourceAttribute("dorbevo.Modelling.ClassDiagrams.InterfaceHasOperation/Operation.Description", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
-		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute((Microsoft.VisualStudio.Modeling.DomainRoleOrder)1, PropertyName="Interface", PropagatesDelete=true, Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.One)]
+		[Microsoft.VisualStudio.Modeling.DomainRoleAttribute(Microsoft.VisualStudio.Modeling.DomainRoleOrder.Target, PropertyName="Interface", PropagatesDelete=true, Multiplicity=Microsoft.VisualStudio.Modeling.Multiplicity.One)]
 		[Microsoft.VisualStudio.Modeling.DomainObjectIdAttribute("12a15f6b-e16f-40e2-839c-258dcf740b23")]
 		[Microsoft.VisualStudio.Modeling.Design.DisplayNameResourceAttribute("dorbevo.Modelling.ClassDiagrams.InterfaceHasOperation/Operation.DisplayName", typeof(global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsDomainModel), "dorbevo.Modelling.ClassDiagrams.GeneratedCode.DomainModelResx")]
 		public virtual global::dorbevo.Modelling.ClassDiagrams.InterfaceOperation Operation
