@@ -592,16 +592,16 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 			if (rootElementSettings != null && !String.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
 			{
-				writer.WriteStartElement((string) this.XmlTagName, rootElementSettings.SchemaTargetNamespace);
+				writer.WriteStartElement(this.XmlTagName, rootElementSettings.SchemaTargetNamespace);
 			}
 			else
 			{
-				writer.WriteStartElement((string) this.XmlTagName);
+				writer.WriteStartElement(this.XmlTagName);
 			}
 
 			if (rootElementSettings != null && rootElementSettings.Version != null)
 			{
-				writer.WriteAttributeString((string) "dslVersion", rootElementSettings.Version.ToString(4));
+				writer.WriteAttributeString("dslVersion", rootElementSettings.Version.ToString(4));
 			}
 
 			base.WritePropertiesAsAttributes(serializationContext, element, writer);

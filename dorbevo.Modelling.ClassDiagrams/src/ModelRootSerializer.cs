@@ -69,7 +69,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="schemaResolver"></param>
 		public override void ReadRootElement(SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, XmlReader reader, ISchemaResolver schemaResolver)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -154,11 +154,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="writer"></param>
 		public override void WriteRootElement(SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, XmlWriter writer)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -184,11 +184,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="reader"></param>
 		public override void  Read(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlReader reader)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -339,7 +339,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Root element or null</returns>
 		public override ModelElement TryCreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -347,7 +347,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("reader");
 			}
-			if (partition == (Partition)null)
+			if (partition == null)
 			{
 				throw new ArgumentNullException("partition");
 			}
@@ -417,7 +417,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Returns the correctly derived Moniker instance or null.</returns>
 		public override Microsoft.VisualStudio.Modeling.Moniker TryCreateMonikerInstance(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, System.Xml.XmlReader reader, Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, System.Guid relDomainClassId, Microsoft.VisualStudio.Modeling.Partition partition)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -425,11 +425,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("reader");
 			}
-			if (sourceRolePlayer == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (sourceRolePlayer == null)
 			{
 				throw new ArgumentNullException("sourceRolePlayer");
 			}
-			if (partition == (Microsoft.VisualStudio.Modeling.Partition)null)
+			if (partition == null)
 			{
 				throw new ArgumentNullException("partition");
 			}
@@ -515,11 +515,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="relSerializer"></param>
 		public override void WriteMoniker(SerializationContext serializationContext, ModelElement element, XmlWriter writer, ModelElement sourceRolePlayer, Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer relSerializer)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -527,7 +527,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("writer");
 			}
-			if (sourceRolePlayer == (ModelElement)null)
+			if (sourceRolePlayer == null)
 			{
 				throw new ArgumentNullException("sourceRolePlayer");
 			}
@@ -554,11 +554,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="rootElementSettings"></param>
 		public override void  Write(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlWriter writer, RootElementSettings rootElementSettings)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -566,7 +566,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("writer");
 			}
-			if (rootElementSettings != (RootElementSettings)null && !string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
+			if (rootElementSettings != null && !string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
 			{
 				writer.WriteStartElement(XmlTagName, rootElementSettings.SchemaTargetNamespace);
 			}
@@ -574,7 +574,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement(XmlTagName);
 			}
-			if (rootElementSettings != (RootElementSettings)null && rootElementSettings.Version != (Version)null)
+			if (rootElementSettings != null && rootElementSettings.Version != null)
 			{
 				writer.WriteAttributeString("dslVersion", rootElementSettings.Version.ToString(4));
 			}
@@ -711,12 +711,12 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>String containing the minimum information required to distinguish a moniker. [IsCustom]</returns>
 		public override string GetMonikerQualifier(Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, ModelElement element)
 		{
-			if (directory == (DomainXmlSerializerDirectory)null)
+			if (directory == null)
 			{
 				throw new ArgumentNullException("directory");
 			}
 
-			if (element == (ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
