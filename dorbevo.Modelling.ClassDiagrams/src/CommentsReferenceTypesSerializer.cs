@@ -312,7 +312,6 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Newly deserialized element.</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			Partition partitionLocal = partition;
 			// Both roles start as placeholders, so the link can exist before either end is
 			// resolved. Read fills the Subject later.
 			RoleAssignment[] roleAssignmentsLocal = new RoleAssignment[]
@@ -320,7 +319,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				RoleAssignment.CreatePlaceholderRoleAssignment(CommentsReferenceTypes.CommentDomainRoleId),
 				RoleAssignment.CreatePlaceholderRoleAssignment(CommentsReferenceTypes.SubjectDomainRoleId),
 			};
-			return new CommentsReferenceTypes(partitionLocal, roleAssignmentsLocal);
+			return new CommentsReferenceTypes(partition, roleAssignmentsLocal);
 		}
 		
 		/// <summary>

@@ -314,10 +314,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 					RoleAssignment.CreatePlaceholderRoleAssignment(ModelRootHasTypes.TypeDomainRoleId)
 				};
 
-			Partition inPartition = partition;
-
 			// Create instance
-			return new ModelRootHasTypes(inPartition, roleAssignments);
+			return new ModelRootHasTypes(partition, roleAssignments);
 		}
 
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
