@@ -271,19 +271,19 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else
 				{
-					System.Type typeFromHandle = typeof(ModelRootHasComments);
+					System.Type commentsType = typeof(ModelRootHasComments);
 					DomainRelationshipXmlSerializer relationshipSerializer;
 					relationshipSerializer = serializationContext.Directory.GetSerializer(ModelRootHasComments.DomainClassId) as DomainRelationshipXmlSerializer;
-					ModelRootHasComments domainLinkToCommentead = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasComments;
-					if (domainLinkToCommentead != null)
+					ModelRootHasComments commentLink = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasComments;
+					if (commentLink != null)
 					{
-						if (domainLinkToCommentead.GetType() == typeFromHandle)
+						if (commentLink.GetType() == commentsType)
 						{
 							ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(ModelRootHasComments));
 						}
-						DomainRoleInfo.SetRolePlayer(domainLinkToCommentead, ModelRootHasComments.ModelRootDomainRoleId, element);
-						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(domainLinkToCommentead.GetDomainClass().Id);
-						xmlSerializer.Read(serializationContext, domainLinkToCommentead, reader);
+						DomainRoleInfo.SetRolePlayer(commentLink, ModelRootHasComments.ModelRootDomainRoleId, element);
+						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(commentLink.GetDomainClass().Id);
+						xmlSerializer.Read(serializationContext, commentLink, reader);
 					}
 					else
 					{
@@ -307,19 +307,19 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else
 				{
-					System.Type typeFromHandle = typeof(ModelRootHasTypes);
+					System.Type typesType = typeof(ModelRootHasTypes);
 					DomainRelationshipXmlSerializer relationshipSerializer;
 					relationshipSerializer = serializationContext.Directory.GetSerializer(ModelRootHasTypes.DomainClassId) as DomainRelationshipXmlSerializer;
-					ModelRootHasTypes domainLinkToTypeead = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasTypes;
-					if (domainLinkToTypeead != null)
+					ModelRootHasTypes typeLink = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasTypes;
+					if (typeLink != null)
 					{
-						if (domainLinkToTypeead.GetType() == typeFromHandle)
+						if (typeLink.GetType() == typesType)
 						{
 							ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(ModelRootHasTypes));
 						}
-						DomainRoleInfo.SetRolePlayer(domainLinkToTypeead, ModelRootHasTypes.ModelRootDomainRoleId, element);
-						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(domainLinkToTypeead.GetDomainClass().Id);
-						xmlSerializer.Read(serializationContext, domainLinkToTypeead, reader);
+						DomainRoleInfo.SetRolePlayer(typeLink, ModelRootHasTypes.ModelRootDomainRoleId, element);
+						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(typeLink.GetDomainClass().Id);
+						xmlSerializer.Read(serializationContext, typeLink, reader);
 					}
 					else
 					{
@@ -465,8 +465,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 				ClassDiagramsSerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
 			}
-			DomainRelationshipXmlSerializer xMLSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
-			Moniker moniker = xMLSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ModelRoot.DomainClassId, str, partition.Store);
+			DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
+			Moniker moniker = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ModelRoot.DomainClassId, str, partition.Store);
 			moniker.Location = serializationContext.Location;
 			IXmlLineInfo info = reader as IXmlLineInfo;
 			if (info != null)
@@ -604,23 +604,23 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement("Comments");
 				System.Type commentsType = typeof(ModelRootHasComments);
-				foreach (ModelRootHasComments createdElement in elementsToWrite)
+				foreach (ModelRootHasComments link in elementsToWrite)
 				{
 					if (serializationContext.Result.Failed)
 					{
 						break;
 					}
-					if (createdElement.GetType() != commentsType)
+					if (link.GetType() != commentsType)
 					{
 						// Serialize derived type.
-						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(createdElement.GetDomainClass().Id);
-						derivedElementSerializer.Write(serializationContext, createdElement, writer);
+						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+						derivedElementSerializer.Write(serializationContext, link, writer);
 					}
 					else
 					{
-						ModelElement element2 = createdElement.Comment;
-						DomainClassXmlSerializer xmlSerializer2 = serializationContext.Directory.GetSerializer(element2.GetDomainClass().Id);
-						xmlSerializer2.Write(serializationContext, element2, writer);
+						ModelElement comment = link.Comment;
+						DomainClassXmlSerializer commentSerializer = serializationContext.Directory.GetSerializer(comment.GetDomainClass().Id);
+						commentSerializer.Write(serializationContext, comment, writer);
 					}
 				}
 				writer.WriteEndElement();
@@ -631,23 +631,23 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement("Types");
 				System.Type typesType = typeof(ModelRootHasTypes);
-				foreach (ModelRootHasTypes createdElement in typesToWrite)
+				foreach (ModelRootHasTypes link in typesToWrite)
 				{
 					if (serializationContext.Result.Failed)
 					{
 						break;
 					}
-					if (createdElement.GetType() != typesType)
+					if (link.GetType() != typesType)
 					{
 						// Serialize derived type.
-						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(createdElement.GetDomainClass().Id);
-						derivedElementSerializer.Write(serializationContext, createdElement, writer);
+						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+						derivedElementSerializer.Write(serializationContext, link, writer);
 					}
 					else
 					{
-						ModelElement element2 = createdElement.Type;
-						DomainClassXmlSerializer xmlSerializer2 = serializationContext.Directory.GetSerializer(element2.GetDomainClass().Id);
-						xmlSerializer2.Write(serializationContext, element2, writer);
+						ModelElement modelType = link.Type;
+						DomainClassXmlSerializer typeSerializer = serializationContext.Directory.GetSerializer(modelType.GetDomainClass().Id);
+						typeSerializer.Write(serializationContext, modelType, writer);
 					}
 				}
 				writer.WriteEndElement();
@@ -675,7 +675,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 			}
 			ModelRoot modelRoot = element as ModelRoot;
-			string root = modelRoot.Name;
+			string rootName = modelRoot.Name;
 			string qualifiedNamePrefix = null;
 
 			ModelElement embeddingModelElement = DomainClassInfo.FindEmbeddingElement(modelRoot);
@@ -690,15 +690,15 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// Add our root name
 			if (string.IsNullOrEmpty(qualifiedNamePrefix))
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"/{0}", root);
+				return string.Format(CultureInfo.CurrentCulture, @"/{0}", rootName);
 			}
 			else if (SimpleMonikerResolver.IsFullyQualified(qualifiedNamePrefix))
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"{0}/{1}", qualifiedNamePrefix, root);
+				return string.Format(CultureInfo.CurrentCulture, @"{0}/{1}", qualifiedNamePrefix, rootName);
 			}
 			else
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"/{0}/{1}", qualifiedNamePrefix, root);
+				return string.Format(CultureInfo.CurrentCulture, @"/{0}/{1}", qualifiedNamePrefix, rootName);
 			}
 		}
 
