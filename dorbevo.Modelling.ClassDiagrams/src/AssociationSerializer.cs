@@ -199,7 +199,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		{
 			// The element is expected to be an Association. Each block below reads one optional
 			// attribute.
-			Association targetElement = element as Association;
+			Association association = element as Association;
 			if (!serializationContext.Result.Failed)
 			{
 				String stringValue = reader.GetAttribute(@"Sort");
@@ -210,7 +210,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					AssociationSort value;
 					if (SerializationUtilities.TryGetValue(SerializationUtilities.UnescapeXmlString(stringValue), out value))
 					{
-						targetElement.Sort = value;
+						association.Sort = value;
 					}
 					else
 					{
@@ -227,7 +227,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					Multiplicity value;
 					if (SerializationUtilities.TryGetValue(SerializationUtilities.UnescapeXmlString(stringValue), out value))
 					{
-						targetElement.SourceMultiplicity = value;
+						association.SourceMultiplicity = value;
 					}
 					else
 					{
@@ -244,7 +244,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					String value;
 					if (SerializationUtilities.TryGetValue(SerializationUtilities.UnescapeXmlString(stringValue), out value))
 					{
-						targetElement.SourceRoleName = value;
+						association.SourceRoleName = value;
 					}
 					else
 					{
@@ -261,7 +261,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					Multiplicity value;
 					if (SerializationUtilities.TryGetValue(SerializationUtilities.UnescapeXmlString(stringValue), out value))
 					{
-						targetElement.TargetMultiplicity = value;
+						association.TargetMultiplicity = value;
 					}
 					else
 					{
@@ -278,7 +278,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					String value;
 					if (SerializationUtilities.TryGetValue(SerializationUtilities.UnescapeXmlString(stringValue), out value))
 					{
-						targetElement.TargetRoleName = value;
+						association.TargetRoleName = value;
 					}
 					else
 					{
@@ -731,12 +731,12 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 		protected virtual void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, XmlWriter writer)
 		{
-			Association targetElement = element as Association;
+			Association association = element as Association;
 			// Every property checks the failed state first. After the first failure, no further
 			// attributes are written.
 			if (!serializationContext.Result.Failed)
 			{
-				AssociationSort value = targetElement.Sort;
+				AssociationSort value = association.Sort;
 				String stringValue = SerializationUtilities.GetString<AssociationSort>(serializationContext, value);
 				if (!serializationContext.Result.Failed)
 				{
@@ -752,7 +752,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 			if (!serializationContext.Result.Failed)
 			{
-				Multiplicity value = targetElement.SourceMultiplicity;
+				Multiplicity value = association.SourceMultiplicity;
 				String stringValue = SerializationUtilities.GetString<Multiplicity>(serializationContext, value);
 				if (!serializationContext.Result.Failed)
 				{
@@ -767,7 +767,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 			if (!serializationContext.Result.Failed)
 			{
-				String value = targetElement.SourceRoleName;
+				String value = association.SourceRoleName;
 				// A null role name writes no attribute even when defaults are requested. An empty
 				// name is written only when defaults are requested.
 				if (!serializationContext.Result.Failed && value != null)
@@ -781,7 +781,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 			if (!serializationContext.Result.Failed)
 			{
-				Multiplicity value = targetElement.TargetMultiplicity;
+				Multiplicity value = association.TargetMultiplicity;
 				String stringValue = SerializationUtilities.GetString<Multiplicity>(serializationContext, value);
 				if (!serializationContext.Result.Failed)
 				{
@@ -794,7 +794,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 
 			if (!serializationContext.Result.Failed)
 			{
-				String value = targetElement.TargetRoleName;
+				String value = association.TargetRoleName;
 				if (!serializationContext.Result.Failed && value != null)
 				{
 					if (serializationContext.WriteOptionalPropertiesWithDefaultValue || String.CompareOrdinal(value, String.Empty) != 0)

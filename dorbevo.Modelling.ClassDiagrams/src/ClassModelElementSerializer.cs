@@ -100,7 +100,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				if (reader.NodeType == XmlNodeType.Element)
 				{
-					string uniqueId = reader.LocalName;
+					string localName = reader.LocalName;
 					// The table is built on first use and cached for this serializer instance.
 					if(null == derivedClasses)
 					{
@@ -110,7 +110,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 					// An unknown tag yields null, leaving the caller to try other types; the cast
 					// below assumes every registered subclass serializer derives from
 					// ClassModelElementSerializer.
-					if (derivedClasses.TryGetValue(uniqueId, out dci) && dci != null)
+					if (derivedClasses.TryGetValue(localName, out dci) && dci != null)
 					{
 						ClassModelElementSerializer ser = serializationContext.Directory.GetSerializer(dci.Id) as ClassModelElementSerializer;
 						modelElement = ser.CreateInstance(serializationContext, reader, partition);
@@ -186,13 +186,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				if (reader.NodeType == XmlNodeType.Element)
 				{
-					string uniqueId = reader.LocalName;
+					string localName = reader.LocalName;
 					if(null == derivedClassMonikers)
 					{
 						ConstructDerivedClassMonikersLookupTable(serializationContext, partition.DomainDataDirectory);
 					}
 					DomainClassInfo dci = null;
-					if (derivedClassMonikers.TryGetValue(uniqueId, out dci) && dci != null)
+					if (derivedClassMonikers.TryGetValue(localName, out dci) && dci != null)
 					{
 						ClassModelElementSerializer ser = serializationContext.Directory.GetSerializer(dci.Id) as ClassModelElementSerializer;
 						moniker = ser.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);

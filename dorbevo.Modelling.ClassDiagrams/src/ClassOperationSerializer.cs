@@ -153,23 +153,23 @@ namespace dorbevo.Modelling.ClassDiagrams
 			ClassOperation tempClassOperation = element as ClassOperation;
 			if (!serializationContext.Result.Failed)
 			{
-				string unescapedString = reader.GetAttribute("IsAbstract");
+				string attributeValue = reader.GetAttribute("IsAbstract");
 				// A missing attribute leaves IsAbstract unchanged, matching the writer, which
 				// omits the attribute when the value is False.
-				if (unescapedString  != null )
+				if (attributeValue  != null )
 				{
 					//boolean, char, string, bool, DateTime, float, double, decimal, sbyte, short, int, long, byte, ushort, uint or ulong
 					bool value;     
 					// The attribute text is unescaped before parsing. A value that doesn't parse
 					// as a boolean is reported as ignored and IsAbstract keeps its current value
 					// instead of failing the whole read.
-					if (Dsl::SerializationUtilities.TryGetValue(Dsl::SerializationUtilities.UnescapeXmlString(unescapedString), out value))
+					if (Dsl::SerializationUtilities.TryGetValue(Dsl::SerializationUtilities.UnescapeXmlString(attributeValue), out value))
 					{
 						tempClassOperation.IsAbstract = value;
 					}
 					else
 					{
-						ClassDiagramsSerializationBehaviorSerializationMessages.IgnoredPropertyValue(serializationContext, reader, "IsAbstract", typeof(bool), unescapedString);
+						ClassDiagramsSerializationBehaviorSerializationMessages.IgnoredPropertyValue(serializationContext, reader, "IsAbstract", typeof(bool), attributeValue);
 					}
 				}
 			}
@@ -582,8 +582,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 			ClassOperation tempClassOperation = element as ClassOperation;
 			if (!serializationContext.Result.Failed)
 			{
-				bool newIsAbstract = tempClassOperation.IsAbstract;      
-				string stringIsAbstract = Dsl::SerializationUtilities.GetString<bool>(serializationContext, newIsAbstract);
+				bool isAbstract = tempClassOperation.IsAbstract;      
+				string stringIsAbstract = Dsl::SerializationUtilities.GetString<bool>(serializationContext, isAbstract);
 				if (!serializationContext.Result.Failed)
 				{
 					// The attribute is written only when it differs from the default "False" or

@@ -537,14 +537,14 @@ namespace dorbevo.Modelling.ClassDiagrams
 			var descendants = domainClassInfo.AllDescendants;
 			if (descendants != null)
 			{
-				foreach (DomainClassInfo domainModelInfo in descendants)
+				foreach (DomainClassInfo descendant in descendants)
 				{
-					Type implementationClass = domainModelInfo.ImplementationClass;
+					Type implementationClass = descendant.ImplementationClass;
 					// Abstract descendants are left out because no instance of them can be created
 					// from a tag.
 					if (!implementationClass.IsAbstract)
 					{
-						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(domainModelInfo.Id);
+						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 						if (serializer != null)
 						{
 							string tagName = serializer.XmlTagName;
@@ -552,7 +552,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 							{
 								// Dictionary.Add throws if two descendants report the same tag
 								// name, so tag names must be unique across the hierarchy.
-								this.derivedClasses.Add(tagName, domainModelInfo);
+								this.derivedClasses.Add(tagName, descendant);
 							}
 						}
 					}
@@ -680,9 +680,9 @@ namespace dorbevo.Modelling.ClassDiagrams
 			var descendants = domainClassInfo.AllDescendants;
 			if (descendants != null)
 			{
-				foreach (DomainClassInfo domainModelInfo in descendants)
+				foreach (DomainClassInfo descendant in descendants)
 				{
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(domainModelInfo.Id);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(descendant.Id);
 					if (serializer != null)
 					{
 						string tagName = serializer.MonikerTagName;
@@ -691,7 +691,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 							// Unlike the element table, abstract descendants are kept here because
 							// a reference may name any subtype; duplicate moniker tag names would
 							// make Add throw.
-							this.derivedClassMonikers.Add(tagName, domainModelInfo);
+							this.derivedClassMonikers.Add(tagName, descendant);
 						}
 					}
 				}

@@ -311,8 +311,8 @@ namespace dorbevo.Modelling.ClassDiagrams
                     DomainClassInfo derivedClass;
 		            if (derivedClasses.TryGetValue(tagName, out derivedClass) && derivedClass != null)
 		            {
-                        ModelInterfaceSerializer assignmentSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ModelInterfaceSerializer;
-						element = assignmentSerializer.CreateInstance(serializationContext, reader, partition);
+                        ModelInterfaceSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ModelInterfaceSerializer;
+						element = derivedSerializer.CreateInstance(serializationContext, reader, partition);
 		            }
 				}
 			}
@@ -416,14 +416,14 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("partition");
 			}
 			#endregion
-            Moniker element = null;
+            Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == XmlNodeType.Element))
 			{
 				string tagName = reader.LocalName;
 						
 				if (string.Compare(tagName, this.MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
-						element = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = this.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else
 				{
@@ -434,12 +434,12 @@ namespace dorbevo.Modelling.ClassDiagrams
                     DomainClassInfo derivedClass;
 		            if (derivedClassMonikers.TryGetValue(tagName, out derivedClass) && derivedClass != null)
 		            {
-                        ModelInterfaceSerializer assignmentSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ModelInterfaceSerializer;
-				        element = assignmentSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+                        ModelInterfaceSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ModelInterfaceSerializer;
+				        moniker = derivedSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 		            }
 				}
 			}
-		    return element;
+		    return moniker;
 	    }
 
 	    /// <summary>

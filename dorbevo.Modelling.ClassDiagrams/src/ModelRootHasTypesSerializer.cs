@@ -514,13 +514,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// The cast assumes the element is a ModelRootHasTypes; any other element makes
 			// elementLink null and the next line throws.
 			ModelRootHasTypes elementLink = element as ModelRootHasTypes;
-			ModelElement target = elementLink.ModelRoot;
+			ModelElement modelRoot = elementLink.ModelRoot;
 			// The qualified name is taken from the model root end of the link; with no root bound
 			// the name is empty.
-			if (target != null)
+			if (modelRoot != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.CalculateQualifiedName(directory, target);
+				DomainClassXmlSerializer modelRootSerializer = directory.GetSerializer(modelRoot.GetDomainClass().Id);
+				return modelRootSerializer.CalculateQualifiedName(directory, modelRoot);
 			}
 			return string.Empty;
 		}
@@ -543,13 +543,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 
 			ModelRootHasTypes elementLink = element as ModelRootHasTypes;
-			ModelElement target = elementLink.ModelRoot;
+			ModelElement modelRoot = elementLink.ModelRoot;
 			// The qualifier likewise comes from the root's serializer, and is empty when no root
 			// is bound.
-			if (target != null)
+			if (modelRoot != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.GetMonikerQualifier(directory, target);
+				DomainClassXmlSerializer modelRootSerializer = directory.GetSerializer(modelRoot.GetDomainClass().Id);
+				return modelRootSerializer.GetMonikerQualifier(directory, modelRoot);
 			}
 			return string.Empty;
 		}
