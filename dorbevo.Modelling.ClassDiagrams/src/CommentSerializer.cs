@@ -500,20 +500,20 @@ namespace dorbevo.Modelling.ClassDiagrams
 				// CalculateQualifiedName produces.
 				value = guidValue.ToString("D", CultureInfo.CurrentCulture);
 
-				Moniker m =
+				Moniker moniker =
 					new Moniker(new MonikerKey(value, relDomainClassId, Comment.DomainClassId, partition.Store), partition.Store);
 				
 				// Location, line and column are kept so a moniker that later fails to resolve can
 				// be reported at its place in the file.
-				m.Location = serializationContext.Location;
+				moniker.Location = serializationContext.Location;
 				IXmlLineInfo info = reader as IXmlLineInfo;
 				if (info != null)
 				{
-					m.Line = info.LineNumber;
-					m.Column = info.LinePosition;
+					moniker.Line = info.LineNumber;
+					moniker.Column = info.LinePosition;
 				}
 
-				return m;
+				return moniker;
 			}
 			catch (FormatException)
 			{

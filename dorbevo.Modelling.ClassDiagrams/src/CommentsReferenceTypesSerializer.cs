@@ -546,10 +546,10 @@ namespace dorbevo.Modelling.ClassDiagrams
 			}
 			// A non-CommentsReferenceTypes element makes the "as" cast null and the next line
 			// throws NullReferenceException.
-			CommentsReferenceTypes uniElement = element as CommentsReferenceTypes;
+			CommentsReferenceTypes link = element as CommentsReferenceTypes;
 			// The qualified name is borrowed from the Comment end, so the link is named within its
 			// comment's scope. With no comment the result is empty.
-			ModelElement otherEndElement = uniElement.Comment;
+			ModelElement otherEndElement = link.Comment;
 			if (otherEndElement != null)
 			{
 				DomainClassXmlSerializer serializer = directory.GetSerializer(otherEndElement.GetDomainClass().Id);
@@ -576,9 +576,9 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 			}
 			
-			CommentsReferenceTypes uniElement = element as CommentsReferenceTypes;
+			CommentsReferenceTypes link = element as CommentsReferenceTypes;
 			// The link takes its qualifier from the Comment end, matching CalculateQualifiedName.
-			ModelElement otherEndElement = uniElement.Comment;
+			ModelElement otherEndElement = link.Comment;
 			if (otherEndElement != null)
 			{
 				DomainClassXmlSerializer serializer = directory.GetSerializer(otherEndElement.GetDomainClass().Id);

@@ -349,10 +349,10 @@ namespace dorbevo.Modelling.ClassDiagrams
 					// from a tag.
 					if (!implementationClass.IsAbstract)
 					{
-						DomainClassXmlSerializer draftSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
-						if (null != draftSerializer)
+						DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
+						if (null != descendantSerializer)
 						{
-							string name = draftSerializer.XmlTagName;
+							string name = descendantSerializer.XmlTagName;
 							// Descendants whose serializer has no tag name are not reachable by
 							// tag.
 							if (!String.IsNullOrEmpty(name))
@@ -449,10 +449,10 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				foreach (var descendant in allDescendants)
 				{
-					DomainClassXmlSerializer draftSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
-					if (null != draftSerializer)
+					DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
+					if (null != descendantSerializer)
 					{
-						string name = draftSerializer.MonikerTagName;
+						string name = descendantSerializer.MonikerTagName;
 						// Serializers with an empty moniker tag name, including this one, never
 						// enter the table.
 						if (!String.IsNullOrEmpty(name))

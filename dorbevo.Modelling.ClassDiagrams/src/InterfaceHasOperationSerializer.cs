@@ -162,7 +162,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("reader");
 
 			// Assumes reader is positioned on the child target element.
-			ModelElement element1 = null;
+			ModelElement targetRolePlayer = null;
 			// One serializer for the operation class is fetched before the loop and reused for
 			// each child element it tries.
 			DomainClassXmlSerializer domainXmlElementSerializer = serializationContext.Directory.GetSerializer(InterfaceOperation.DomainClassId);
@@ -170,16 +170,16 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				// Returns null when the child tag is neither the operation tag nor one of its
 				// subtype tags.
-				element1 = domainXmlElementSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
-				if (null != element1)
+				targetRolePlayer = domainXmlElementSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
+				if (null != targetRolePlayer)
 				{
 					// The operation is attached before its own serializer reads it, so nested
 					// content read into it already sits on a link whose target is set.
-					DomainRoleInfo.SetRolePlayer(element as ElementLink, InterfaceHasOperation.OperationDomainRoleId, element1);
+					DomainRoleInfo.SetRolePlayer(element as ElementLink, InterfaceHasOperation.OperationDomainRoleId, targetRolePlayer);
 					// The serializer is looked up again from the created element's actual class,
 					// so a subtype of operation is read by its own serializer.
-					DomainClassXmlSerializer targetRolePlayerSerializer = serializationContext.Directory.GetSerializer(element1.GetDomainClass().Id);
-					targetRolePlayerSerializer.Read(serializationContext, element1, reader);
+					DomainClassXmlSerializer targetRolePlayerSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+					targetRolePlayerSerializer.Read(serializationContext, targetRolePlayer, reader);
 					// Stops after the first target is created; any further sibling elements are
 					// left to the loop in Read, which reports them as unexpected.
 					break; // We only expect one. Anything else will be caught later as an unrecognized element
@@ -200,7 +200,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			}
 			// Stays null when the loop ends without creating anything, for example on the end of
 			// input, a failed context, or when every child was unknown and skipped.
-			if (null == element1)
+			if (null == targetRolePlayer)
 			{
 				// Reported as a non-terminating message, so the caller keeps reading the rest of
 				// the file while the link stays without its operation.

@@ -286,11 +286,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else 
 				{
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer domainClassSerializer2 = serializationContext.Directory.GetSerializer(global::dorbevo.Modelling.ClassDiagrams.ModelClass.DomainClassId);
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer modelClassSerializer = serializationContext.Directory.GetSerializer(global::dorbevo.Modelling.ClassDiagrams.ModelClass.DomainClassId);
 					// A bare ModelClass moniker in place of a link element is still accepted: a
 					// warning is logged and a link is created to the moniker, which resolves the
 					// target later.
-					global::Microsoft.VisualStudio.Modeling.Moniker monikerInstance = domainClassSerializer2.TryCreateMonikerInstance(serializationContext, reader, element, global::dorbevo.Modelling.ClassDiagrams.Association.DomainClassId, element.Partition);
+					global::Microsoft.VisualStudio.Modeling.Moniker monikerInstance = modelClassSerializer.TryCreateMonikerInstance(serializationContext, reader, element, global::dorbevo.Modelling.ClassDiagrams.Association.DomainClassId, element.Partition);
 					if (monikerInstance != null) 
 					{
 						global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(global::dorbevo.Modelling.ClassDiagrams.Association));
@@ -327,8 +327,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 					// The attribute is added before it is read so it is already embedded when its
 					// own serializer runs, for example when qualified names are calculated.
 					element.Attributes.Add(directInstance);
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer1 = serializationContext.Directory.GetSerializer(directInstance.GetDomainClass().Id);
-					serializer1.Read(serializationContext, directInstance, reader);
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer attributeSerializer = serializationContext.Directory.GetSerializer(directInstance.GetDomainClass().Id);
+					attributeSerializer.Read(serializationContext, directInstance, reader);
 				}
 				else 
 				{
@@ -345,8 +345,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 							global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(global::dorbevo.Modelling.ClassDiagrams.ClassHasAttributes));
 						}
 						global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetRolePlayer(linkInstance, global::dorbevo.Modelling.ClassDiagrams.ClassHasAttributes.ModelClassDomainRoleId, element);
-						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(linkInstance.GetDomainClass().Id);
-						serializer2.Read(serializationContext, linkInstance, reader);
+						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer linkSerializer = serializationContext.Directory.GetSerializer(linkInstance.GetDomainClass().Id);
+						linkSerializer.Read(serializationContext, linkInstance, reader);
 					}
 					else 
 					{
@@ -371,8 +371,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 				if (directInstance != null) 
 				{
 					element.Operations.Add(directInstance);
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer1 = serializationContext.Directory.GetSerializer(directInstance.GetDomainClass().Id);
-					serializer1.Read(serializationContext, directInstance, reader);
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer operationSerializer = serializationContext.Directory.GetSerializer(directInstance.GetDomainClass().Id);
+					operationSerializer.Read(serializationContext, directInstance, reader);
 				}
 				else 
 				{
@@ -389,8 +389,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 							global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(global::dorbevo.Modelling.ClassDiagrams.ClassHasOperations));
 						}
 						global::Microsoft.VisualStudio.Modeling.DomainRoleInfo.SetRolePlayer(linkInstance, global::dorbevo.Modelling.ClassDiagrams.ClassHasOperations.ModelClassDomainRoleId, element);
-						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(linkInstance.GetDomainClass().Id);
-						serializer2.Read(serializationContext, linkInstance, reader);
+						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer linkSerializer = serializationContext.Directory.GetSerializer(linkInstance.GetDomainClass().Id);
+						linkSerializer.Read(serializationContext, linkInstance, reader);
 					}
 					else 
 					{
@@ -422,10 +422,10 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else 
 				{
-					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer domainClassSerializer2 = serializationContext.Directory.GetSerializer(global::dorbevo.Modelling.ClassDiagrams.ModelClass.DomainClassId);
+					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer modelClassSerializer = serializationContext.Directory.GetSerializer(global::dorbevo.Modelling.ClassDiagrams.ModelClass.DomainClassId);
 					// A bare moniker here is taken as the subclass itself, producing a
 					// Generalization with this class as superclass and the moniker as subclass.
-					global::Microsoft.VisualStudio.Modeling.Moniker monikerInstance = domainClassSerializer2.TryCreateMonikerInstance(serializationContext, reader, element, global::dorbevo.Modelling.ClassDiagrams.Generalization.DomainClassId, element.Partition);
+					global::Microsoft.VisualStudio.Modeling.Moniker monikerInstance = modelClassSerializer.TryCreateMonikerInstance(serializationContext, reader, element, global::dorbevo.Modelling.ClassDiagrams.Generalization.DomainClassId, element.Partition);
 					if (monikerInstance != null) 
 					{
 						global::dorbevo.Modelling.ClassDiagrams.ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(global::dorbevo.Modelling.ClassDiagrams.Generalization));

@@ -132,7 +132,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			if(reader == null)
 				throw new ArgumentNullException("reader");
 
-			ModelElement elementTmp = null;
+			ModelElement targetRolePlayer = null;
 			DomainClassXmlSerializer typeSerializer = serializationContext.Directory.GetSerializer(ModelType.DomainClassId);
 
 			while(serializationContext.Result.Failed == false && reader.EOF == false && reader.NodeType == XmlNodeType.Element)
@@ -140,15 +140,15 @@ namespace dorbevo.Modelling.ClassDiagrams
 				// TryCreateInstance only creates the element and never advances the reader, so an
 				// element it cannot recognise must be skipped below or this loop would spin on the
 				// same node.
-				elementTmp = typeSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
-				if(elementTmp != null)
+				targetRolePlayer = typeSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
+				if(targetRolePlayer != null)
 				{
 					// The target role is bound before the type's own Read runs, so the link
 					// already points at the new type while its properties and children are loaded.
-					DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelRootHasTypes.TypeDomainRoleId, elementTmp);
+					DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelRootHasTypes.TypeDomainRoleId, targetRolePlayer);
 
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(elementTmp.GetDomainClass().Id);
-					serializer.Read(serializationContext, elementTmp, reader);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+					serializer.Read(serializationContext, targetRolePlayer, reader);
 					// Only the first recognised child becomes the target; any later children are
 					// left for the loop in Read.
 					break;
@@ -162,7 +162,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// Reached when the children hold no element the type serializer can create, or when a
 			// failure stopped the loop; the link is then reported as dangling, but it is still
 			// kept in the partition.
-			if(elementTmp == null)
+			if(targetRolePlayer == null)
 			{
 				ClassDiagramsSerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "ModelRootHasTypes");
 			}
