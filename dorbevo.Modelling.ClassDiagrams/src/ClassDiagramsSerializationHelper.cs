@@ -152,11 +152,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		public virtual void SaveModelAndDiagram(SerializationResult serializationResult, ModelRoot modelRoot, string modelFileName, ClassDiagramsDiagram diagram, string diagramFileName)
 		{
 			diagramFileName = diagramFileName ?? modelFileName + ".diagram";
-			byte[] model = this.Serialize(serializationResult, modelRoot, modelFileName);
+			byte[] modelBytes = this.Serialize(serializationResult, modelRoot, modelFileName);
 			byte[] diagramBytes = this.Serialize(serializationResult, diagram, diagramFileName);
 			if (!serializationResult.Failed)
 			{
-				File.WriteAllBytes(modelFileName, model);
+				File.WriteAllBytes(modelFileName, modelBytes);
 				File.WriteAllBytes(diagramFileName, diagramBytes);
 			}
 		}

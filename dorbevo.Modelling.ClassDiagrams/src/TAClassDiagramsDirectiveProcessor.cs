@@ -315,13 +315,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 			if (StringComparer.InvariantCultureIgnoreCase.Compare(directiveName, supportedDirectiveName) == 0)
 			{
 				// Update the encoding with the encoding that was used when the model was saved.
-				string encodingName = requiresArguments[requiresFileParameter];
+				string modelFile = requiresArguments[requiresFileParameter];
 				// The output encoding follows the encoding of the saved model file. The check is
 				// skipped when the resolved path is empty or the file does not exist. This happens
 				// even when no language provider is available.
-				if(!string.IsNullOrEmpty(encodingName) && File.Exists(encodingName))
+				if(!string.IsNullOrEmpty(modelFile) && File.Exists(modelFile))
 				{
-					Host.SetOutputEncoding(EncodingHelper.GetEncoding(encodingName), false);
+					Host.SetOutputEncoding(EncodingHelper.GetEncoding(modelFile), false);
 				}
 
 				// Without a language provider no loading code is written, so the ModelRoot field
