@@ -208,14 +208,14 @@ namespace dorbevo.Modelling.ClassDiagrams
 			base.InitializeShapeFields(shapeFields);
 			// The keys "Sterotype", "Name" and "ExpandCollapse" are looked up by the same spelling
 			// in InitializeDecorators. A renamed field leaves its decorator with no field.
-			TextField fieldSteretypeHeader = new TextField("Sterotype");
-			fieldSteretypeHeader.DefaultText = ClassDiagramsDomainModel.SingletonResourceManager.GetString("InterfaceShapeSterotypeDefaultText");
-			fieldSteretypeHeader.DefaultFocusable = true;
-			fieldSteretypeHeader.DefaultAutoSize = true;
-			fieldSteretypeHeader.AnchoringBehavior.MinimumHeightInLines = 1;
-			fieldSteretypeHeader.AnchoringBehavior.MinimumWidthInCharacters = 1;
-			fieldSteretypeHeader.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
-			shapeFields.Add(fieldSteretypeHeader);
+			TextField fieldStereotypeHeader = new TextField("Sterotype");
+			fieldStereotypeHeader.DefaultText = ClassDiagramsDomainModel.SingletonResourceManager.GetString("InterfaceShapeSterotypeDefaultText");
+			fieldStereotypeHeader.DefaultFocusable = true;
+			fieldStereotypeHeader.DefaultAutoSize = true;
+			fieldStereotypeHeader.AnchoringBehavior.MinimumHeightInLines = 1;
+			fieldStereotypeHeader.AnchoringBehavior.MinimumWidthInCharacters = 1;
+			fieldStereotypeHeader.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
+			shapeFields.Add(fieldStereotypeHeader);
 
 			// Create a new text field to display the name of the interface.
 			// This will appear in the header of the shape.
@@ -250,13 +250,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 			base.InitializeDecorators(shapeFields, decorators);
 
 			// Add our decorators as well.
-			ShapeField sterotypeField = FindShapeField(shapeFields, "Sterotype");
+			ShapeField stereotypeField = FindShapeField(shapeFields, "Sterotype");
 			// The stereotype forms the top header line, centred at the inside top with no offset.
-			Decorator sterotypeDecorator = new ShapeDecorator(
-				sterotypeField,
+			Decorator stereotypeDecorator = new ShapeDecorator(
+				stereotypeField,
 				ShapeDecoratorPosition.InnerTopCenter,
 				PointD.Empty);
-			decorators.Add(sterotypeDecorator);
+			decorators.Add(stereotypeDecorator);
 			ShapeField nameField = FindShapeField(shapeFields, "Name");
 			// The name uses the same anchor as the stereotype. The 0.15 vertical offset moves it
 			// down so that the two header lines do not overlap. Changing either offset can stack
