@@ -312,7 +312,6 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Newly deserialized element.</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			Partition partitionLocal = partition;
 			// Both roles start as placeholders, so the link can exist before either end is
 			// resolved. Read fills the Subject later.
 			RoleAssignment[] roleAssignmentsLocal = new RoleAssignment[]
@@ -320,7 +319,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				RoleAssignment.CreatePlaceholderRoleAssignment(CommentsReferenceTypes.CommentDomainRoleId),
 				RoleAssignment.CreatePlaceholderRoleAssignment(CommentsReferenceTypes.SubjectDomainRoleId),
 			};
-			return new CommentsReferenceTypes(partitionLocal, roleAssignmentsLocal);
+			return new CommentsReferenceTypes(partition, roleAssignmentsLocal);
 		}
 		
 		/// <summary>
@@ -547,10 +546,10 @@ namespace dorbevo.Modelling.ClassDiagrams
 			}
 			// A non-CommentsReferenceTypes element makes the "as" cast null and the next line
 			// throws NullReferenceException.
-			CommentsReferenceTypes uniElement = element as CommentsReferenceTypes;
+			CommentsReferenceTypes link = element as CommentsReferenceTypes;
 			// The qualified name is borrowed from the Comment end, so the link is named within its
 			// comment's scope. With no comment the result is empty.
-			ModelElement otherEndElement = uniElement.Comment;
+			ModelElement otherEndElement = link.Comment;
 			if (otherEndElement != null)
 			{
 				DomainClassXmlSerializer serializer = directory.GetSerializer(otherEndElement.GetDomainClass().Id);
@@ -577,9 +576,9 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 			}
 			
-			CommentsReferenceTypes uniElement = element as CommentsReferenceTypes;
+			CommentsReferenceTypes link = element as CommentsReferenceTypes;
 			// The link takes its qualifier from the Comment end, matching CalculateQualifiedName.
-			ModelElement otherEndElement = uniElement.Comment;
+			ModelElement otherEndElement = link.Comment;
 			if (otherEndElement != null)
 			{
 				DomainClassXmlSerializer serializer = directory.GetSerializer(otherEndElement.GetDomainClass().Id);

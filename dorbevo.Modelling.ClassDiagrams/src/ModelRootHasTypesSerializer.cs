@@ -132,7 +132,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			if(reader == null)
 				throw new ArgumentNullException("reader");
 
-			ModelElement elementTmp = null;
+			ModelElement targetRolePlayer = null;
 			DomainClassXmlSerializer typeSerializer = serializationContext.Directory.GetSerializer(ModelType.DomainClassId);
 
 			while(serializationContext.Result.Failed == false && reader.EOF == false && reader.NodeType == XmlNodeType.Element)
@@ -140,15 +140,15 @@ namespace dorbevo.Modelling.ClassDiagrams
 				// TryCreateInstance only creates the element and never advances the reader, so an
 				// element it cannot recognise must be skipped below or this loop would spin on the
 				// same node.
-				elementTmp = typeSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
-				if(elementTmp != null)
+				targetRolePlayer = typeSerializer.TryCreateInstance(serializationContext, reader, element.Partition);
+				if(targetRolePlayer != null)
 				{
 					// The target role is bound before the type's own Read runs, so the link
 					// already points at the new type while its properties and children are loaded.
-					DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelRootHasTypes.TypeDomainRoleId, elementTmp);
+					DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelRootHasTypes.TypeDomainRoleId, targetRolePlayer);
 
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(elementTmp.GetDomainClass().Id);
-					serializer.Read(serializationContext, elementTmp, reader);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+					serializer.Read(serializationContext, targetRolePlayer, reader);
 					// Only the first recognised child becomes the target; any later children are
 					// left for the loop in Read.
 					break;
@@ -162,7 +162,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// Reached when the children hold no element the type serializer can create, or when a
 			// failure stopped the loop; the link is then reported as dangling, but it is still
 			// kept in the partition.
-			if(elementTmp == null)
+			if(targetRolePlayer == null)
 			{
 				ClassDiagramsSerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "ModelRootHasTypes");
 			}
@@ -314,10 +314,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 					RoleAssignment.CreatePlaceholderRoleAssignment(ModelRootHasTypes.TypeDomainRoleId)
 				};
 
-			Partition inPartition = partition;
-
 			// Create instance
-			return new ModelRootHasTypes(inPartition, roleAssignments);
+			return new ModelRootHasTypes(partition, roleAssignments);
 		}
 
 		private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)
@@ -516,13 +514,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// The cast assumes the element is a ModelRootHasTypes; any other element makes
 			// elementLink null and the next line throws.
 			ModelRootHasTypes elementLink = element as ModelRootHasTypes;
-			ModelElement target = elementLink.ModelRoot;
+			ModelElement modelRoot = elementLink.ModelRoot;
 			// The qualified name is taken from the model root end of the link; with no root bound
 			// the name is empty.
-			if (target != null)
+			if (modelRoot != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.CalculateQualifiedName(directory, target);
+				DomainClassXmlSerializer modelRootSerializer = directory.GetSerializer(modelRoot.GetDomainClass().Id);
+				return modelRootSerializer.CalculateQualifiedName(directory, modelRoot);
 			}
 			return string.Empty;
 		}
@@ -545,13 +543,13 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 
 			ModelRootHasTypes elementLink = element as ModelRootHasTypes;
-			ModelElement target = elementLink.ModelRoot;
+			ModelElement modelRoot = elementLink.ModelRoot;
 			// The qualifier likewise comes from the root's serializer, and is empty when no root
 			// is bound.
-			if (target != null)
+			if (modelRoot != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.GetMonikerQualifier(directory, target);
+				DomainClassXmlSerializer modelRootSerializer = directory.GetSerializer(modelRoot.GetDomainClass().Id);
+				return modelRootSerializer.GetMonikerQualifier(directory, modelRoot);
 			}
 			return string.Empty;
 		}

@@ -69,7 +69,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="schemaResolver"></param>
 		public override void ReadRootElement(SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, XmlReader reader, ISchemaResolver schemaResolver)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -154,11 +154,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="writer"></param>
 		public override void WriteRootElement(SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, XmlWriter writer)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -184,11 +184,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="reader"></param>
 		public override void  Read(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlReader reader)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -271,19 +271,19 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else
 				{
-					System.Type typeFromHandle = typeof(ModelRootHasComments);
+					System.Type commentsType = typeof(ModelRootHasComments);
 					DomainRelationshipXmlSerializer relationshipSerializer;
 					relationshipSerializer = serializationContext.Directory.GetSerializer(ModelRootHasComments.DomainClassId) as DomainRelationshipXmlSerializer;
-					ModelRootHasComments domainLinkToCommentead = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasComments;
-					if (domainLinkToCommentead != null)
+					ModelRootHasComments commentLink = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasComments;
+					if (commentLink != null)
 					{
-						if (domainLinkToCommentead.GetType() == typeFromHandle)
+						if (commentLink.GetType() == commentsType)
 						{
 							ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(ModelRootHasComments));
 						}
-						DomainRoleInfo.SetRolePlayer(domainLinkToCommentead, ModelRootHasComments.ModelRootDomainRoleId, element);
-						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(domainLinkToCommentead.GetDomainClass().Id);
-						xmlSerializer.Read(serializationContext, domainLinkToCommentead, reader);
+						DomainRoleInfo.SetRolePlayer(commentLink, ModelRootHasComments.ModelRootDomainRoleId, element);
+						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(commentLink.GetDomainClass().Id);
+						xmlSerializer.Read(serializationContext, commentLink, reader);
 					}
 					else
 					{
@@ -307,19 +307,19 @@ namespace dorbevo.Modelling.ClassDiagrams
 				}
 				else
 				{
-					System.Type typeFromHandle = typeof(ModelRootHasTypes);
+					System.Type typesType = typeof(ModelRootHasTypes);
 					DomainRelationshipXmlSerializer relationshipSerializer;
 					relationshipSerializer = serializationContext.Directory.GetSerializer(ModelRootHasTypes.DomainClassId) as DomainRelationshipXmlSerializer;
-					ModelRootHasTypes domainLinkToTypeead = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasTypes;
-					if (domainLinkToTypeead != null)
+					ModelRootHasTypes typeLink = relationshipSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ModelRootHasTypes;
+					if (typeLink != null)
 					{
-						if (domainLinkToTypeead.GetType() == typeFromHandle)
+						if (typeLink.GetType() == typesType)
 						{
 							ClassDiagramsSerializationBehaviorSerializationMessages.ExpectingShortFormRelationship(serializationContext, reader, typeof(ModelRootHasTypes));
 						}
-						DomainRoleInfo.SetRolePlayer(domainLinkToTypeead, ModelRootHasTypes.ModelRootDomainRoleId, element);
-						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(domainLinkToTypeead.GetDomainClass().Id);
-						xmlSerializer.Read(serializationContext, domainLinkToTypeead, reader);
+						DomainRoleInfo.SetRolePlayer(typeLink, ModelRootHasTypes.ModelRootDomainRoleId, element);
+						DomainClassXmlSerializer xmlSerializer = serializationContext.Directory.GetSerializer(typeLink.GetDomainClass().Id);
+						xmlSerializer.Read(serializationContext, typeLink, reader);
 					}
 					else
 					{
@@ -339,7 +339,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Root element or null</returns>
 		public override ModelElement TryCreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -347,7 +347,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("reader");
 			}
-			if (partition == (Partition)null)
+			if (partition == null)
 			{
 				throw new ArgumentNullException("partition");
 			}
@@ -417,7 +417,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>Returns the correctly derived Moniker instance or null.</returns>
 		public override Microsoft.VisualStudio.Modeling.Moniker TryCreateMonikerInstance(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, System.Xml.XmlReader reader, Microsoft.VisualStudio.Modeling.ModelElement sourceRolePlayer, System.Guid relDomainClassId, Microsoft.VisualStudio.Modeling.Partition partition)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
@@ -425,11 +425,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("reader");
 			}
-			if (sourceRolePlayer == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (sourceRolePlayer == null)
 			{
 				throw new ArgumentNullException("sourceRolePlayer");
 			}
-			if (partition == (Microsoft.VisualStudio.Modeling.Partition)null)
+			if (partition == null)
 			{
 				throw new ArgumentNullException("partition");
 			}
@@ -465,8 +465,8 @@ namespace dorbevo.Modelling.ClassDiagrams
 				ClassDiagramsSerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 				return null;
 			}
-			DomainRelationshipXmlSerializer xMLSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
-			Moniker moniker = xMLSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ModelRoot.DomainClassId, str, partition.Store);
+			DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
+			Moniker moniker = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, ModelRoot.DomainClassId, str, partition.Store);
 			moniker.Location = serializationContext.Location;
 			IXmlLineInfo info = reader as IXmlLineInfo;
 			if (info != null)
@@ -515,11 +515,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="relSerializer"></param>
 		public override void WriteMoniker(SerializationContext serializationContext, ModelElement element, XmlWriter writer, ModelElement sourceRolePlayer, Microsoft.VisualStudio.Modeling.DomainRelationshipXmlSerializer relSerializer)
 		{
-			if (serializationContext == (SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -527,7 +527,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("writer");
 			}
-			if (sourceRolePlayer == (ModelElement)null)
+			if (sourceRolePlayer == null)
 			{
 				throw new ArgumentNullException("sourceRolePlayer");
 			}
@@ -554,11 +554,11 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <param name="rootElementSettings"></param>
 		public override void  Write(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, Microsoft.VisualStudio.Modeling.ModelElement element, System.Xml.XmlWriter writer, RootElementSettings rootElementSettings)
 		{
-			if (serializationContext == (Microsoft.VisualStudio.Modeling.SerializationContext)null)
+			if (serializationContext == null)
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			if (element == (Microsoft.VisualStudio.Modeling.ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
@@ -566,7 +566,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				throw new ArgumentNullException("writer");
 			}
-			if (rootElementSettings != (RootElementSettings)null && !string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
+			if (rootElementSettings != null && !string.IsNullOrEmpty(rootElementSettings.SchemaTargetNamespace))
 			{
 				writer.WriteStartElement(XmlTagName, rootElementSettings.SchemaTargetNamespace);
 			}
@@ -574,7 +574,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement(XmlTagName);
 			}
-			if (rootElementSettings != (RootElementSettings)null && rootElementSettings.Version != (Version)null)
+			if (rootElementSettings != null && rootElementSettings.Version != null)
 			{
 				writer.WriteAttributeString("dslVersion", rootElementSettings.Version.ToString(4));
 			}
@@ -604,23 +604,23 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement("Comments");
 				System.Type commentsType = typeof(ModelRootHasComments);
-				foreach (ModelRootHasComments createdElement in elementsToWrite)
+				foreach (ModelRootHasComments link in elementsToWrite)
 				{
 					if (serializationContext.Result.Failed)
 					{
 						break;
 					}
-					if (createdElement.GetType() != commentsType)
+					if (link.GetType() != commentsType)
 					{
 						// Serialize derived type.
-						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(createdElement.GetDomainClass().Id);
-						derivedElementSerializer.Write(serializationContext, createdElement, writer);
+						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+						derivedElementSerializer.Write(serializationContext, link, writer);
 					}
 					else
 					{
-						ModelElement element2 = createdElement.Comment;
-						DomainClassXmlSerializer xmlSerializer2 = serializationContext.Directory.GetSerializer(element2.GetDomainClass().Id);
-						xmlSerializer2.Write(serializationContext, element2, writer);
+						ModelElement comment = link.Comment;
+						DomainClassXmlSerializer commentSerializer = serializationContext.Directory.GetSerializer(comment.GetDomainClass().Id);
+						commentSerializer.Write(serializationContext, comment, writer);
 					}
 				}
 				writer.WriteEndElement();
@@ -631,23 +631,23 @@ namespace dorbevo.Modelling.ClassDiagrams
 			{
 				writer.WriteStartElement("Types");
 				System.Type typesType = typeof(ModelRootHasTypes);
-				foreach (ModelRootHasTypes createdElement in typesToWrite)
+				foreach (ModelRootHasTypes link in typesToWrite)
 				{
 					if (serializationContext.Result.Failed)
 					{
 						break;
 					}
-					if (createdElement.GetType() != typesType)
+					if (link.GetType() != typesType)
 					{
 						// Serialize derived type.
-						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(createdElement.GetDomainClass().Id);
-						derivedElementSerializer.Write(serializationContext, createdElement, writer);
+						DomainClassXmlSerializer derivedElementSerializer = serializationContext.Directory.GetSerializer(link.GetDomainClass().Id);
+						derivedElementSerializer.Write(serializationContext, link, writer);
 					}
 					else
 					{
-						ModelElement element2 = createdElement.Type;
-						DomainClassXmlSerializer xmlSerializer2 = serializationContext.Directory.GetSerializer(element2.GetDomainClass().Id);
-						xmlSerializer2.Write(serializationContext, element2, writer);
+						ModelElement modelType = link.Type;
+						DomainClassXmlSerializer typeSerializer = serializationContext.Directory.GetSerializer(modelType.GetDomainClass().Id);
+						typeSerializer.Write(serializationContext, modelType, writer);
 					}
 				}
 				writer.WriteEndElement();
@@ -675,7 +675,7 @@ namespace dorbevo.Modelling.ClassDiagrams
 				throw new ArgumentNullException("element");
 			}
 			ModelRoot modelRoot = element as ModelRoot;
-			string root = modelRoot.Name;
+			string rootName = modelRoot.Name;
 			string qualifiedNamePrefix = null;
 
 			ModelElement embeddingModelElement = DomainClassInfo.FindEmbeddingElement(modelRoot);
@@ -690,15 +690,15 @@ namespace dorbevo.Modelling.ClassDiagrams
 			// Add our root name
 			if (string.IsNullOrEmpty(qualifiedNamePrefix))
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"/{0}", root);
+				return string.Format(CultureInfo.CurrentCulture, @"/{0}", rootName);
 			}
 			else if (SimpleMonikerResolver.IsFullyQualified(qualifiedNamePrefix))
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"{0}/{1}", qualifiedNamePrefix, root);
+				return string.Format(CultureInfo.CurrentCulture, @"{0}/{1}", qualifiedNamePrefix, rootName);
 			}
 			else
 			{
-				return string.Format(CultureInfo.CurrentCulture, @"/{0}/{1}", qualifiedNamePrefix, root);
+				return string.Format(CultureInfo.CurrentCulture, @"/{0}/{1}", qualifiedNamePrefix, rootName);
 			}
 		}
 
@@ -711,12 +711,12 @@ namespace dorbevo.Modelling.ClassDiagrams
 		/// <returns>String containing the minimum information required to distinguish a moniker. [IsCustom]</returns>
 		public override string GetMonikerQualifier(Microsoft.VisualStudio.Modeling.DomainXmlSerializerDirectory directory, ModelElement element)
 		{
-			if (directory == (DomainXmlSerializerDirectory)null)
+			if (directory == null)
 			{
 				throw new ArgumentNullException("directory");
 			}
 
-			if (element == (ModelElement)null)
+			if (element == null)
 			{
 				throw new ArgumentNullException("element");
 			}
