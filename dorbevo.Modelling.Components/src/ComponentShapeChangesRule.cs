@@ -25,12 +25,12 @@ namespace dorbevo.Modelling.Components
             }
 
             Dictionary<object, object> contextInfo = store.TransactionManager.CurrentTransaction.Context.ContextInfo;
-            if (!contextInfo.ContainsKey("StateShapeChangesRule"))
+            if (!contextInfo.ContainsKey("ComponentShapeChangesRule"))
             {
-                contextInfo.Add("StateShapeChangesRule", new List<NodeShape>());
+                contextInfo.Add("ComponentShapeChangesRule", new List<NodeShape>());
             }
 
-            return contextInfo["StateShapeChangesRule"] as List<NodeShape>;
+            return contextInfo["ComponentShapeChangesRule"] as List<NodeShape>;
         }
 
         public override void ElementPropertyChanged(ElementPropertyChangedEventArgs e)
