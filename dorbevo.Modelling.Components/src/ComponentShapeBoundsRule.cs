@@ -64,10 +64,10 @@ namespace dorbevo.Modelling.Components
             //get the shape of a component in the given diagram
             foreach (PresentationElement presentationElement in PresentationViewsSubject.GetPresentation(component))
             {
-                ComponentShape scShape = presentationElement as ComponentShape;
+                ComponentShape componentShape = presentationElement as ComponentShape;
 
-                if (scShape != null && scShape.Diagram == diagram)
-                    return scShape;
+                if (componentShape != null && componentShape.Diagram == diagram)
+                    return componentShape;
             }
 
             return null;
@@ -175,11 +175,11 @@ namespace dorbevo.Modelling.Components
             {
                 if (component.Parent != null)
                 {
-                    ComponentShape psShape = ComponentShapeBoundsRule.ShapeOf(component.Parent, componentShape.Diagram);
+                    ComponentShape parentShape = ComponentShapeBoundsRule.ShapeOf(component.Parent, componentShape.Diagram);
 
-                    if (psShape != null)
+                    if (parentShape != null)
                     {
-                        result = RectangleD.Intersect(result, psShape.AbsoluteBounds);
+                        result = RectangleD.Intersect(result, parentShape.AbsoluteBounds);
                     }
                 }
             }
@@ -197,20 +197,20 @@ namespace dorbevo.Modelling.Components
 
             foreach (Component child in component.Children)
             {
-                ComponentShape cShape = ComponentShapeBoundsRule.ShapeOf(child, componentShape.Diagram);
+                ComponentShape childShape = ComponentShapeBoundsRule.ShapeOf(child, componentShape.Diagram);
 
-                if (cShape != null)
+                if (childShape != null)
                 {
                     // Starts from the first real bounds instead of Empty, so the origin is not
                     // pulled into the union.
                     if (first)
                     {
-                        result = cShape.AbsoluteBounds;
+                        result = childShape.AbsoluteBounds;
                         first = false;
                     }
                     else
                     {
-                        result = RectangleD.Union(result, cShape.AbsoluteBounds);
+                        result = RectangleD.Union(result, childShape.AbsoluteBounds);
                     }
                 }
             }
