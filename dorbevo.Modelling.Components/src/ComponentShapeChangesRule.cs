@@ -159,7 +159,7 @@ namespace dorbevo.Modelling.Components
                 return;
 
             SizeD delta = new SizeD(dx, dy);
-            List<NodeShape> exceptions = ComponentShapeChangesRule.MovingShapes(shape.Store);
+            List<NodeShape> movingShapes = ComponentShapeChangesRule.MovingShapes(shape.Store);
 
             foreach (Component child in component.Children)
             {
@@ -169,7 +169,7 @@ namespace dorbevo.Modelling.Components
 
                     // Shapes listed in MovingShapes are skipped, so a shape that the user is
                     // dragging is not moved a second time.
-                    if (cs != null && cs.Diagram == shape.Diagram && !exceptions.Contains(cs))
+                    if (cs != null && cs.Diagram == shape.Diagram && !movingShapes.Contains(cs))
                     {
                         cs.Location = PointD.Add(cs.Location, delta);
                     }
