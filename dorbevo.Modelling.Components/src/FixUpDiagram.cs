@@ -184,16 +184,16 @@ namespace dorbevo.Modelling.Components
 				// side0, from the nearest upward, is checked against the whole parent chain of
 				// side1.
 				ShapeElement candidate = side0.ParentShape;
-				ShapeElement closeTest = side1.ParentShape;
+				ShapeElement side1Parent = side1.ParentShape;
 				// Example: side0 under A under D, side1 under B under A under D; candidate A is
 				// found in side1's chain B, A, so A is the common ancestor.
-				while (candidate != closeTest && candidate != null)
+				while (candidate != side1Parent && candidate != null)
 				{
-					ShapeElement depthTest = closeTest;
-					for (; candidate != depthTest && depthTest != null; depthTest = depthTest.ParentShape)
+					ShapeElement side1Ancestor = side1Parent;
+					for (; candidate != side1Ancestor && side1Ancestor != null; side1Ancestor = side1Ancestor.ParentShape)
 					{
 					}
-					if (candidate == depthTest)
+					if (candidate == side1Ancestor)
 					{
 						break;
 					}
