@@ -172,16 +172,16 @@ namespace dorbevo.Modelling.Components
 			{
 				if (candidateTarget is OutPort)
 				{
-					InPort inPort = (InPort)candidateSource;
-					OutPort outPort = (OutPort)candidateTarget;
-					if (!CanAcceptInPortAndOutPortAsSourceAndTarget(inPort, outPort))
+					InPort sourceInPort = (InPort)candidateSource;
+					OutPort targetOutPort = (OutPort)candidateTarget;
+					if (!CanAcceptInPortAndOutPortAsSourceAndTarget(sourceInPort, targetOutPort))
 					{
 						return false;
 					}
 					// A second link between the same pair is rejected, so duplicate connections
 					// are never created. The null checks cannot fire here, because both ends were
 					// already type-tested as non-null.
-					if (outPort == null || inPort == null || Connection.GetLinks(inPort, outPort).Count > 0)
+					if (targetOutPort == null || sourceInPort == null || Connection.GetLinks(sourceInPort, targetOutPort).Count > 0)
 					{
 						return false;
 					}
@@ -189,13 +189,13 @@ namespace dorbevo.Modelling.Components
 				}
 				if (candidateTarget is InPort)
 				{
-					InPort inPort = (InPort)candidateSource;
-					InPort inPort2 = (InPort)candidateTarget;
-					if (!CanAcceptInPortAndInPortAsSourceAndTarget(inPort, inPort2))
+					InPort sourceInPort = (InPort)candidateSource;
+					InPort targetInPort = (InPort)candidateTarget;
+					if (!CanAcceptInPortAndInPortAsSourceAndTarget(sourceInPort, targetInPort))
 					{
 						return false;
 					}
-					if (inPort2 == null || inPort == null || Connection.GetLinks(inPort, inPort2).Count > 0)
+					if (targetInPort == null || sourceInPort == null || Connection.GetLinks(sourceInPort, targetInPort).Count > 0)
 					{
 						return false;
 					}
@@ -206,13 +206,13 @@ namespace dorbevo.Modelling.Components
 			{
 				if (candidateTarget is OutPort)
 				{
-					OutPort outPort = (OutPort)candidateSource;
-					OutPort outPort2 = (OutPort)candidateTarget;
-					if (!CanAcceptOutPortAndOutPortAsSourceAndTarget(outPort, outPort2))
+					OutPort sourceOutPort = (OutPort)candidateSource;
+					OutPort targetOutPort = (OutPort)candidateTarget;
+					if (!CanAcceptOutPortAndOutPortAsSourceAndTarget(sourceOutPort, targetOutPort))
 					{
 						return false;
 					}
-					if (outPort2 == null || outPort == null || Connection.GetLinks(outPort, outPort2).Count > 0)
+					if (targetOutPort == null || sourceOutPort == null || Connection.GetLinks(sourceOutPort, targetOutPort).Count > 0)
 					{
 						return false;
 					}
@@ -220,11 +220,11 @@ namespace dorbevo.Modelling.Components
 				}
 				if (candidateTarget is InPort)
 				{
-					OutPort outPort = (OutPort)candidateSource;
-					InPort inPort = (InPort)candidateTarget;
+					OutPort sourceOutPort = (OutPort)candidateSource;
+					InPort targetInPort = (InPort)candidateTarget;
 					// An out-port to in-port link has no structural rule in this method. Only
 					// duplicates are refused.
-					if (inPort == null || outPort == null || Connection.GetLinks(outPort, inPort).Count > 0)
+					if (targetInPort == null || sourceOutPort == null || Connection.GetLinks(sourceOutPort, targetInPort).Count > 0)
 					{
 						return false;
 					}
@@ -276,8 +276,8 @@ namespace dorbevo.Modelling.Components
 					if (target is InPort)
 					{
 						InPort sourceInPort = (InPort)source;
-						InPort inPort = (InPort)target;
-						ElementLink elementLink = new Connection(sourceInPort, inPort);
+						InPort targetInPort = (InPort)target;
+						ElementLink elementLink = new Connection(sourceInPort, targetInPort);
 						if (DomainClassInfo.HasNameProperty(elementLink))
 						{
 							DomainClassInfo.SetUniqueName(elementLink);
@@ -301,8 +301,8 @@ namespace dorbevo.Modelling.Components
 					if (target is InPort)
 					{
 						OutPort sourceOutPort = (OutPort)source;
-						InPort inPort = (InPort)target;
-						ElementLink elementLink = new Connection(sourceOutPort, inPort);
+						InPort targetInPort = (InPort)target;
+						ElementLink elementLink = new Connection(sourceOutPort, targetInPort);
 						if (DomainClassInfo.HasNameProperty(elementLink))
 						{
 							DomainClassInfo.SetUniqueName(elementLink);
