@@ -753,20 +753,20 @@ namespace dorbevo.Modelling.Components
 		{
 			// The only file version accepted without a message; it equals the version
 			// WriteRootElement writes.
-			System.Version moniker0 = new System.Version("1.0.0.0");
+			System.Version expectedVersion = new System.Version("1.0.0.0");
 			string valueToMatch = reader.GetAttribute("dslVersion");
 			// A missing dslVersion attribute is allowed and raises no message.
 			if (valueToMatch != null)
 			{
 				try
 				{
-					System.Version file = new System.Version(valueToMatch);
+					System.Version fileVersion = new System.Version(valueToMatch);
 					// Version equality compares every part, so "1.0" is reported as a mismatch
 					// even though it looks the same, because its unset build and revision differ
 					// from 0.
-					if (file != moniker0)
+					if (fileVersion != expectedVersion)
 					{
-						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, moniker0, file);
+						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, expectedVersion, fileVersion);
 					}
 				}
 				catch (System.ArgumentException)

@@ -635,10 +635,10 @@ namespace dorbevo.Modelling.Components
 				// gives FormatException, and a part above Int32.MaxValue gives OverflowException.
 				try
 				{
-					Version libraryVersion = new Version(versionAttribute);
-					if (libraryVersion != expected)
+					Version fileVersion = new Version(versionAttribute);
+					if (fileVersion != expected)
 					{
-						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, expected, libraryVersion);
+						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, expected, fileVersion);
 					}
 				}
 				catch (ArgumentException ex)
