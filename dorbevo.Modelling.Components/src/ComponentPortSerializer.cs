@@ -307,11 +307,11 @@ using System.Diagnostics;
 
 				foreach (DomainClassInfo derivedClass in allDerivedClasses) {
 
-					DomainClassXmlSerializer derviedClassSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
+					DomainClassXmlSerializer derivedClassSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 
-					if (derviedClassSerializer != null) {
+					if (derivedClassSerializer != null) {
 
-						string tagName = derviedClassSerializer.MonikerTagName;
+						string tagName = derivedClassSerializer.MonikerTagName;
 
 						if (!string.IsNullOrEmpty(tagName)) {
 
