@@ -105,10 +105,10 @@ using System.Diagnostics;
 				}
 				else {
 					// Moniker instance?
-					DomainClassXmlSerializer augmentingElementSerializer = serializationContext.Directory.GetSerializer(ComponentPort.DomainClassId);
+					DomainClassXmlSerializer portSerializer = serializationContext.Directory.GetSerializer(ComponentPort.DomainClassId);
 					// The port serializer is asked for a moniker here, so the nested element is
 					// read as a reference to another port rather than as a full connection.
-					Moniker targetMoniker = augmentingElementSerializer.TryCreateMonikerInstance(serializationContext, reader, element, Connection.DomainClassId, element.Partition);
+					Moniker targetMoniker = portSerializer.TryCreateMonikerInstance(serializationContext, reader, element, Connection.DomainClassId, element.Partition);
 					if (targetMoniker != null) {
 						// A short reference form is reported because connections are expected in
 						// full form, but the link is still created below so the target is not
