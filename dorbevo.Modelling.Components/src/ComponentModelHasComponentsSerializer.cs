@@ -450,10 +450,10 @@ namespace dorbevo.Modelling.Components {
 			ComponentModelHasComponents link = element as ComponentModelHasComponents;
 			// Qualification comes from the owning ComponentModel, so the link shares its owner's
 			// qualified name. A link with no owner gets an empty name.
-			Microsoft.VisualStudio.Modeling.ModelElement optimizingElement = link.ComponentModel;
-			if ((optimizingElement != null)) {
-				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer optimizingElementSerializer = directory.GetSerializer(optimizingElement.GetDomainClass().Id);
-				return optimizingElementSerializer.CalculateQualifiedName(directory, optimizingElement);
+			Microsoft.VisualStudio.Modeling.ModelElement componentModel = link.ComponentModel;
+			if ((componentModel != null)) {
+				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer componentModelSerializer = directory.GetSerializer(componentModel.GetDomainClass().Id);
+				return componentModelSerializer.CalculateQualifiedName(directory, componentModel);
 			}
 			return string.Empty;
 		}
@@ -471,10 +471,10 @@ namespace dorbevo.Modelling.Components {
 			ComponentModelHasComponents link = element as ComponentModelHasComponents;
 			// The moniker qualifier is likewise taken from the owning ComponentModel, and is empty
 			// when there is no owner.
-			Microsoft.VisualStudio.Modeling.ModelElement optimizingElement = link.ComponentModel;
-			if ((optimizingElement != null)) {
-				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer optimizingElementSerializer = directory.GetSerializer(optimizingElement.GetDomainClass().Id);
-				return optimizingElementSerializer.GetMonikerQualifier(directory, optimizingElement);
+			Microsoft.VisualStudio.Modeling.ModelElement componentModel = link.ComponentModel;
+			if ((componentModel != null)) {
+				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer componentModelSerializer = directory.GetSerializer(componentModel.GetDomainClass().Id);
+				return componentModelSerializer.GetMonikerQualifier(directory, componentModel);
 			}
 			return string.Empty;
 		}
