@@ -514,11 +514,11 @@ namespace dorbevo.Modelling.Components {
 			ComponentReferencesChildren elemRef = element as ComponentReferencesChildren;
 			// The qualified name is borrowed from the Parent role player, and the cast assumes the
 			// element is a ComponentReferencesChildren; with no Parent the name is empty.
-			ModelElement referencedLinkTarget = elemRef.Parent;
-			if (referencedLinkTarget != null)
+			ModelElement parent = elemRef.Parent;
+			if (parent != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(referencedLinkTarget.GetDomainClass().Id);
-				return serializer.CalculateQualifiedName(directory, referencedLinkTarget);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(parent.GetDomainClass().Id);
+				return serializer.CalculateQualifiedName(directory, parent);
 			}
 			return string.Empty;
 		}
@@ -541,11 +541,11 @@ namespace dorbevo.Modelling.Components {
 			}
 
 			ComponentReferencesChildren elemRef = element as ComponentReferencesChildren;
-			ModelElement referencedLinkTarget = elemRef.Parent;
-			if (referencedLinkTarget != null)
+			ModelElement parent = elemRef.Parent;
+			if (parent != null)
 			{
-				DomainClassXmlSerializer serializer = directory.GetSerializer(referencedLinkTarget.GetDomainClass().Id);
-				return serializer.GetMonikerQualifier(directory, referencedLinkTarget);
+				DomainClassXmlSerializer serializer = directory.GetSerializer(parent.GetDomainClass().Id);
+				return serializer.GetMonikerQualifier(directory, parent);
 			}
 			return string.Empty;
 		}
