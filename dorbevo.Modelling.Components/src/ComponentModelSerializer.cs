@@ -543,14 +543,14 @@ namespace dorbevo.Modelling.Components
 		private static void WriteChildElements(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, ComponentModel element, System.Xml.XmlWriter writer)
 		{
 			{
-				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComments> linksCollection1 = ComponentModelHasComments.GetLinksToComments(element);
+				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComments> commentLinks = ComponentModelHasComments.GetLinksToComments(element);
 				// An empty collection leaves out the wrapper tag altogether; ReadChildElements
 				// reads a missing wrapper and an empty one in the same way.
-				if (!serializationContext.Result.Failed && linksCollection1.Count > 0)
+				if (!serializationContext.Result.Failed && commentLinks.Count > 0)
 				{
 					writer.WriteStartElement("comments");
 					System.Type expectedType = typeof(ComponentModelHasComments);
-					foreach (ComponentModelHasComments link in linksCollection1)
+					foreach (ComponentModelHasComments link in commentLinks)
 					{
 						if (serializationContext.Result.Failed)
 						{
@@ -577,13 +577,13 @@ namespace dorbevo.Modelling.Components
 			}
 
 			{
-				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComponents> linksCollection1 = ComponentModelHasComponents.GetLinksToComponents(element);
-				if (!serializationContext.Result.Failed && linksCollection1.Count > 0)
+				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComponents> componentLinks = ComponentModelHasComponents.GetLinksToComponents(element);
+				if (!serializationContext.Result.Failed && componentLinks.Count > 0)
 				{
 					writer.WriteStartElement("components");
 					// Components always use the full link form, matching the order tried first
 					// when reading.
-					foreach (ComponentModelHasComponents link in linksCollection1)
+					foreach (ComponentModelHasComponents link in componentLinks)
 					{
 						if (serializationContext.Result.Failed)
 						{

@@ -746,15 +746,15 @@ namespace dorbevo.Modelling.Components
 			}
 			
 			// - Relationship Generalization, reference: the subclasses are written as monikers.
-			System.Collections.ObjectModel.ReadOnlyCollection<Generalization> links0 = Generalization.GetLinksToSubclasses(element);
-			if (!serializationContext.Result.Failed && links0.Count > 0)
+			System.Collections.ObjectModel.ReadOnlyCollection<Generalization> subclassLinks = Generalization.GetLinksToSubclasses(element);
+			if (!serializationContext.Result.Failed && subclassLinks.Count > 0)
 			{
 				// One relationship serializer is shared by all monikers in this group. It forms
 				// each reference string relative to this component.
 				DomainRelationshipXmlSerializer linkSerializer = serializationContext.Directory.GetSerializer(Generalization.DomainClassId) as DomainRelationshipXmlSerializer;
 				writer.WriteStartElement("subclasses");
 				Type expectedType = typeof(Generalization);
-				foreach (Generalization childElement in links0)
+				foreach (Generalization childElement in subclassLinks)
 				{
 					if (serializationContext.Result.Failed) {break;}
 					// A derived Generalization is written in full. A plain one becomes a moniker
@@ -777,13 +777,13 @@ namespace dorbevo.Modelling.Components
 			}
 			
 			// - Relationship ComponentReferencesChildren, reference: the children are written as monikers.
-			System.Collections.ObjectModel.ReadOnlyCollection<ComponentReferencesChildren> links1 = ComponentReferencesChildren.GetLinksToChildren(element);
-			if (!serializationContext.Result.Failed && links1.Count > 0)
+			System.Collections.ObjectModel.ReadOnlyCollection<ComponentReferencesChildren> childLinks = ComponentReferencesChildren.GetLinksToChildren(element);
+			if (!serializationContext.Result.Failed && childLinks.Count > 0)
 			{
 				DomainRelationshipXmlSerializer linkSerializer = serializationContext.Directory.GetSerializer(ComponentReferencesChildren.DomainClassId) as DomainRelationshipXmlSerializer;
 				writer.WriteStartElement("children");
 				Type expectedType = typeof(ComponentReferencesChildren);
-				foreach (ComponentReferencesChildren childElement in links1)
+				foreach (ComponentReferencesChildren childElement in childLinks)
 				{
 					if (serializationContext.Result.Failed) {break;}
 					// A derived link is written in full, and a plain one as a moniker naming the
