@@ -398,14 +398,14 @@ namespace dorbevo.Modelling.Components
 					{
 						this.ConstructDerivedClassesLookupTable(serializationContext, partition.DomainDataDirectory);
 					}
-					DomainClassInfo implementationClass = null;
+					DomainClassInfo derivedClass = null;
 					// An unknown tag yields null, not an error. The caller then tries other forms
 					// or skips the element.
-					if (this.derivedClasses.TryGetValue(localName, out implementationClass) && implementationClass != null)
+					if (this.derivedClasses.TryGetValue(localName, out derivedClass) && derivedClass != null)
 					{
 						// The descendant's serializer is cast to ComponentSerializer. A descendant
 						// whose serializer is not one would leave this null.
-						ComponentSerializer serializer = serializationContext.Directory.GetSerializer(implementationClass.Id) as ComponentSerializer;
+						ComponentSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ComponentSerializer;
 						newElement = serializer.CreateInstance(serializationContext, reader, partition);
 					}
 				}
@@ -502,10 +502,10 @@ namespace dorbevo.Modelling.Components
 					{
 						this.ConstructDerivedClassMonikersLookupTable(serializationContext, partition.DomainDataDirectory);
 					}
-					DomainClassInfo implementationClass = null;
-					if (this.derivedClassMonikers.TryGetValue(localName, out implementationClass) && implementationClass != null)
+					DomainClassInfo derivedClass = null;
+					if (this.derivedClassMonikers.TryGetValue(localName, out derivedClass) && derivedClass != null)
 					{
-						ComponentSerializer serializer = serializationContext.Directory.GetSerializer(implementationClass.Id) as ComponentSerializer;
+						ComponentSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as ComponentSerializer;
 						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
