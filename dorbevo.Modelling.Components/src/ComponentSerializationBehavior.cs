@@ -276,14 +276,14 @@ namespace dorbevo.Modelling.Components
 			}
 			#endregion
 
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && reader.NodeType == XmlNodeType.Element)
 			{
 				string xmlTagName = reader.LocalName;
 				// check if this matches this serializers MonikerTagName
 				if (String.Compare(xmlTagName, this.MonikerTagName, StringComparison.CurrentCulture) == 0)
 				{
-					element = CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+					moniker = CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 				}
 				else
 				{
@@ -299,11 +299,11 @@ namespace dorbevo.Modelling.Components
 					if (this.derivedClassMonikers.TryGetValue(xmlTagName, out domainClass) && domainClass != null)
 					{
 						ComponentDiagramSerializer derivedClassSerializer = serializationContext.Directory.GetSerializer(domainClass.Id) as ComponentDiagramSerializer;
-						element = derivedClassSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
+						moniker = derivedClassSerializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
 			}
-			return element;
+			return moniker;
 		}
 		/// <summary>
 		/// Handles reading the specified Xml element into an instance of ComponentDiagram
