@@ -595,10 +595,10 @@ namespace dorbevo.Modelling.Components
 			}
 			#endregion
 			
-			global::dorbevo.Modelling.Components.InPortShape runtimeType = element as global::dorbevo.Modelling.Components.InPortShape;
+			global::dorbevo.Modelling.Components.InPortShape shape = element as global::dorbevo.Modelling.Components.InPortShape;
 			// The qualified name is only the element Id in "D" form, so a shape reference does not
 			// depend on where the shape sits in the model.
-			return runtimeType.Id.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
+			return shape.Id.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
 		}
 		/// <summary>
 		/// Calculates the moniker qualifier.
