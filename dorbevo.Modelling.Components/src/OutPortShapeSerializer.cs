@@ -266,12 +266,12 @@ namespace dorbevo.Modelling.Components
 					}
 
 					// Does the serializer think this is a valid class to redirect?
-					string className = serializer.XmlTagName;
+					string tagName = serializer.XmlTagName;
 					// Add throws ArgumentException if two derived classes report the same tag
 					// name.
-					if (!string.IsNullOrEmpty(className))
+					if (!string.IsNullOrEmpty(tagName))
 					{
-						this.derivedClasses.Add( className, derivedClass );
+						this.derivedClasses.Add( tagName, derivedClass );
 					}
 				}
 			}
@@ -421,12 +421,12 @@ namespace dorbevo.Modelling.Components
 					}
 
 					// Does the serializer think this is a valid class to redirect?
-					string className = serializer.MonikerTagName;
-					if (!string.IsNullOrEmpty(className))
+					string monikerTagName = serializer.MonikerTagName;
+					if (!string.IsNullOrEmpty(monikerTagName))
 					{
 						// Add throws ArgumentException if two derived classes share a moniker tag
 						// name.
-						this.derivedClassMonikers.Add( className, derivedClass );
+						this.derivedClassMonikers.Add( monikerTagName, derivedClass );
 					}
 				}
 			}
