@@ -143,8 +143,8 @@ namespace dorbevo.Modelling.Components
 										// Uses the serializer of the created instance's actual
 										// class, which may be derived from ComponentModel, to read
 										// the contents.
-										DomainClassXmlSerializer emitter = Directory.GetSerializer(modelRoot.GetDomainClass().Id);
-										emitter.ReadRootElement(serializationContext, modelRoot, reader, schemaResolver);
+										DomainClassXmlSerializer modelRootSerializer = Directory.GetSerializer(modelRoot.GetDomainClass().Id);
+										modelRootSerializer.ReadRootElement(serializationContext, modelRoot, reader, schemaResolver);
 									}
 								}
 							}
@@ -472,8 +472,8 @@ namespace dorbevo.Modelling.Components
 										// them.
 										if (diagram != null)
 										{
-											DomainClassXmlSerializer emitter = Directory.GetSerializer(diagram.GetDomainClass().Id);
-											emitter.ReadRootElement(serializationContext, diagram, reader, schemaResolver);
+											DomainClassXmlSerializer diagramSerializer = Directory.GetSerializer(diagram.GetDomainClass().Id);
+											diagramSerializer.ReadRootElement(serializationContext, diagram, reader, schemaResolver);
 										}
 									}
 								}
