@@ -300,23 +300,23 @@ namespace dorbevo.Modelling.Components {
 					// default name gives "componentmodelTransaction". The finally block tests and
 					// disposes this variable by name, so every generated reference to it must use
 					// this string.
-					string modelName = providesArguments[providesModelParameter].ToLower(CultureInfo.InvariantCulture) + "Transaction";
+					string transactionName = providesArguments[providesModelParameter].ToLower(CultureInfo.InvariantCulture) + "Transaction";
 					var transactionDecl = new CodeVariableDeclarationStatement(
 						new CodeTypeReference(typeof(Transaction)),
-						modelName,
+						transactionName,
 						new CodePrimitiveExpression(null));
 					CodeMethodInvokeExpression modelLoadExpression;
-					CodeMethodInvokeExpression diaLoadExpression = null;
-					CodeVariableDeclarationStatement diagDecl = null;
-					CodeAssignStatement diaAssiStmnt = null;
+					CodeMethodInvokeExpression enableDiagramRulesInvoke = null;
+					CodeVariableDeclarationStatement diagramFileNameDeclaration = null;
+					CodeAssignStatement diagramFileNameAssignment = null;
 					var disposalCode = new CodeConditionStatement(
 						new CodeBinaryOperatorExpression(
-							new CodeVariableReferenceExpression(modelName),
+							new CodeVariableReferenceExpression(transactionName),
 							System.CodeDom.CodeBinaryOperatorType.IdentityInequality,
 							new CodePrimitiveExpression(null)),
 						new CodeExpressionStatement(
 								new CodeMethodInvokeExpression(
-								new CodeVariableReferenceExpression(modelName), "Dispose")));
+								new CodeVariableReferenceExpression(transactionName), "Dispose")));
 					List<CodeStatement> tryCatchStatements = new List<CodeStatement>();
 					var serResultDecl = new CodeVariableDeclarationStatement(
 						"Microsoft.VisualStudio.Modeling.SerializationResult",
@@ -326,17 +326,17 @@ namespace dorbevo.Modelling.Components {
 					// that case no diagram rules are enabled and no diagram file name is
 					// generated.
 					if (LoadDiagramData) {
-						diaLoadExpression = new CodeMethodInvokeExpression(
+						enableDiagramRulesInvoke = new CodeMethodInvokeExpression(
 								new CodeMethodReferenceExpression(
 								new CodeTypeReferenceExpression("ComponentsDesignerDomainModel"), "EnableDiagramRules"),
 								new CodePropertyReferenceExpression(
 								new CodeThisReferenceExpression(), "Store"));
-						diagDecl = new CodeVariableDeclarationStatement(
+						diagramFileNameDeclaration = new CodeVariableDeclarationStatement(
 						"System.String",
 						"TAComponentsdiagramFileName");
 						// The diagram file is the model file name with ".diagram" appended. For
 						// example, "Model.tac" is paired with "Model.tac.diagram".
-						diaAssiStmnt = new CodeAssignStatement(
+						diagramFileNameAssignment = new CodeAssignStatement(
 						new CodeVariableReferenceExpression("TAComponentsdiagramFileName"),
 								new CodeBinaryOperatorExpression(
 								new CodePrimitiveExpression(requiresArguments[requiresFileParameter]),
@@ -375,7 +375,7 @@ namespace dorbevo.Modelling.Components {
 					// failed load is never committed.
 					tryCatchStatements.AddRange(new CodeStatement[] {
 						new CodeAssignStatement(
-							new CodeVariableReferenceExpression(modelName),
+							new CodeVariableReferenceExpression(transactionName),
 							new CodeMethodInvokeExpression(
 								new CodePropertyReferenceExpression(
 									new CodePropertyReferenceExpression(new CodeThisReferenceExpression(), "Store"),
@@ -391,7 +391,7 @@ namespace dorbevo.Modelling.Components {
 								typeof(SerializationException),
 								new CodeVariableReferenceExpression("serializationResult")))),
 						new CodeExpressionStatement(new CodeMethodInvokeExpression(
-							new CodeVariableReferenceExpression(modelName), "Commit")) });
+							new CodeVariableReferenceExpression(transactionName), "Commit")) });
 
 					// There are no catch clauses, so load failures propagate to the template host
 					// after the transaction is disposed.
@@ -423,13 +423,13 @@ namespace dorbevo.Modelling.Components {
 						// The emitted order matters. Diagram rules are enabled on the store before
 						// the model and diagram are loaded, and the diagram file variable is
 						// declared and assigned before the load statement that reads it.
-						if (diaLoadExpression != null)
+						if (enableDiagramRulesInvoke != null)
 							languageProvider.GenerateCodeFromStatement(
-								new CodeExpressionStatement(diaLoadExpression),
+								new CodeExpressionStatement(enableDiagramRulesInvoke),
 								writer, options);
-						if (diagDecl != null) {
-							languageProvider.GenerateCodeFromStatement(diagDecl, writer, options);
-							languageProvider.GenerateCodeFromStatement(diaAssiStmnt, writer, options);
+						if (diagramFileNameDeclaration != null) {
+							languageProvider.GenerateCodeFromStatement(diagramFileNameDeclaration, writer, options);
+							languageProvider.GenerateCodeFromStatement(diagramFileNameAssignment, writer, options);
 						}
 						languageProvider.GenerateCodeFromStatement(transactionDecl, writer, options);
 						languageProvider.GenerateCodeFromStatement(tryCatchFinallyStatement, writer, options);
