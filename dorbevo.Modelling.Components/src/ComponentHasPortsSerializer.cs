@@ -299,13 +299,12 @@ namespace dorbevo.Modelling.Components
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
 			// The link is created in the same partition as the element being read.
-			Partition partition2 = partition;
 			// Both roles start as placeholders because neither role player exists yet; the port is
 			// set in ReadTargetRolePlayer and the component side is left to the caller.
 			RoleAssignment[] placeholders = new RoleAssignment[2];
 			placeholders[0] = RoleAssignment.CreatePlaceholderRoleAssignment(ComponentHasPorts.ComponentDomainRoleId);
 			placeholders[1] = RoleAssignment.CreatePlaceholderRoleAssignment(ComponentHasPorts.PortDomainRoleId);
-			return new ComponentHasPorts(partition2, placeholders);
+			return new ComponentHasPorts(partition, placeholders);
 		}
 
 		/// <summary>

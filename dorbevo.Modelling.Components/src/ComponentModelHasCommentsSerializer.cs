@@ -334,11 +334,10 @@ namespace dorbevo.Modelling.Components
 			Justification = "Generated code.")]
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			Partition thisPartition = partition;
 			// Both roles start as placeholders because neither end exists yet while the XML is
 			// being read. The Comment role is set by ReadTargetRolePlayer once that element has
 			// been created.
-			return new ComponentModelHasComments(thisPartition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(ComponentModelHasComments.ComponentModelDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(ComponentModelHasComments.CommentDomainRoleId) });
+			return new ComponentModelHasComments(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(ComponentModelHasComments.ComponentModelDomainRoleId), RoleAssignment.CreatePlaceholderRoleAssignment(ComponentModelHasComments.CommentDomainRoleId) });
 		}
 		/// <summary>
 		/// This method is used for constructing the look-up table so that one can quickly find the serializer

@@ -257,14 +257,13 @@ namespace dorbevo.Modelling.Components {
 		/// Create an instance of the supported class from the XML that the reader is pointing at prior to inspecting the class type - an empty ComponentModelHasComponents needed up to this point.
 		/// </summary>
 		protected override Microsoft.VisualStudio.Modeling.ModelElement CreateInstance(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, System.Xml.XmlReader reader, Microsoft.VisualStudio.Modeling.Partition partition) {
-			Microsoft.VisualStudio.Modeling.Partition relationshipPartition = partition;
 			// Both ends are placeholders because the roles are not known until the children are
 			// read. Index 0 is the ComponentModel role and index 1 the Component role;
 			// ReadTargetRolePlayer later fills in the Component end.
 			Microsoft.VisualStudio.Modeling.RoleAssignment[] roleAssignments = new Microsoft.VisualStudio.Modeling.RoleAssignment[2];
 			roleAssignments[0] = Microsoft.VisualStudio.Modeling.RoleAssignment.CreatePlaceholderRoleAssignment(dorbevo.Modelling.Components.ComponentModelHasComponents.ComponentModelDomainRoleId);
 			roleAssignments[1] = Microsoft.VisualStudio.Modeling.RoleAssignment.CreatePlaceholderRoleAssignment(dorbevo.Modelling.Components.ComponentModelHasComponents.ComponentDomainRoleId);
-			return new dorbevo.Modelling.Components.ComponentModelHasComponents(relationshipPartition, roleAssignments);
+			return new dorbevo.Modelling.Components.ComponentModelHasComponents(partition, roleAssignments);
 		}
 		
 		/// <summary>
