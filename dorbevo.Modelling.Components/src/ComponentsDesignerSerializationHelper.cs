@@ -355,8 +355,7 @@ namespace dorbevo.Modelling.Components
 		{
 			// Used when the model file is too short or yields no model and no errors were
 			// recorded.
-			ComponentModel modelRoot = new ComponentModel(modelPartition);
-			return modelRoot;
+			return new ComponentModel(modelPartition);
 		}
 
 		/// <summary>
@@ -559,9 +558,8 @@ namespace dorbevo.Modelling.Components
 		{
 			// The diagram is created unbound; LoadModelAndDiagram sets its ModelElement
 			// afterwards.
-			ComponentDiagram diagram = new ComponentDiagram(diagramPartition);
 			// The diagram is hooked up to the modelRoot by the diagram serialization code itself.
-			return diagram;
+			return new ComponentDiagram(diagramPartition);
 		}
 		
 		/// <summary>

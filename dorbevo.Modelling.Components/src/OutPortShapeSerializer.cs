@@ -212,9 +212,7 @@ namespace dorbevo.Modelling.Components
 					guid = new Guid(id);
 				}
 
-				ModelElement element = new OutPortShape(partition,new PropertyAssignment(ElementFactory.IdPropertyAssignment,guid));
-
-				return element;
+				return new OutPortShape(partition,new PropertyAssignment(ElementFactory.IdPropertyAssignment,guid));
 			}
 
 			// Catch anything data related
