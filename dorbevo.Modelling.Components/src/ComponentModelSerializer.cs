@@ -305,7 +305,7 @@ namespace dorbevo.Modelling.Components
 			// names are equal.
 			this.derivedClasses = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(dorbevo.Modelling.Components.ComponentModel.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = ((Microsoft.VisualStudio.Modeling.DomainClassInfo)domainClass).AllDescendants;
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
 			if (allDescendants != null)
 			{
 				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo descendentDomainClass in allDescendants)
@@ -422,7 +422,7 @@ namespace dorbevo.Modelling.Components
 		{
 			this.derivedClassMonikers = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(dorbevo.Modelling.Components.ComponentModel.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = ((Microsoft.VisualStudio.Modeling.DomainClassInfo)domainClass).AllDescendants;
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
 			if (allDescendants != null)
 			{
 				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo descendentDomainClass in allDescendants)

@@ -588,7 +588,7 @@ namespace dorbevo.Modelling.Components
 				return null;
 			// Taking the first element is enough because the Port role's multiplicity is One, so a
 			// port has at most one owning ComponentHasPorts link.
-			return (global::dorbevo.Modelling.Components.ComponentHasPorts)(elementLinks[0]);
+			return elementLinks[0];
 		}
 		/// <summary>
 		/// Gets the ComponentHasPorts links between source and target.

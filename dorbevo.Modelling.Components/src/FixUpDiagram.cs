@@ -83,7 +83,7 @@ namespace dorbevo.Modelling.Components
 			{
 				return null;
 			}
-			return (Component)parent;
+			return parent;
 		}
 
 		/// <summary>
@@ -98,7 +98,7 @@ namespace dorbevo.Modelling.Components
 			{
 				return null;
 			}
-			return (Component)parent;
+			return parent;
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace dorbevo.Modelling.Components
 			{
 				return null;
 			}
-			return (ComponentModel)parent;
+			return parent;
 		}
 
 		/// <summary>
@@ -128,7 +128,7 @@ namespace dorbevo.Modelling.Components
 			{
 				return null;
 			}
-			return (ComponentModel)parent;
+			return parent;
 		}
 		
 		/// <summary>
