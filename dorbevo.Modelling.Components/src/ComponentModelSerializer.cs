@@ -305,7 +305,7 @@ namespace dorbevo.Modelling.Components
 			// names are equal.
 			this.derivedClasses = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(dorbevo.Modelling.Components.ComponentModel.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = ((Microsoft.VisualStudio.Modeling.DomainClassInfo)domainClass).AllDescendants;
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
 			if (allDescendants != null)
 			{
 				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo descendentDomainClass in allDescendants)
@@ -422,7 +422,7 @@ namespace dorbevo.Modelling.Components
 		{
 			this.derivedClassMonikers = new System.Collections.Generic.Dictionary<string, Microsoft.VisualStudio.Modeling.DomainClassInfo>(System.StringComparer.CurrentCulture);
 			Microsoft.VisualStudio.Modeling.DomainClassInfo domainClass = domainDataDirectory.GetDomainClass(dorbevo.Modelling.Components.ComponentModel.DomainClassId);
-			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = ((Microsoft.VisualStudio.Modeling.DomainClassInfo)domainClass).AllDescendants;
+			System.Collections.ObjectModel.ReadOnlyCollection<Microsoft.VisualStudio.Modeling.DomainClassInfo> allDescendants = domainClass.AllDescendants;
 			if (allDescendants != null)
 			{
 				foreach (Microsoft.VisualStudio.Modeling.DomainClassInfo descendentDomainClass in allDescendants)
@@ -543,14 +543,14 @@ namespace dorbevo.Modelling.Components
 		private static void WriteChildElements(Microsoft.VisualStudio.Modeling.SerializationContext serializationContext, ComponentModel element, System.Xml.XmlWriter writer)
 		{
 			{
-				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComments> linksCollection1 = ComponentModelHasComments.GetLinksToComments(element);
+				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComments> commentLinks = ComponentModelHasComments.GetLinksToComments(element);
 				// An empty collection leaves out the wrapper tag altogether; ReadChildElements
 				// reads a missing wrapper and an empty one in the same way.
-				if (!serializationContext.Result.Failed && linksCollection1.Count > 0)
+				if (!serializationContext.Result.Failed && commentLinks.Count > 0)
 				{
 					writer.WriteStartElement("comments");
 					System.Type expectedType = typeof(ComponentModelHasComments);
-					foreach (ComponentModelHasComments link in linksCollection1)
+					foreach (ComponentModelHasComments link in commentLinks)
 					{
 						if (serializationContext.Result.Failed)
 						{
@@ -577,13 +577,13 @@ namespace dorbevo.Modelling.Components
 			}
 
 			{
-				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComponents> linksCollection1 = ComponentModelHasComponents.GetLinksToComponents(element);
-				if (!serializationContext.Result.Failed && linksCollection1.Count > 0)
+				System.Collections.ObjectModel.ReadOnlyCollection<ComponentModelHasComponents> componentLinks = ComponentModelHasComponents.GetLinksToComponents(element);
+				if (!serializationContext.Result.Failed && componentLinks.Count > 0)
 				{
 					writer.WriteStartElement("components");
 					// Components always use the full link form, matching the order tried first
 					// when reading.
-					foreach (ComponentModelHasComponents link in linksCollection1)
+					foreach (ComponentModelHasComponents link in componentLinks)
 					{
 						if (serializationContext.Result.Failed)
 						{
@@ -753,20 +753,20 @@ namespace dorbevo.Modelling.Components
 		{
 			// The only file version accepted without a message; it equals the version
 			// WriteRootElement writes.
-			System.Version moniker0 = new System.Version("1.0.0.0");
+			System.Version expectedVersion = new System.Version("1.0.0.0");
 			string valueToMatch = reader.GetAttribute("dslVersion");
 			// A missing dslVersion attribute is allowed and raises no message.
 			if (valueToMatch != null)
 			{
 				try
 				{
-					System.Version file = new System.Version(valueToMatch);
+					System.Version fileVersion = new System.Version(valueToMatch);
 					// Version equality compares every part, so "1.0" is reported as a mismatch
 					// even though it looks the same, because its unset build and revision differ
 					// from 0.
-					if (file != moniker0)
+					if (fileVersion != expectedVersion)
 					{
-						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, moniker0, file);
+						ComponentsDesignerSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, expectedVersion, fileVersion);
 					}
 				}
 				catch (System.ArgumentException)

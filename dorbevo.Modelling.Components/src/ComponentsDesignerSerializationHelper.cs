@@ -143,8 +143,8 @@ namespace dorbevo.Modelling.Components
 										// Uses the serializer of the created instance's actual
 										// class, which may be derived from ComponentModel, to read
 										// the contents.
-										DomainClassXmlSerializer emitter = Directory.GetSerializer(modelRoot.GetDomainClass().Id);
-										emitter.ReadRootElement(serializationContext, modelRoot, reader, schemaResolver);
+										DomainClassXmlSerializer modelRootSerializer = Directory.GetSerializer(modelRoot.GetDomainClass().Id);
+										modelRootSerializer.ReadRootElement(serializationContext, modelRoot, reader, schemaResolver);
 									}
 								}
 							}
@@ -355,8 +355,7 @@ namespace dorbevo.Modelling.Components
 		{
 			// Used when the model file is too short or yields no model and no errors were
 			// recorded.
-			ComponentModel modelRoot = new ComponentModel(modelPartition);
-			return modelRoot;
+			return new ComponentModel(modelPartition);
 		}
 
 		/// <summary>
@@ -472,8 +471,8 @@ namespace dorbevo.Modelling.Components
 										// them.
 										if (diagram != null)
 										{
-											DomainClassXmlSerializer emitter = Directory.GetSerializer(diagram.GetDomainClass().Id);
-											emitter.ReadRootElement(serializationContext, diagram, reader, schemaResolver);
+											DomainClassXmlSerializer diagramSerializer = Directory.GetSerializer(diagram.GetDomainClass().Id);
+											diagramSerializer.ReadRootElement(serializationContext, diagram, reader, schemaResolver);
 										}
 									}
 								}
@@ -559,9 +558,8 @@ namespace dorbevo.Modelling.Components
 		{
 			// The diagram is created unbound; LoadModelAndDiagram sets its ModelElement
 			// afterwards.
-			ComponentDiagram diagram = new ComponentDiagram(diagramPartition);
 			// The diagram is hooked up to the modelRoot by the diagram serialization code itself.
-			return diagram;
+			return new ComponentDiagram(diagramPartition);
 		}
 		
 		/// <summary>

@@ -212,9 +212,7 @@ namespace dorbevo.Modelling.Components
 					guid = new Guid(id);
 				}
 
-				ModelElement element = new OutPortShape(partition,new PropertyAssignment(ElementFactory.IdPropertyAssignment,guid));
-
-				return element;
+				return new OutPortShape(partition,new PropertyAssignment(ElementFactory.IdPropertyAssignment,guid));
 			}
 
 			// Catch anything data related
@@ -266,12 +264,12 @@ namespace dorbevo.Modelling.Components
 					}
 
 					// Does the serializer think this is a valid class to redirect?
-					string className = serializer.XmlTagName;
+					string tagName = serializer.XmlTagName;
 					// Add throws ArgumentException if two derived classes report the same tag
 					// name.
-					if (!string.IsNullOrEmpty(className))
+					if (!string.IsNullOrEmpty(tagName))
 					{
-						this.derivedClasses.Add( className, derivedClass );
+						this.derivedClasses.Add( tagName, derivedClass );
 					}
 				}
 			}
@@ -421,12 +419,12 @@ namespace dorbevo.Modelling.Components
 					}
 
 					// Does the serializer think this is a valid class to redirect?
-					string className = serializer.MonikerTagName;
-					if (!string.IsNullOrEmpty(className))
+					string monikerTagName = serializer.MonikerTagName;
+					if (!string.IsNullOrEmpty(monikerTagName))
 					{
 						// Add throws ArgumentException if two derived classes share a moniker tag
 						// name.
-						this.derivedClassMonikers.Add( className, derivedClass );
+						this.derivedClassMonikers.Add( monikerTagName, derivedClass );
 					}
 				}
 			}
