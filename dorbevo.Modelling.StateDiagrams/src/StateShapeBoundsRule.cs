@@ -95,8 +95,8 @@ namespace dorbevo.Modelling.StateDiagrams
 		/// </summary>
 		internal static bool IsDeserializing(ModelElement element)
 		{
-			Transaction topLevelTransaction = element.Store.TransactionManager.CurrentTransaction;
-			return topLevelTransaction != null && topLevelTransaction.IsSerializing;
+			Transaction currentTransaction = element.Store.TransactionManager.CurrentTransaction;
+			return currentTransaction != null && currentTransaction.IsSerializing;
 		}
 
 
@@ -131,9 +131,9 @@ namespace dorbevo.Modelling.StateDiagrams
 					{
 						return result;
 					}
-					RectangleD smallH = parentShape.AbsoluteBoundingBox;
+					RectangleD parentBox = parentShape.AbsoluteBoundingBox;
 
-					if (!smallH.Contains(proposedBounds))
+					if (!parentBox.Contains(proposedBounds))
 					{
 						RectangleD intersect = RectangleD.Intersect(proposedBounds, parentShape.AbsoluteBoundingBox);
 						// A zero height means no overlap at all; such a state is left where it was
@@ -261,16 +261,16 @@ namespace dorbevo.Modelling.StateDiagrams
 			}
 			// The first shape found seeds the result, so the union never includes the empty
 			// starting rectangle.
-			bool firstPass = false;
+			bool seeded = false;
 			foreach (FlowElement inner in state.Children)
 			{
 				NodeShape childShape = ShapeOf(inner, stateShape.Diagram);
 				if (childShape != null)
 				{
-					if (!firstPass)
+					if (!seeded)
 					{
 						result = childShape.AbsoluteBoundingBox;
-						firstPass = true;
+						seeded = true;
 					}
 					else
 					{
