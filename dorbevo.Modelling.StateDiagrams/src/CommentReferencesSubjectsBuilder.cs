@@ -61,12 +61,12 @@ namespace dorbevo.Modelling.StateDiagrams
 			}
 			
 			
-			bool cs = CanAcceptSource(candidateSource);
+			bool acceptSource = CanAcceptSource(candidateSource);
 			// If the source is rejected, or no target has been picked yet, the answer depends on
 			// the source alone.
-			if (!cs || candidateTarget == null)
+			if (!acceptSource || candidateTarget == null)
 			{
-				return cs;
+				return acceptSource;
 			}
 			if (candidateSource is Comment && candidateTarget is FlowElement)
 			{
