@@ -50,50 +50,50 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				return;
 			}
-			ModelElement testElement;
+			ModelElement parentElement;
 			ElementLink link;
 			// Links are tested first because a link's parent is found from the shapes of its two
 			// ends, not from a domain owner.
 			if(null != (link = element as ElementLink))
 			{
-				testElement = GetParentForRelationship(link);
+				parentElement = GetParentForRelationship(link);
 			}
 			else if(null != (element as ConditionState))
 			{
-				testElement = GetParentForConditionState(element as ConditionState);
+				parentElement = GetParentForConditionState(element as ConditionState);
 			}
 			else if(null != (element as State))
 			{
-				testElement = GetParentForState(element as State);
+				parentElement = GetParentForState(element as State);
 			}
 			else if(null != (element as StartPoint))
 			{
-				testElement = GetParentForStartPoint(element as StartPoint);
+				parentElement = GetParentForStartPoint(element as StartPoint);
 			}
 			else if(null != (element as Synchronization))
 			{
-				testElement = GetParentForSynchronization(element as Synchronization);
+				parentElement = GetParentForSynchronization(element as Synchronization);
 			}
 			else if(null != (element as EndPoint))
 			{
-				testElement = GetParentForEndPoint(element as EndPoint);
+				parentElement = GetParentForEndPoint(element as EndPoint);
 			}
 			else if(null != (element as Comment))
 			{
-				testElement = GetParentForComment(element as Comment);
+				parentElement = GetParentForComment(element as Comment);
 			}
 			else
 			{
 				// Any other element type gets no parent, so no shape is created for it.
-				testElement = null;
+				parentElement = null;
 			}
 			// A node or comment that is not yet owned by a StateGraph has no parent here, and
 			// fixup is skipped rather than putting a shape on an unrelated diagram.
-			if(null != testElement)
+			if(null != parentElement)
 			{
 				// The parent passed here decides which diagram or swimlane receives the new shape
 				// or connector.
-				Diagram.FixUpDiagram(testElement, element);
+				Diagram.FixUpDiagram(parentElement, element);
 			}
 		}
 
