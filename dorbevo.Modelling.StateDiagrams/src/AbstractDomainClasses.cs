@@ -301,8 +301,8 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 			  // IsDerivedFrom also holds for the class itself, so Comment and any subclass of it
 			  // qualify.
-			  DomainClassInfo successorClass = this.Partition.DomainDataDirectory.GetDomainClass(rootElement.DomainClassId);
-			  if (successorClass.IsDerivedFrom(dorbevo.Modelling.StateDiagrams.Comment.DomainClassId))
+			  DomainClassInfo rootElementDomainInfo = this.Partition.DomainDataDirectory.GetDomainClass(rootElement.DomainClassId);
+			  if (rootElementDomainInfo.IsDerivedFrom(dorbevo.Modelling.StateDiagrams.Comment.DomainClassId))
 			  {
 			    return true;
 			  }
@@ -319,8 +319,8 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 			  throw new ArgumentNullException("sourceElement");
 			}
-			dorbevo.Modelling.StateDiagrams.Comment targetCommentModelElement = sourceElement as dorbevo.Modelling.StateDiagrams.Comment;
-			if (targetCommentModelElement != null)
+			dorbevo.Modelling.StateDiagrams.Comment sourceComment = sourceElement as dorbevo.Modelling.StateDiagrams.Comment;
+			if (sourceComment != null)
 			{
 			  // A merged comment needs the StateGraph that owns this element; without one the
 			  // merge cannot place it and throws.
@@ -331,8 +331,8 @@ namespace dorbevo.Modelling.StateDiagrams
 			  }
 			  // The graph takes ownership of the comment first, then the comment is linked to this
 			  // element as a subject.
-			  owner.Comments.Add(targetCommentModelElement);
-			  this.Comments.Add(targetCommentModelElement);
+			  owner.Comments.Add(sourceComment);
+			  this.Comments.Add(sourceComment);
 			  return;
 			}
 			base.MergeRelate(sourceElement, elementGroup);
@@ -350,8 +350,8 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 			  throw new ArgumentNullException("sourceElement");
 			}
-			dorbevo.Modelling.StateDiagrams.Comment targetCommentModelElement = sourceElement as dorbevo.Modelling.StateDiagrams.Comment;
-			if (targetCommentModelElement != null)
+			dorbevo.Modelling.StateDiagrams.Comment sourceComment = sourceElement as dorbevo.Modelling.StateDiagrams.Comment;
+			if (sourceComment != null)
 			{
 			  dorbevo.Modelling.StateDiagrams.StateGraph owner = this.StateGraph;
 			  if (owner == null)
@@ -360,13 +360,13 @@ namespace dorbevo.Modelling.StateDiagrams
 			  }
 			  // Links are deleted by explicit role ids, removing each link while the graph and
 			  // comment elements stay.
-			  foreach (StateGraphHasComments link in StateGraphHasComments.GetLinks(owner, targetCommentModelElement))
+			  foreach (StateGraphHasComments link in StateGraphHasComments.GetLinks(owner, sourceComment))
 			  {
 			    link.Delete(global::dorbevo.Modelling.StateDiagrams.StateGraphHasComments.StateGraphDomainRoleId, global::dorbevo.Modelling.StateDiagrams.StateGraphHasComments.CommentDomainRoleId);
 			  }
 			  // Only links between this comment and this element are removed; the comment's links
 			  // to other subjects stay.
-			  foreach (CommentReferencesSubjects link in CommentReferencesSubjects.GetLinks(targetCommentModelElement, this))
+			  foreach (CommentReferencesSubjects link in CommentReferencesSubjects.GetLinks(sourceComment, this))
 			  {
 			    link.Delete(global::dorbevo.Modelling.StateDiagrams.CommentReferencesSubjects.SubjectDomainRoleId, global::dorbevo.Modelling.StateDiagrams.CommentReferencesSubjects.CommentDomainRoleId);
 			  }
