@@ -638,38 +638,38 @@ namespace dorbevo.Modelling.StateDiagrams
 		protected override void InitializeShapeFields(global::System.Collections.Generic.IList<Microsoft.VisualStudio.Modeling.Diagrams.ShapeField> shapeFields)
 		{
 			base.InitializeShapeFields(shapeFields);
-			Microsoft.VisualStudio.Modeling.Diagrams.TextField locShape1 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("Name");
+			Microsoft.VisualStudio.Modeling.Diagrams.TextField locField1 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("Name");
 			// The default text comes from the model's resource manager, keyed by this resource
 			// name.
-			locShape1.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeNameDefaultText");
-			locShape1.DefaultFocusable = true;
+			locField1.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeNameDefaultText");
+			locField1.DefaultFocusable = true;
 			// Auto-size lets the field grow with its text. The minimums below keep at least one
 			// line and one character of space when the text is empty.
-			locShape1.DefaultAutoSize = true;
-			locShape1.AnchoringBehavior.MinimumHeightInLines = 1;
-			locShape1.AnchoringBehavior.MinimumWidthInCharacters = 1;
+			locField1.DefaultAutoSize = true;
+			locField1.AnchoringBehavior.MinimumHeightInLines = 1;
+			locField1.AnchoringBehavior.MinimumWidthInCharacters = 1;
 			// Marked invisible to accessibility tools.
-			locShape1.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
+			locField1.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
 			// Only the name uses the bold font. The entry and exit action fields fall back to the
 			// default shape text font.
-			locShape1.DefaultFontId = new Microsoft.VisualStudio.Modeling.Diagrams.StyleSetResourceId(string.Empty, "ShapeTextBold8");
-			shapeFields.Add(locShape1);
-			Microsoft.VisualStudio.Modeling.Diagrams.TextField locShape2 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("EntryAction");
-			locShape2.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeEntryActionDefaultText");
-			locShape2.DefaultFocusable = true;
-			locShape2.DefaultAutoSize = true;
-			locShape2.AnchoringBehavior.MinimumHeightInLines = 1;
-			locShape2.AnchoringBehavior.MinimumWidthInCharacters = 1;
-			locShape2.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
-			shapeFields.Add(locShape2);
-			Microsoft.VisualStudio.Modeling.Diagrams.TextField locShape3 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("ExitAction");
-			locShape3.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeExitActionDefaultText");
-			locShape3.DefaultFocusable = true;
-			locShape3.DefaultAutoSize = true;
-			locShape3.AnchoringBehavior.MinimumHeightInLines = 1;
-			locShape3.AnchoringBehavior.MinimumWidthInCharacters = 1;
-			locShape3.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
-			shapeFields.Add(locShape3);
+			locField1.DefaultFontId = new Microsoft.VisualStudio.Modeling.Diagrams.StyleSetResourceId(string.Empty, "ShapeTextBold8");
+			shapeFields.Add(locField1);
+			Microsoft.VisualStudio.Modeling.Diagrams.TextField locField2 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("EntryAction");
+			locField2.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeEntryActionDefaultText");
+			locField2.DefaultFocusable = true;
+			locField2.DefaultAutoSize = true;
+			locField2.AnchoringBehavior.MinimumHeightInLines = 1;
+			locField2.AnchoringBehavior.MinimumWidthInCharacters = 1;
+			locField2.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
+			shapeFields.Add(locField2);
+			Microsoft.VisualStudio.Modeling.Diagrams.TextField locField3 = new Microsoft.VisualStudio.Modeling.Diagrams.TextField("ExitAction");
+			locField3.DefaultText = global::dorbevo.Modelling.StateDiagrams.StateDiagramsDomainModel.SingletonResourceManager.GetString("StateShapeExitActionDefaultText");
+			locField3.DefaultFocusable = true;
+			locField3.DefaultAutoSize = true;
+			locField3.AnchoringBehavior.MinimumHeightInLines = 1;
+			locField3.AnchoringBehavior.MinimumWidthInCharacters = 1;
+			locField3.DefaultAccessibleState = System.Windows.Forms.AccessibleStates.Invisible;
+			shapeFields.Add(locField3);
 		}
 		
 		protected override void InitializeDecorators(global::System.Collections.Generic.IList<Microsoft.VisualStudio.Modeling.Diagrams.ShapeField> shapeFields, global::System.Collections.Generic.IList<Microsoft.VisualStudio.Modeling.Diagrams.Decorator> decorators)
