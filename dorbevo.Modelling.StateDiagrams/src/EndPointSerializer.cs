@@ -361,10 +361,10 @@ namespace dorbevo.Modelling.StateDiagrams
 			// MonikerizeReference will take the moniker string and attempt to resolve it via the archive-specific
 			// moniker resolvers (which are set in the call to ReadObject).  At best, we'll construct a real
 			// ElementMoniker, which we can then deal with at cross-file resolution time.
-			DomainRelationshipXmlSerializer relSerializertest = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
+			DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
 			// The unescaped attribute value is what gets passed on, and the referenced class is
 			// always EndPoint's domain class id.
-			Moniker createdMoniker = relSerializertest.MonikerizeReference(serializationContext, sourceRolePlayer, EndPoint.DomainClassId, monikerName, partition.Store);
+			Moniker createdMoniker = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, EndPoint.DomainClassId, monikerName, partition.Store);
 			// Location, Line and Column let later error messages name the file and position of a
 			// reference that does not resolve.
 			createdMoniker.Location = serializationContext.Location;
@@ -404,13 +404,13 @@ namespace dorbevo.Modelling.StateDiagrams
 					
 					if(serializer != null)
 					{
-						string xmlTagName = serializer.MonikerTagName;
+						string monikerTagName = serializer.MonikerTagName;
 						
 						// Check that it should have an xml tag. Though we should special-case an empty name correctly, for now we'll just skip it.
-						if(!string.IsNullOrEmpty(xmlTagName))
+						if(!string.IsNullOrEmpty(monikerTagName))
 						{
 							// A moniker tag used by two descendants makes Add throw here too.
-							this.derivedClassMonikers.Add(xmlTagName, derivedClassInfo);
+							this.derivedClassMonikers.Add(monikerTagName, derivedClassInfo);
 						}
 					}
 				}
@@ -547,21 +547,21 @@ namespace dorbevo.Modelling.StateDiagrams
 
 			// The element is expected to be an EndPoint, and its Name supplies the last segment of
 			// the path.
-			EndPoint link = element as EndPoint;
+			EndPoint endPoint = element as EndPoint;
 
-			string instanceName = link.Name;
+			string instanceName = endPoint.Name;
 
 			// Taking Name "Done": no graph, or a graph with an empty name, gives "/Done". A fully
 			// qualified graph name Q gives "Q/Done". Any other non-empty name N gives "/N/Done".
 			string containingName = null;
-			ModelElement linkStateGraph = link.StateGraph;
-			if (linkStateGraph != null)
+			ModelElement stateGraph = endPoint.StateGraph;
+			if (stateGraph != null)
 			{
 			#region Active Serializer Code
 				// The graph's own serializer supplies its qualified name, so the result is
 				// assembled by recursing up the containment chain.
-				DomainClassXmlSerializer linkStateGraphSerializer = directory.GetSerializer(linkStateGraph.GetDomainClass().Id);
-				containingName = linkStateGraphSerializer.CalculateQualifiedName(directory, linkStateGraph);
+				DomainClassXmlSerializer stateGraphSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				containingName = stateGraphSerializer.CalculateQualifiedName(directory, stateGraph);
 			#endregion
 			}
 
@@ -602,16 +602,16 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				throw new System.ArgumentNullException(@"element");
 			}
-			EndPoint link = element as EndPoint;
+			EndPoint endPoint = element as EndPoint;
 
 			// The qualifier comes from the containing graph, recursively. The chain ends with an
 			// empty string at an element that has no graph.
-			ModelElement linkStateGraph = link.StateGraph;
-			if (linkStateGraph != null)
+			ModelElement stateGraph = endPoint.StateGraph;
+			if (stateGraph != null)
 			{
 				#region Active Serializer Code
-				DomainClassXmlSerializer linkStateGraphSerializer = directory.GetSerializer(linkStateGraph.GetDomainClass().Id);
-				return linkStateGraphSerializer.GetMonikerQualifier(directory, linkStateGraph);
+				DomainClassXmlSerializer stateGraphSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				return stateGraphSerializer.GetMonikerQualifier(directory, stateGraph);
 				#endregion
 			}
 

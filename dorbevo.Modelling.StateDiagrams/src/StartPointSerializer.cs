@@ -362,10 +362,10 @@ namespace dorbevo.Modelling.StateDiagrams
 			// MonikerizeReference will take the moniker string and attempt to resolve it via the archive-specific
 			// moniker resolvers (which are set in the call to ReadObject).  At best, we'll construct a real
 			// ElementMoniker, which we can then deal with at cross-file resolution time.
-			DomainRelationshipXmlSerializer relSerializertest = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
+			DomainRelationshipXmlSerializer relSerializer = serializationContext.Directory.GetSerializer(relDomainClassId) as DomainRelationshipXmlSerializer;
 			// The name passed on is the unescaped attribute value, and the referenced class is
 			// always StartPoint's domain class id here.
-			Moniker createdMoniker = relSerializertest.MonikerizeReference(serializationContext, sourceRolePlayer, StartPoint.DomainClassId, monikerName, partition.Store);
+			Moniker createdMoniker = relSerializer.MonikerizeReference(serializationContext, sourceRolePlayer, StartPoint.DomainClassId, monikerName, partition.Store);
 			// Location, Line and Column let later error reporting point to the file and position
 			// where the reference was written.
 			createdMoniker.Location = serializationContext.Location;
@@ -405,14 +405,14 @@ namespace dorbevo.Modelling.StateDiagrams
 					
 					if(serializer != null)
 					{
-						string xmlTagName = serializer.MonikerTagName;
+						string monikerTagName = serializer.MonikerTagName;
 						
 						// Check that it should have an xml tag. Though we should special-case an empty name correctly, for now we'll just skip it.
-						if(!string.IsNullOrEmpty(xmlTagName))
+						if(!string.IsNullOrEmpty(monikerTagName))
 						{
 							// As with the element table, a moniker tag shared by two descendants
 							// makes Add throw.
-							this.derivedClassMonikers.Add(xmlTagName, derivedClassInfo);
+							this.derivedClassMonikers.Add(monikerTagName, derivedClassInfo);
 						}
 					}
 				}
@@ -549,21 +549,21 @@ namespace dorbevo.Modelling.StateDiagrams
 
 			// The element is expected to be a StartPoint, and its Name becomes the last path
 			// segment.
-			StartPoint link = element as StartPoint;
+			StartPoint startPoint = element as StartPoint;
 
-			string instanceName = link.Name;
+			string instanceName = startPoint.Name;
 
 			// With Name "Init": no graph, or a graph with an empty name, gives "/Init". A fully
 			// qualified graph name Q gives "Q/Init". Any other non-empty name N gives "/N/Init".
 			string containingName = null;
-			ModelElement linkStateGraph = link.StateGraph;
-			if (linkStateGraph != null)
+			ModelElement stateGraph = startPoint.StateGraph;
+			if (stateGraph != null)
 			{
 			#region Active Serializer Code
 				// Each containing graph's own serializer computes its name, so the path is built
 				// by walking up the containment chain one level per call.
-				DomainClassXmlSerializer linkStateGraphSerializer = directory.GetSerializer(linkStateGraph.GetDomainClass().Id);
-				containingName = linkStateGraphSerializer.CalculateQualifiedName(directory, linkStateGraph);
+				DomainClassXmlSerializer stateGraphSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				containingName = stateGraphSerializer.CalculateQualifiedName(directory, stateGraph);
 			#endregion
 			}
 
@@ -604,16 +604,16 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				throw new System.ArgumentNullException(@"element");
 			}
-			StartPoint link = element as StartPoint;
+			StartPoint startPoint = element as StartPoint;
 
 			// The qualifier is taken from the containing graph, recursively. Only an element with
 			// no graph ends the chain, with an empty string.
-			ModelElement linkStateGraph = link.StateGraph;
-			if (linkStateGraph != null)
+			ModelElement stateGraph = startPoint.StateGraph;
+			if (stateGraph != null)
 			{
 				#region Active Serializer Code
-				DomainClassXmlSerializer linkStateGraphSerializer = directory.GetSerializer(linkStateGraph.GetDomainClass().Id);
-				return linkStateGraphSerializer.GetMonikerQualifier(directory, linkStateGraph);
+				DomainClassXmlSerializer stateGraphSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				return stateGraphSerializer.GetMonikerQualifier(directory, stateGraph);
 				#endregion
 			}
 
