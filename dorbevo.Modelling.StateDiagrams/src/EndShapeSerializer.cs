@@ -351,15 +351,15 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				Guid monikerGuid = new Guid(monikerValue);
 				monikerValue = monikerGuid.ToString("D", CultureInfo.CurrentCulture);
-				Moniker monikeInstanceCreated = new Moniker(new MonikerKey(monikerValue, relDomainClassId, EndShape.DomainClassId, partition.Store), partition.Store);
-				monikeInstanceCreated.Location = serializationContext.Location;
+				Moniker monikerInstanceCreated = new Moniker(new MonikerKey(monikerValue, relDomainClassId, EndShape.DomainClassId, partition.Store), partition.Store);
+				monikerInstanceCreated.Location = serializationContext.Location;
 				IXmlLineInfo line = reader as IXmlLineInfo;
 				if (line != null)
 				{
-					monikeInstanceCreated.Line = line.LineNumber;
-					monikeInstanceCreated.Column = line.LinePosition;
+					monikerInstanceCreated.Line = line.LineNumber;
+					monikerInstanceCreated.Column = line.LinePosition;
 				}
-				return monikeInstanceCreated;
+				return monikerInstanceCreated;
 			}
 			catch (FormatException)
 			{
