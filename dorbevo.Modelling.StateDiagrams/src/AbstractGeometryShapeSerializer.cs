@@ -153,9 +153,9 @@ namespace dorbevo.Modelling.StateDiagrams
 			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 
 			// Create a table mapping XML tag names to DomainClasses for each derived element.
-			DomainClassInfo baseClassYs = domainDataDirectory.GetDomainClass(AbstractGeometryShape.DomainClassId);
+			DomainClassInfo baseClass = domainDataDirectory.GetDomainClass(AbstractGeometryShape.DomainClassId);
 			 
-			 ReadOnlyCollection<DomainClassInfo> allDerivedClasses = baseClassYs.AllDescendants;
+			 ReadOnlyCollection<DomainClassInfo> allDerivedClasses = baseClass.AllDescendants;
 
 			 if (allDerivedClasses != null)
 			 {

@@ -303,9 +303,9 @@ namespace dorbevo.Modelling.StateDiagrams
 			derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 
 			// Create a table mapping XML tag names to DomainClasses for each derived element.
-			DomainClassInfo baseClassYs = domainDataDirectory.GetDomainClass(StateContainsFlowElements.DomainClassId);
+			DomainClassInfo baseClass = domainDataDirectory.GetDomainClass(StateContainsFlowElements.DomainClassId);
 			 
-			 ReadOnlyCollection<DomainClassInfo> allDerivedClasses = baseClassYs.AllDescendants;
+			 ReadOnlyCollection<DomainClassInfo> allDerivedClasses = baseClass.AllDescendants;
 
 			 if (allDerivedClasses != null)
 			 {
