@@ -290,11 +290,11 @@ namespace dorbevo.Modelling.StateDiagrams
 				// The file location and line position are kept for reporting an unresolved
 				// reference.
 				moniker.Location = serializationContext.Location;
-				IXmlLineInfo IXmlInfo = reader as IXmlLineInfo;
-				if (IXmlInfo != null)
+				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
+				if (lineInfo != null)
 				{
-					moniker.Line = IXmlInfo.LineNumber;
-					moniker.Column = IXmlInfo.LinePosition;
+					moniker.Line = lineInfo.LineNumber;
+					moniker.Column = lineInfo.LinePosition;
 				}
 
 				return moniker;

@@ -418,11 +418,11 @@ namespace dorbevo.Modelling.StateDiagrams
 				// The source location is recorded so that an unresolved moniker can be reported
 				// against its place in the file.
 				moniker.Location = serializationContext.Location;
-				IXmlLineInfo IXmlInfo = reader as IXmlLineInfo;
-				if (IXmlInfo != null)
+				IXmlLineInfo lineInfo = reader as IXmlLineInfo;
+				if (lineInfo != null)
 				{
-					moniker.Line = IXmlInfo.LineNumber;
-					moniker.Column = IXmlInfo.LinePosition;
+					moniker.Line = lineInfo.LineNumber;
+					moniker.Column = lineInfo.LinePosition;
 				}
 
 				return moniker;
