@@ -517,11 +517,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			// The qualified name is taken from the owning state graph, so a link without a state
 			// graph gets an empty name. The cast assumes that the element is a
 			// StateGraphHasComments, and any other type leads to a null dereference.
-			ModelElement StateGraph = instance.StateGraph;
-			if (StateGraph != null)
+			ModelElement stateGraph = instance.StateGraph;
+			if (stateGraph != null)
 			{
-				DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(StateGraph.GetDomainClass().Id);
-				return sourceSerializer.CalculateQualifiedName(directory, StateGraph);
+				DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				return sourceSerializer.CalculateQualifiedName(directory, stateGraph);
 			}
 			return String.Empty;
 		}
@@ -551,11 +551,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			StateGraphHasComments instance = element as StateGraphHasComments;
 			// The moniker qualifier is delegated to the state graph's serializer in the same way,
 			// and it is empty when no state graph is attached.
-			ModelElement StateGraph = instance.StateGraph;
-			if (StateGraph != null)
+			ModelElement stateGraph = instance.StateGraph;
+			if (stateGraph != null)
 			{
-				DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(StateGraph.GetDomainClass().Id);
-				return sourceSerializer.GetMonikerQualifier(directory, StateGraph);
+				DomainClassXmlSerializer sourceSerializer = directory.GetSerializer(stateGraph.GetDomainClass().Id);
+				return sourceSerializer.GetMonikerQualifier(directory, stateGraph);
 			}
 			return String.Empty;
 		}
