@@ -228,7 +228,7 @@ namespace dorbevo.Modelling.StateDiagrams
 		protected override void ReadPropertiesFromAttributes(SerializationContext serializationContext, ModelElement element, System.Xml.XmlReader reader)
 		{
 			base.ReadPropertiesFromAttributes(serializationContext, element, reader);
-			StateGraph availableElement = element as StateGraph;
+			StateGraph stateGraph = element as StateGraph;
 			if(!serializationContext.Result.Failed)
 			{
 				string propertyValue = reader.GetAttribute("targetClass");
@@ -240,7 +240,7 @@ namespace dorbevo.Modelling.StateDiagrams
 					string value;
 					if (Microsoft.VisualStudio.Modeling.SerializationUtilities.TryGetValue<string>(unescapedPropertyValue, out value))
 					{
-						availableElement.TargetClass = value;
+						stateGraph.TargetClass = value;
 					}
 					else
 					{
@@ -253,13 +253,13 @@ namespace dorbevo.Modelling.StateDiagrams
 		protected override void ReadElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlReader reader)
 		{
 			base.ReadElements(serializationContext, element, reader);
-			StateGraph availableElement = element as StateGraph;
+			StateGraph stateGraph = element as StateGraph;
 			if (!serializationContext.Result.Failed)
 			{
 				{
 					if(!reader.EOF && reader.NodeType == System.Xml.XmlNodeType.Element)
 					{
-						ReadChildElements(serializationContext, availableElement, reader);
+						ReadChildElements(serializationContext, stateGraph, reader);
 					}
 				}
 			}
@@ -703,10 +703,10 @@ namespace dorbevo.Modelling.StateDiagrams
 		protected override void WritePropertiesAsAttributes(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
 			base.WritePropertiesAsAttributes(serializationContext, element, writer);
-			StateGraph availableElement = element as StateGraph;
+			StateGraph stateGraph = element as StateGraph;
 			if(!serializationContext.Result.Failed)
 			{
-				string propertyValue = availableElement.TargetClass;
+				string propertyValue = stateGraph.TargetClass;
 				// An empty or null TargetClass writes no attribute. On read, the property then
 				// keeps the value the new element was created with.
 				if(!serializationContext.Result.Failed && !string.IsNullOrEmpty(propertyValue))
@@ -719,10 +719,10 @@ namespace dorbevo.Modelling.StateDiagrams
 		protected override void WriteElements(SerializationContext serializationContext, ModelElement element, System.Xml.XmlWriter writer)
 		{
 			base.WriteElements(serializationContext, element, writer);
-			StateGraph availableElement = element as StateGraph;
+			StateGraph stateGraph = element as StateGraph;
 			if (!serializationContext.Result.Failed)
 			{
-				WriteChildElements(serializationContext, availableElement, writer);
+				WriteChildElements(serializationContext, stateGraph, writer);
 			}
 		}
 		
@@ -805,10 +805,10 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				throw new ArgumentNullException("element");
 			}
-			StateGraph availableElement = element as StateGraph;
-			string name = availableElement.Name;
+			StateGraph stateGraph = element as StateGraph;
+			string name = stateGraph.Name;
 			string parentQualifiedName = null;
-			ModelElement parentElement = DomainClassInfo.FindEmbeddingElement(availableElement);
+			ModelElement parentElement = DomainClassInfo.FindEmbeddingElement(stateGraph);
 			if (null != parentElement )
 			{
 				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer parentSerializer = directory.GetSerializer(parentElement.GetDomainClass().Id);
@@ -844,11 +844,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			{
 				throw new ArgumentNullException("element");
 			}
-			StateGraph availableElement = element as StateGraph;
+			StateGraph stateGraph = element as StateGraph;
 
 			// The qualifier is inherited from the embedding chain. A graph with no parent has the
 			// empty qualifier.
-			ModelElement parentElement = DomainClassInfo.FindEmbeddingElement(availableElement);
+			ModelElement parentElement = DomainClassInfo.FindEmbeddingElement(stateGraph);
 			if (null != parentElement )
 			{
 				Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer parentSerializer = directory.GetSerializer(parentElement.GetDomainClass().Id);
