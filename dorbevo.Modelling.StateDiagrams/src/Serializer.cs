@@ -538,15 +538,15 @@ namespace dorbevo.Modelling.StateDiagrams
 			#endregion // Check Arguments
 
 			StateGraphHasFlowElements stateGraphHasFlowElement = element as StateGraphHasFlowElements;
-			ModelElement target;
+			ModelElement sourceRolePlayer;
 
 			// Links have no name of their own; the qualified name comes from the owning state
 			// graph, or is empty when the graph is not set.
-			target = stateGraphHasFlowElement.StateGraph;
-			if (target != null)
+			sourceRolePlayer = stateGraphHasFlowElement.StateGraph;
+			if (sourceRolePlayer != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.CalculateQualifiedName(directory, target);
+				DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+				return sourceRolePlayerSerializer.CalculateQualifiedName(directory, sourceRolePlayer);
 			}
 
 			return string.Empty;
@@ -573,15 +573,15 @@ namespace dorbevo.Modelling.StateDiagrams
 			#endregion // Check Arguments
 
 			StateGraphHasFlowElements stateGraphHasFlowElement = element as StateGraphHasFlowElements;
-			ModelElement target;
+			ModelElement sourceRolePlayer;
 
 			// As with the qualified name, the moniker qualifier is taken from the owning state
 			// graph, and is empty when there is none.
-			target = stateGraphHasFlowElement.StateGraph;
-			if (target != null)
+			sourceRolePlayer = stateGraphHasFlowElement.StateGraph;
+			if (sourceRolePlayer != null)
 			{
-				DomainClassXmlSerializer targetSerializer = directory.GetSerializer(target.GetDomainClass().Id);
-				return targetSerializer.GetMonikerQualifier(directory, target);
+				DomainClassXmlSerializer sourceRolePlayerSerializer = directory.GetSerializer(sourceRolePlayer.GetDomainClass().Id);
+				return sourceRolePlayerSerializer.GetMonikerQualifier(directory, sourceRolePlayer);
 			}
 
 			return string.Empty;
