@@ -513,7 +513,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				throw new ArgumentNullException("partition");
 			}
 			#endregion
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && 
 				(reader.NodeType == XmlNodeType.Element))
 			{
@@ -521,7 +521,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				if (string.Compare(tagName, MonikerTagName, 
 					StringComparison.CurrentCulture) == 0)
 				{
-					element = CreateMonikerInstance(serializationContext, 
+					moniker = CreateMonikerInstance(serializationContext, 
 						reader, sourceRolePlayer, relDomainClassId, 
 						partition);
 				}
@@ -544,7 +544,7 @@ namespace dorbevo.Modelling.StateDiagrams
 							FlowSerializer typedSerializer = 
 								serializationContext.Directory.GetSerializer(
 								domainClass.Id) as FlowSerializer;
-							element = typedSerializer.
+							moniker = typedSerializer.
 								CreateMonikerInstance(serializationContext, 
 								reader, sourceRolePlayer, relDomainClassId, 
 								partition);
@@ -552,7 +552,7 @@ namespace dorbevo.Modelling.StateDiagrams
 					}
 				}
 			}
-			return element;
+			return moniker;
 		}
 		/// <summary>
 		/// Create the contained moniker instance.
@@ -672,11 +672,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			// handle the target because it used to hook the source and 
 			// the backup instance is null
 			{
-				ModelElement targetLink = ((Flow)(ModelElement)element).FlowTo;
-                DomainClassXmlSerializer linkSerializer =
-                    serializationContext.Directory.GetSerializer(targetLink.GetDomainClass().Id);
-				linkSerializer.WriteMoniker(serializationContext,
-					targetLink, writer, (ModelElement) ((Flow)(ModelElement)element).FlowFrom, 
+				ModelElement targetElement = ((Flow)(ModelElement)element).FlowTo;
+                DomainClassXmlSerializer targetSerializer =
+                    serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
+				targetSerializer.WriteMoniker(serializationContext,
+					targetElement, writer, (ModelElement) ((Flow)(ModelElement)element).FlowFrom, 
 					this);
 			}
 			// write the own directly contained elements.
@@ -697,12 +697,12 @@ namespace dorbevo.Modelling.StateDiagrams
 		  ModelElement element, 
 		  XmlWriter writer) 
 		{
-			Flow class1Instance = element as Flow;
+			Flow relInstance = element as Flow;
 
 			#region Write Guard attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteGuard = class1Instance.Guard;
+				string valueToWriteGuard = relInstance.Guard;
                 if (!serializationContext.Result.Failed && (null != valueToWriteGuard))
                 {
                     // Optimization: Write attribute only if value is not empty
@@ -718,7 +718,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write Effect attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEffect = class1Instance.Effect;
+				string valueToWriteEffect = relInstance.Effect;
                 if (!serializationContext.Result.Failed && (!string.IsNullOrEmpty(valueToWriteEffect)))
                 {
 					writer.WriteAttributeString("effect", valueToWriteEffect);
@@ -728,7 +728,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EventAndGuardLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEventAndGuardLabel = class1Instance.EventAndGuardLabel;
+				string valueToWriteEventAndGuardLabel = relInstance.EventAndGuardLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEventAndGuardLabel))
                 {
 					writer.WriteAttributeString("eventAndGuardLabel", valueToWriteEventAndGuardLabel);
@@ -738,7 +738,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EffectLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEffectLabel = class1Instance.EffectLabel;
+				string valueToWriteEffectLabel = relInstance.EffectLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEffectLabel))
                 {
 					writer.WriteAttributeString("effectLabel", valueToWriteEffectLabel);
@@ -748,7 +748,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EventGuardEffectLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEventGuardEffectLabel = class1Instance.EventGuardEffectLabel;
+				string valueToWriteEventGuardEffectLabel = relInstance.EventGuardEffectLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEventGuardEffectLabel))
                 {
 					writer.WriteAttributeString("eventGuardEffectLabel", valueToWriteEventGuardEffectLabel);
