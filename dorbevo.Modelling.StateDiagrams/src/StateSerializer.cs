@@ -468,13 +468,13 @@ namespace dorbevo.Modelling.StateDiagrams
 						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(dc.Id);
 						if (null != serializer)
 						{
-							string className = serializer.XmlTagName;
-							if (!string.IsNullOrEmpty(className))
+							string tagName = serializer.XmlTagName;
+							if (!string.IsNullOrEmpty(tagName))
 							{
 								// Dictionary.Add throws ArgumentException on a duplicate key.
 								// Every concrete descendant must therefore have a distinct,
 								// non-empty tag.
-								derivedClasses.Add(className, dc);
+								derivedClasses.Add(tagName, dc);
 							}
 						}
 					}
@@ -608,12 +608,12 @@ namespace dorbevo.Modelling.StateDiagrams
 					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(dc.Id);
 					if (null != serializer)
 					{
-						string className = serializer.MonikerTagName;
-						if (!string.IsNullOrEmpty(className))
+						string monikerTagName = serializer.MonikerTagName;
+						if (!string.IsNullOrEmpty(monikerTagName))
 						{
 							// Dictionary.Add throws on a duplicate moniker tag, so moniker tags
 							// must be unique among the descendants.
-							derivedClassMonikers.Add(className, dc);
+							derivedClassMonikers.Add(monikerTagName, dc);
 						}
 					}
 				}

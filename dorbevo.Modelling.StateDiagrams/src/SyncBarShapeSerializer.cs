@@ -471,11 +471,11 @@ namespace dorbevo.Modelling.StateDiagrams
 
 					if (derivedClassSerializer != null)
 					{
-						string derivedClassXmlTagName = derivedClassSerializer.MonikerTagName;
+						string derivedClassMonikerTagName = derivedClassSerializer.MonikerTagName;
 
-						if (!string.IsNullOrEmpty(derivedClassXmlTagName))
+						if (!string.IsNullOrEmpty(derivedClassMonikerTagName))
 						{
-							derivedClassMonikers.Add(derivedClassXmlTagName, derivedClassInfo);
+							derivedClassMonikers.Add(derivedClassMonikerTagName, derivedClassInfo);
 						}
 					}
 				}

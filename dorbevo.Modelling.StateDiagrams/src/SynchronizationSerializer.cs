@@ -300,12 +300,12 @@ namespace dorbevo.Modelling.StateDiagrams
 					global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer descendantSerializer = serializationContext.Directory.GetSerializer(descendant.Id);
 					if (descendantSerializer != null)
 					{
-						string descendantXmlTagName = descendantSerializer.MonikerTagName;
-						if (!string.IsNullOrEmpty(descendantXmlTagName))
+						string descendantMonikerTagName = descendantSerializer.MonikerTagName;
+						if (!string.IsNullOrEmpty(descendantMonikerTagName))
 						{
 							// As with the element table, a duplicate moniker tag name among
 							// descendants makes Add throw.
-							this.derivedClassMonikers.Add(descendantXmlTagName, descendant);
+							this.derivedClassMonikers.Add(descendantMonikerTagName, descendant);
 						}
 					}
 				}
