@@ -412,15 +412,15 @@ namespace dorbevo.Modelling.StateDiagrams
 			// The "as" cast yields null for any element that is not a Synchronization, and the
 			// next line then throws NullReferenceException; callers must pass only Synchronization
 			// elements.
-			global::dorbevo.Modelling.StateDiagrams.Synchronization e = element as global::dorbevo.Modelling.StateDiagrams.Synchronization ;
+			global::dorbevo.Modelling.StateDiagrams.Synchronization synchronization = element as global::dorbevo.Modelling.StateDiagrams.Synchronization ;
 			
-			string localName = e.Name;
+			string localName = synchronization.Name;
 			
 			
 			string parentElementQualifiedName = null;
 			// The name is qualified by the containing state graph; without a graph it becomes
 			// "/Name".
-			global::Microsoft.VisualStudio.Modeling.ModelElement parentElement = e.StateGraph ;
+			global::Microsoft.VisualStudio.Modeling.ModelElement parentElement = synchronization.StateGraph ;
 			if (parentElement != null)
 			{
 				global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer parentSerializer =
