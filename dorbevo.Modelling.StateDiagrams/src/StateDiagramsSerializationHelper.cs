@@ -305,9 +305,9 @@ namespace dorbevo.Modelling.StateDiagrams
 		{
 			// Called when the model file is 5 bytes or shorter, or when no StateGraph instance
 			// could be created from it.
-			StateGraph state1 = new StateGraph(modelPartition);
+			StateGraph stateGraph = new StateGraph(modelPartition);
 
-			return state1;
+			return stateGraph;
 		}
 		#endregion // Backwards compatibility methods
 		#region Model and diagram methods
