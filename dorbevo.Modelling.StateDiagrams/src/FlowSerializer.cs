@@ -165,7 +165,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				(reader.NodeType == XmlNodeType.Element))
 			{
 				targetMoniker = targetSerializer.TryCreateMonikerInstance(
-					serializationContext, reader, (ModelElement) (((Flow)(ModelElement)element)).FlowFrom, 
+					serializationContext, reader, ((Flow)element).FlowFrom, 
 					global::dorbevo.Modelling.StateDiagrams.Flow.DomainClassId , element.Partition);
 				if (targetMoniker != null)
 				{
@@ -672,11 +672,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			// handle the target because it used to hook the source and 
 			// the backup instance is null
 			{
-				ModelElement targetElement = ((Flow)(ModelElement)element).FlowTo;
+				ModelElement targetElement = ((Flow)element).FlowTo;
                 DomainClassXmlSerializer targetSerializer =
                     serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
 				targetSerializer.WriteMoniker(serializationContext,
-					targetElement, writer, (ModelElement) ((Flow)(ModelElement)element).FlowFrom, 
+					targetElement, writer, ((Flow)element).FlowFrom, 
 					this);
 			}
 			// write the own directly contained elements.

@@ -415,7 +415,7 @@ namespace dorbevo.Modelling.StateDiagrams
 										if ( diagram != null )
 										{
 											DomainClassXmlSerializer rootXmlSerializer = Directory.GetSerializer( diagram.GetDomainClass().Id );
-											rootXmlSerializer.ReadRootElement(serializationContextDiagram, diagram, (XmlReader)xmlReader, schemaResolver);
+											rootXmlSerializer.ReadRootElement(serializationContextDiagram, diagram, xmlReader, schemaResolver);
 										}
 									}
 								}
@@ -869,7 +869,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			// Shapes are collected in full before any OnOrphaned call, so shapes deleted by
 			// OnOrphaned do not disturb the walk.
 			List<ShapeElement> orphanedShapes = new List<ShapeElement>();
-			((ShapeElement)diagram).IterateShapes(new OrphanedShapeIterator(orphanedShapes, diagram));
+			diagram.IterateShapes(new OrphanedShapeIterator(orphanedShapes, diagram));
 
 			foreach (ShapeElement shape in orphanedShapes)
 			{
