@@ -434,7 +434,6 @@ namespace dorbevo.Modelling.StateDiagrams
 		  XmlReader reader, 
 		  Partition partition)
 		{
-			Partition locatedPartition = partition;
 			RoleAssignment[] roleAssignments = new RoleAssignment[]
 				{
 					RoleAssignment.CreatePlaceholderRoleAssignment(
@@ -443,7 +442,7 @@ namespace dorbevo.Modelling.StateDiagrams
 						Flow.FlowToDomainRoleId)
 				};
 			return new Flow(
-				locatedPartition, roleAssignments);
+				partition, roleAssignments);
 	
 		}
 		#endregion

@@ -282,11 +282,9 @@ namespace dorbevo.Modelling.StateDiagrams
 		/// <returns>ModelElement</returns>
 		protected override ModelElement CreateInstance(SerializationContext serializationContext, XmlReader reader, Partition partition)
 		{
-			Partition location = partition;
-			
 			// Both role players start as placeholders; the target is filled in later by
 			// ReadTargetRolePlayer through SetRolePlayerMoniker.
-			return new StateContainsFlowElements(location, 
+			return new StateContainsFlowElements(partition, 
 				RoleAssignment.CreatePlaceholderRoleAssignment(StateContainsFlowElements.StateDomainRoleId),
 				RoleAssignment.CreatePlaceholderRoleAssignment(StateContainsFlowElements.FlowElementDomainRoleId));
 		}

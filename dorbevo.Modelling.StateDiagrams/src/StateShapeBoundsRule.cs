@@ -49,15 +49,12 @@ namespace dorbevo.Modelling.StateDiagrams
 				    !ApproxEqual(proposedBounds.Width, shape.AbsoluteBoundingBox.Width))
 				{
 					//we have resized the shape
-					RectangleD result = RestrictResize(state, stateShape, proposedBounds);
-					return result;
+					return RestrictResize(state, stateShape, proposedBounds);
 					
 				}
 				else
 				{
-					RectangleD result = RestrictMovement(state, stateShape, proposedBounds);
-
-					return result;
+					return RestrictMovement(state, stateShape, proposedBounds);
 				}
 
 			}
