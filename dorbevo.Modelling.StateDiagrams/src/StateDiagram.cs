@@ -110,7 +110,7 @@ namespace dorbevo.Modelling.StateDiagrams
 		/// </summary>
 		private static global::System.ComponentModel.ToolboxItemFilterAttribute[] toolboxFilters = new global::System.ComponentModel.ToolboxItemFilterAttribute[]
 		{
-			new global::System.ComponentModel.ToolboxItemFilterAttribute("StateDiagrams.1.0", global::System.ComponentModel.ToolboxItemFilterType.Require),
+			new global::System.ComponentModel.ToolboxItemFilterAttribute(StateDiagramsToolboxHelperBase.ToolboxFilterString, global::System.ComponentModel.ToolboxItemFilterType.Require),
 		};
 		#endregion
 		/// <summary>
@@ -426,7 +426,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				global::Microsoft.VisualStudio.Modeling.Diagrams.MouseAction activeMouseAction = null;
 				// The selected toolbox item chooses the connect action; each action is created
 				// once per diagram and then reused.
-				if (dv.SelectedToolboxItemSupportsFilterString("Flow.1.0"))  
+				if (dv.SelectedToolboxItemSupportsFilterString(StateDiagramsToolboxHelperBase.FlowFilterString))  
 				{
 					if (flowConnectAction == null)
 					{
@@ -437,7 +437,7 @@ namespace dorbevo.Modelling.StateDiagrams
 					}
 					activeMouseAction = flowConnectAction;
 				}
-				else if (dv.SelectedToolboxItemSupportsFilterString("CommentSubjects.1.0"))  
+				else if (dv.SelectedToolboxItemSupportsFilterString(StateDiagramsToolboxHelperBase.CommentSubjectsFilterString))  
 				{
 					if (commentSubjectsConnectAction == null)
 					{
