@@ -165,7 +165,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				(reader.NodeType == XmlNodeType.Element))
 			{
 				targetMoniker = targetSerializer.TryCreateMonikerInstance(
-					serializationContext, reader, (ModelElement) (((Flow)(ModelElement)element)).FlowFrom, 
+					serializationContext, reader, ((Flow)element).FlowFrom, 
 					global::dorbevo.Modelling.StateDiagrams.Flow.DomainClassId , element.Partition);
 				if (targetMoniker != null)
 				{
@@ -434,7 +434,6 @@ namespace dorbevo.Modelling.StateDiagrams
 		  XmlReader reader, 
 		  Partition partition)
 		{
-			Partition locatedPartition = partition;
 			RoleAssignment[] roleAssignments = new RoleAssignment[]
 				{
 					RoleAssignment.CreatePlaceholderRoleAssignment(
@@ -443,7 +442,7 @@ namespace dorbevo.Modelling.StateDiagrams
 						Flow.FlowToDomainRoleId)
 				};
 			return new Flow(
-				locatedPartition, roleAssignments);
+				partition, roleAssignments);
 	
 		}
 		#endregion
@@ -513,7 +512,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				throw new ArgumentNullException("partition");
 			}
 			#endregion
-			Moniker element = null;
+			Moniker moniker = null;
 			if (!serializationContext.Result.Failed && !reader.EOF && 
 				(reader.NodeType == XmlNodeType.Element))
 			{
@@ -521,7 +520,7 @@ namespace dorbevo.Modelling.StateDiagrams
 				if (string.Compare(tagName, MonikerTagName, 
 					StringComparison.CurrentCulture) == 0)
 				{
-					element = CreateMonikerInstance(serializationContext, 
+					moniker = CreateMonikerInstance(serializationContext, 
 						reader, sourceRolePlayer, relDomainClassId, 
 						partition);
 				}
@@ -544,7 +543,7 @@ namespace dorbevo.Modelling.StateDiagrams
 							FlowSerializer typedSerializer = 
 								serializationContext.Directory.GetSerializer(
 								domainClass.Id) as FlowSerializer;
-							element = typedSerializer.
+							moniker = typedSerializer.
 								CreateMonikerInstance(serializationContext, 
 								reader, sourceRolePlayer, relDomainClassId, 
 								partition);
@@ -552,7 +551,7 @@ namespace dorbevo.Modelling.StateDiagrams
 					}
 				}
 			}
-			return element;
+			return moniker;
 		}
 		/// <summary>
 		/// Create the contained moniker instance.
@@ -672,11 +671,11 @@ namespace dorbevo.Modelling.StateDiagrams
 			// handle the target because it used to hook the source and 
 			// the backup instance is null
 			{
-				ModelElement targetLink = ((Flow)(ModelElement)element).FlowTo;
-                DomainClassXmlSerializer linkSerializer =
-                    serializationContext.Directory.GetSerializer(targetLink.GetDomainClass().Id);
-				linkSerializer.WriteMoniker(serializationContext,
-					targetLink, writer, (ModelElement) ((Flow)(ModelElement)element).FlowFrom, 
+				ModelElement targetElement = ((Flow)element).FlowTo;
+                DomainClassXmlSerializer targetSerializer =
+                    serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
+				targetSerializer.WriteMoniker(serializationContext,
+					targetElement, writer, ((Flow)element).FlowFrom, 
 					this);
 			}
 			// write the own directly contained elements.
@@ -697,12 +696,12 @@ namespace dorbevo.Modelling.StateDiagrams
 		  ModelElement element, 
 		  XmlWriter writer) 
 		{
-			Flow class1Instance = element as Flow;
+			Flow relInstance = element as Flow;
 
 			#region Write Guard attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteGuard = class1Instance.Guard;
+				string valueToWriteGuard = relInstance.Guard;
                 if (!serializationContext.Result.Failed && (null != valueToWriteGuard))
                 {
                     // Optimization: Write attribute only if value is not empty
@@ -718,7 +717,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write Effect attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEffect = class1Instance.Effect;
+				string valueToWriteEffect = relInstance.Effect;
                 if (!serializationContext.Result.Failed && (!string.IsNullOrEmpty(valueToWriteEffect)))
                 {
 					writer.WriteAttributeString("effect", valueToWriteEffect);
@@ -728,7 +727,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EventAndGuardLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEventAndGuardLabel = class1Instance.EventAndGuardLabel;
+				string valueToWriteEventAndGuardLabel = relInstance.EventAndGuardLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEventAndGuardLabel))
                 {
 					writer.WriteAttributeString("eventAndGuardLabel", valueToWriteEventAndGuardLabel);
@@ -738,7 +737,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EffectLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEffectLabel = class1Instance.EffectLabel;
+				string valueToWriteEffectLabel = relInstance.EffectLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEffectLabel))
                 {
 					writer.WriteAttributeString("effectLabel", valueToWriteEffectLabel);
@@ -748,7 +747,7 @@ namespace dorbevo.Modelling.StateDiagrams
 			#region Write EventGuardEffectLabel attribute.
             if (!serializationContext.Result.Failed)
             {
-				string valueToWriteEventGuardEffectLabel = class1Instance.EventGuardEffectLabel;
+				string valueToWriteEventGuardEffectLabel = relInstance.EventGuardEffectLabel;
                 if (!serializationContext.Result.Failed && (null != valueToWriteEventGuardEffectLabel))
                 {
 					writer.WriteAttributeString("eventGuardEffectLabel", valueToWriteEventGuardEffectLabel);
