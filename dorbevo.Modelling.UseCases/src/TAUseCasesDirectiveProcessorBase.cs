@@ -219,15 +219,15 @@ namespace dorbevo.Modelling.UseCases
                 modelField.Type = new CodeTypeReference(typeof(UseCaseModel));
                 modelField.Attributes = MemberAttributes.Private;
 
-                CodeMemberProperty modelPropery = new CodeMemberProperty();
+                CodeMemberProperty modelProperty = new CodeMemberProperty();
                 // The model property is private and get-only. It returns the field that the
                 // post-initialization code fills.
-                modelPropery.Name = providesArguments[providesModelParameter];
-                modelPropery.Type = new CodeTypeReference(typeof(UseCaseModel));
-                modelPropery.Attributes = MemberAttributes.Private;
-                modelPropery.HasSet = false;
-                modelPropery.HasGet = true;
-                modelPropery.GetStatements.Add(new CodeMethodReturnStatement(new CodeFieldReferenceExpression(
+                modelProperty.Name = providesArguments[providesModelParameter];
+                modelProperty.Type = new CodeTypeReference(typeof(UseCaseModel));
+                modelProperty.Attributes = MemberAttributes.Private;
+                modelProperty.HasSet = false;
+                modelProperty.HasGet = true;
+                modelProperty.GetStatements.Add(new CodeMethodReturnStatement(new CodeFieldReferenceExpression(
                     new CodeThisReferenceExpression(), modelField.Name)));
 
                 // A public get-only property that returns the resolved model path as a string
@@ -307,7 +307,7 @@ namespace dorbevo.Modelling.UseCases
                     // generated or the namespace where the TAUseCases objects are located will not have
                     // been added to the Store properties ReferenceImports and therefore will not
                     // be code generated properly.
-                    languageProvider.GenerateCodeFromMember(modelPropery, writer, generatorOptions);
+                    languageProvider.GenerateCodeFromMember(modelProperty, writer, generatorOptions);
 
                     // append the property that gives callers access to the TAUseCases model file name.
                     // NOTE: the transform code must be generated before the transaction
