@@ -33,11 +33,11 @@ namespace dorbevo.Modelling.UseCases
 				return false;
 			}
 			
-			bool fallbackStatus = CanAcceptSource(candidateSource);
+			bool acceptSource = CanAcceptSource(candidateSource);
 			// A non-null source that fails CanAcceptSource always yields false, whatever the
 			// target. With a null target the result is just the source check, so one method
 			// answers both "may a link start here?" and "may this pair be joined?".
-			if (!fallbackStatus || candidateTarget == null) return fallbackStatus;
+			if (!acceptSource || candidateTarget == null) return acceptSource;
 			if (candidateSource is Actor)
 			{
 				if (candidateTarget is Actor)
@@ -147,8 +147,8 @@ global::dorbevo.Modelling.UseCases.UseCase targetElement = target as global::dor
 				return false;
 			}
 			
-			bool fallbackStatus = CanAcceptSource(candidateSource);
-			if (!fallbackStatus || candidateTarget == null) return fallbackStatus;
+			bool acceptSource = CanAcceptSource(candidateSource);
+			if (!acceptSource || candidateTarget == null) return acceptSource;
 			if (candidateSource is Actor)
 			{
 				if (candidateTarget is Actor)
@@ -250,8 +250,8 @@ global::dorbevo.Modelling.UseCases.UseCase targetElement = target as global::dor
 				return false;
 			}
 			
-			bool fallbackStatus = CanAcceptSource(candidateSource);
-			if (!fallbackStatus || candidateTarget == null) return fallbackStatus;
+			bool acceptSource = CanAcceptSource(candidateSource);
+			if (!acceptSource || candidateTarget == null) return acceptSource;
 			if (candidateSource is UseCase)
 			{
 				if (candidateTarget is UseCase)
@@ -316,8 +316,8 @@ global::dorbevo.Modelling.UseCases.UseCase targetElement = target as global::dor
 				return false;
 			}
 			
-			bool fallbackStatus = CanAcceptSource(candidateSource);
-			if (!fallbackStatus || candidateTarget == null) return fallbackStatus;
+			bool acceptSource = CanAcceptSource(candidateSource);
+			if (!acceptSource || candidateTarget == null) return acceptSource;
 			if (candidateSource is UseCase)
 			{
 				if (candidateTarget is UseCase)
@@ -384,8 +384,8 @@ global::dorbevo.Modelling.UseCases.UseCase targetElement = target as global::dor
 				return false;
 			}
 			
-			bool fallbackStatus = CanAcceptSource(candidateSource);
-			if (!fallbackStatus || candidateTarget == null) return fallbackStatus;
+			bool acceptSource = CanAcceptSource(candidateSource);
+			if (!acceptSource || candidateTarget == null) return acceptSource;
 			if (candidateSource is Comment)
 			{
 				if (candidateTarget is Actor)
