@@ -163,16 +163,16 @@ namespace dorbevo.Modelling.UseCases
 		{
 			// Must stay equal to settings.Version in WriteRootElement, or every file this class
 			// saves would fail its own version check.
-			Version actualVersion = new Version("1.0.0.0");
-			string expectedVersion = reader.GetAttribute("dslVersion");
-			if (expectedVersion != null)
+			Version expectedVersion = new Version("1.0.0.0");
+			string actualVersionText = reader.GetAttribute("dslVersion");
+			if (actualVersionText != null)
 			{
 				try
 				{
-					Version expectedVersionObject = new Version(expectedVersion);
-					if (expectedVersionObject != actualVersion)
+					Version actualVersion = new Version(actualVersionText);
+					if (actualVersion != expectedVersion)
 					{
-						UseCasesSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, actualVersion, expectedVersionObject);
+						UseCasesSerializationBehaviorSerializationMessages.VersionMismatch(serializationContext, reader, expectedVersion, actualVersion);
 					}
 				}
 				catch (ArgumentException)
@@ -180,15 +180,15 @@ namespace dorbevo.Modelling.UseCases
 					// Empty or negative components make the Version constructor throw
 					// ArgumentException; all three parse failures are reported the same way
 					// instead of propagating.
-					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), expectedVersion);
+					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), actualVersionText);
 				}
 				catch (FormatException)
 				{
-					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), expectedVersion);
+					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), actualVersionText);
 				}
 				catch (OverflowException)
 				{
-					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), expectedVersion);
+					UseCasesSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, "dslVersion", typeof(Version), actualVersionText);
 				}
 			}
 		}
