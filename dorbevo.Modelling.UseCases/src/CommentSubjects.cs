@@ -189,7 +189,7 @@ namespace dorbevo.Modelling.UseCases
 		{
 			// Duplicate links between the same pair are not excluded here, so this list can hold
 			// more than one entry.
-			System.Collections.Generic.List<global::dorbevo.Modelling.UseCases.CommentSubjects> element = new System.Collections.Generic.List<global::dorbevo.Modelling.UseCases.CommentSubjects>();
+			System.Collections.Generic.List<global::dorbevo.Modelling.UseCases.CommentSubjects> links = new System.Collections.Generic.List<global::dorbevo.Modelling.UseCases.CommentSubjects>();
 			{
 				System.Collections.Generic.IList<global::dorbevo.Modelling.UseCases.CommentSubjects> elementLinks = DomainRoleInfo.GetElementLinks<CommentSubjects>(source, CommentSubjects.CommentDomainRoleId);
 				foreach (global::dorbevo.Modelling.UseCases.CommentSubjects eLink in elementLinks)
@@ -197,11 +197,11 @@ namespace dorbevo.Modelling.UseCases
 					// target is dereferenced, so a null target throws NullReferenceException as
 					// soon as the source has at least one link. With no links, an empty list comes
 					// back.
-					if (target.Equals(eLink.Subject)) element.Add(eLink);
+					if (target.Equals(eLink.Subject)) links.Add(eLink);
 
 				}
 			}
-			return element.AsReadOnly();
+			return links.AsReadOnly();
 		}
 
 		/// <summary>
