@@ -128,7 +128,7 @@ namespace dorbevo.Modelling.UseCases
             {
                 throw new System.ArgumentNullException("reader");
             }
-            ModelElement re = null;
+            ModelElement targetRolePlayer = null;
             // Lookup uses the base element class; its serializer creates the matching derived
             // element from the tag.
             DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(UseCaseElement.DomainClassId);
@@ -138,16 +138,16 @@ namespace dorbevo.Modelling.UseCases
             {
                 // Returns null when the tag names no known element class, which leads to the skip
                 // below.
-                re = serializer.TryCreateInstance(serializationContext, reader, element.Partition);
-                if (null != re)
+                targetRolePlayer = serializer.TryCreateInstance(serializationContext, reader, element.Partition);
+                if (null != targetRolePlayer)
                 {
                     // The element is attached to the link before its content is read, so its own
                     // reading already sees the link.
-                    DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelHasElements.UseCaseElementDomainRoleId, re);
+                    DomainRoleInfo.SetRolePlayer(element as ElementLink, ModelHasElements.UseCaseElementDomainRoleId, targetRolePlayer);
                     // The serializer is looked up for the concrete class actually created, so
                     // derived elements read their own content.
-                    DomainClassXmlSerializer rsr = serializationContext.Directory.GetSerializer(re.GetDomainClass().Id);
-                    rsr.Read(serializationContext, re, reader);
+                    DomainClassXmlSerializer targetRolePlayerSerializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+                    targetRolePlayerSerializer.Read(serializationContext, targetRolePlayer, reader);
                     // Only the first recognised child becomes the target; later children are left
                     // for the caller's loop.
                     break;
@@ -159,7 +159,7 @@ namespace dorbevo.Modelling.UseCases
             }
 
             // Reached when no child was recognised or reading failed before one was created.
-            if (null == re)
+            if (null == targetRolePlayer)
             {
                 UseCasesSerializationBehaviorSerializationMessages.DanglingRelationship(serializationContext, reader, "ModelHasElements");
             }
