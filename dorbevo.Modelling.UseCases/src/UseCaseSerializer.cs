@@ -701,7 +701,7 @@ namespace dorbevo.Modelling.UseCases
                 {
                     DomainRelationshipXmlSerializer shortFormRelSerializer = serializationContext.Directory.GetSerializer(Include.DomainClassId) as DomainRelationshipXmlSerializer;
                     writer.WriteStartElement("Included");
-                    Type shortFormOrForward = typeof(Include);
+                    Type shortFormType = typeof(Include);
                     foreach (Include relInstance in relInstancesToIncluded)
                     {
                         if (serializationContext.Result.Failed)
@@ -709,7 +709,7 @@ namespace dorbevo.Modelling.UseCases
 
                         // Subclasses of Include carry their own data, so they are written in full;
                         // only the exact Include type is reduced to a moniker of its target.
-                        if (relInstance.GetType() != shortFormOrForward)
+                        if (relInstance.GetType() != shortFormType)
                         {
                             DomainClassXmlSerializer relInstanceSerializer = serializationContext.Directory.GetSerializer(relInstance.GetDomainClass().Id);
                             relInstanceSerializer.Write(serializationContext, relInstance, writer);
