@@ -120,7 +120,7 @@ namespace dorbevo.Modelling.UseCases
 		{
 			// The collection is a live view over the links in the Subject role, not a snapshot, so
 			// it reflects later adds and removes on the element.
-			return (LinkedElementCollection<global::dorbevo.Modelling.UseCases.Comment>)new LinkedElementCollection<global::dorbevo.Modelling.UseCases.Comment>(element, CommentSubjects.SubjectDomainRoleId);
+			return new LinkedElementCollection<global::dorbevo.Modelling.UseCases.Comment>(element, CommentSubjects.SubjectDomainRoleId);
 		}
 
 
@@ -157,7 +157,7 @@ namespace dorbevo.Modelling.UseCases
 		{
 			// Holding the Comment role lists the elements this comment describes. Adding to this
 			// collection creates CommentSubjects links.
-			return (LinkedElementCollection<global::dorbevo.Modelling.UseCases.CommentedElement>)new LinkedElementCollection<global::dorbevo.Modelling.UseCases.CommentedElement>(element, CommentSubjects.CommentDomainRoleId);
+			return new LinkedElementCollection<global::dorbevo.Modelling.UseCases.CommentedElement>(element, CommentSubjects.CommentDomainRoleId);
 		}
 
 		#region CommentSubjects links to CommentedElement and Comment
