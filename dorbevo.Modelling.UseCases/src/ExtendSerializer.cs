@@ -319,8 +319,7 @@ namespace dorbevo.Modelling.UseCases
 		protected override ModelElement CreateInstance(SerializationContext serializationContext,
 			XmlReader reader, Partition partition)
 		{
-			Partition workingPartition = partition;
-			return new Extend(workingPartition,
+			return new Extend(partition,
 				new RoleAssignment[]
 					{
 						RoleAssignment.CreatePlaceholderRoleAssignment(Extend.ExtendingDomainRoleId),

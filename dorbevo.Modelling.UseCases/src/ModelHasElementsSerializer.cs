@@ -270,7 +270,6 @@ namespace dorbevo.Modelling.UseCases
         /// </summary>
         protected override ModelElement CreateInstance(SerializationContext serializationContext, System.Xml.XmlReader reader, Partition partition)
         {
-            Partition partArg = partition;
             // Both ends start as placeholders; the element end is filled by ReadTargetRolePlayer
             // and the model end by the caller that owns the link.
             RoleAssignment[] roleAssignmentsArg = new RoleAssignment[]{
@@ -278,7 +277,7 @@ namespace dorbevo.Modelling.UseCases
                 RoleAssignment.CreatePlaceholderRoleAssignment(ModelHasElements.UseCaseElementDomainRoleId)
             };
 
-            return new ModelHasElements(partArg, roleAssignmentsArg);
+            return new ModelHasElements(partition, roleAssignmentsArg);
         }
         
         private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)

@@ -404,8 +404,7 @@ namespace dorbevo.Modelling.UseCases
             // CurrentCulture.
             derivedClasses = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 
-            Guid classId = UseCase.DomainClassId;
-            DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(classId);
+            DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(UseCase.DomainClassId);
 
             ReadOnlyCollection<DomainClassInfo> derived = domainClassInfo.AllDescendants;
             if (derived != null)
@@ -516,8 +515,7 @@ namespace dorbevo.Modelling.UseCases
         {
             derivedClassMonikers = new Dictionary<string, DomainClassInfo>(StringComparer.CurrentCulture);
 
-            Guid classId = UseCase.DomainClassId; 
-            DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(classId);
+            DomainClassInfo domainClassInfo = domainDataDirectory.GetDomainClass(UseCase.DomainClassId);
 
             ReadOnlyCollection<DomainClassInfo> derived = domainClassInfo.AllDescendants;
             if (derived != null)
