@@ -367,7 +367,7 @@ namespace dorbevo.Modelling.UseCases
 		/// The diagram only accepts toolbox items tagged with this filter string, which keeps tools
 		/// from other designers off this diagram.
 		/// </summary>
-		private static ToolboxItemFilterAttribute[] toolboxFilters = new ToolboxItemFilterAttribute[] { new ToolboxItemFilterAttribute("UseCases.1.0", ToolboxItemFilterType.Require) };
+		private static ToolboxItemFilterAttribute[] toolboxFilters = new ToolboxItemFilterAttribute[] { new ToolboxItemFilterAttribute(UseCasesToolboxHelperBase.ToolboxFilterString, ToolboxItemFilterType.Require) };
 
 		/// <summary>
 		/// The toolbox item filters that apply to this diagram.
@@ -398,7 +398,7 @@ namespace dorbevo.Modelling.UseCases
 				// The branches are tested in order and the first matching filter wins. Each
 				// connect action is created lazily, only once, and reused for every later entry
 				// into the diagram.
-				if (diagramView.SelectedToolboxItemSupportsFilterString("Association.1.0"))
+				if (diagramView.SelectedToolboxItemSupportsFilterString(UseCasesToolboxHelperBase.AssociationFilterString))
 				{
 					if (associationConnectAction == null)
 					{
@@ -409,7 +409,7 @@ namespace dorbevo.Modelling.UseCases
 					}
 					mouseAction = associationConnectAction;
 				}
-				else if (diagramView.SelectedToolboxItemSupportsFilterString("Generalization.1.0"))
+				else if (diagramView.SelectedToolboxItemSupportsFilterString(UseCasesToolboxHelperBase.GeneralizationFilterString))
 				{
 					if (generalizationConnectAction == null)
 					{
@@ -418,7 +418,7 @@ namespace dorbevo.Modelling.UseCases
 					}
 					mouseAction = generalizationConnectAction;
 				}
-				else if (diagramView.SelectedToolboxItemSupportsFilterString("Extend.1.0"))
+				else if (diagramView.SelectedToolboxItemSupportsFilterString(UseCasesToolboxHelperBase.ExtendFilterString))
 				{
 					if (extendConnectAction == null)
 					{
@@ -427,7 +427,7 @@ namespace dorbevo.Modelling.UseCases
 					}
 					mouseAction = extendConnectAction;
 				}
-				else if (diagramView.SelectedToolboxItemSupportsFilterString("Include.1.0"))
+				else if (diagramView.SelectedToolboxItemSupportsFilterString(UseCasesToolboxHelperBase.IncludeFilterString))
 				{
 					if (includeConnectAction == null)
 					{
@@ -436,7 +436,7 @@ namespace dorbevo.Modelling.UseCases
 					}
 					mouseAction = includeConnectAction;
 				}
-				else if (diagramView.SelectedToolboxItemSupportsFilterString("CommentSubjects.1.0"))
+				else if (diagramView.SelectedToolboxItemSupportsFilterString(UseCasesToolboxHelperBase.CommentSubjectsFilterString))
 				{
 					if (commentSubjectsConnectAction == null)
 					{
